@@ -1,0 +1,4 @@
+using RestSharp;
+
+namespace DispatchCore {
+}

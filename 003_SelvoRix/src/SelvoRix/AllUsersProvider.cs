@@ -1,0 +1,21 @@
+using DispatchCore;
+using TurboVUi;
+
+namespace SelvoRix
+{
+    public class AllUsersProvider : AbstractUserProvider
+    {
+        public AllUsersProvider(UserManager.DispatchSubscriberList dispatchSubscriberList)
+            : base(dispatchSubscriberList)
+        {
+        }
+
+        /// <summary>
+        /// Offers every user in the subscriber list, skipping only null entries.
+        /// </summary>
+        protected override bool ShouldProvideUser(User user)
+        {
+            return user != null;
+        }
+    }
+}

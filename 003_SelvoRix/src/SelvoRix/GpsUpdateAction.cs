@@ -1,0 +1,122 @@
+using System;
+using System.Windows.Forms;
+
+namespace SelvoRix
+{
+    public class ActionException : Exception
+    {
+        public ActionException(String msg) : base(msg)
+        { }
+    }
+
+    /// <summary>
+    /// Button action that sends an immediate GPS position request to one subscriber over the
+    /// gateway's channels; it fires on mouse release only.
+    /// </summary>
+    public class GpsUpdateAction : ActionActivator
+    {
+        private WizardGpsUpdateSettings gpsUpdateSettings; 
+        private DispatchController controller; 
+        private WizardSelectUserSettings userSettings = new WizardSelectUserSettings();
+
+        public GpsUpdateAction(ActionControlSettings settings, DispatchController controller) : base(settings, controller)
+        {
+            // The name passed is treated as the parameter name, so the exception text reads oddly
+            // but still reports the missing GPS settings.
+            if (settings.GpsUpdateSettings == null)
+                throw new ArgumentNullException("GpsUpdateSettings cannot be null");
+            this.gpsUpdateSettings = settings.GpsUpdateSettings;
+            this.controller = controller;
+
+            // Static mode means the action always targets a fixed subscriber rather than one
+            // chosen at press time.
+            userSettings.SelectedUserMode = WizardSelectUserMode.Static;
+        }
+
+        /// <summary>
+        /// Mirrors Validate without throwing, so a valid result means MouseUp should pass its own
+        /// Validate call.
+        /// </summary>
+        public override bool IsValidNoExceptions()
+        {
+            bool isValid = true;
+
+            TurboVUi.User user = this.GetUserFromSettings(this.userSettings, false);
+            if (user == null)
+            {
+                isValid = false;
+            }
+            else
+            {
+                // Groups fail here, but the channel lookup below still runs for them; the result
+                // stays false either way.
+                if (user.isGroup) { isValid = false; }
+
+                SharedClientProperties[] allChannels = this.GetClientsFromSettings(gpsUpdateSettings.Gateway, user, false);
+                if(allChannels == null)
+                {
+                    isValid = false;
+                }
+                else
+                {
+                    if(!this.HasClient(allChannels))
+                    {
+                        isValid = false;
+                    }
+                }
+
+            }
+
+            return isValid;
+        }
+
+        public override void Validate()
+        {
+            TurboVUi.User user = this.GetUserFromSettings(this.userSettings, true);
+            if (user == null)
+            {
+                throw new ActionException("No subscriber is selected.");
+            }
+            else if (user.isGroup)
+            {
+                throw new ActionException("Cannot GPS Update a radio group.");
+            }
+
+            SharedClientProperties[] allChannels = this.GetClientsFromSettings(gpsUpdateSettings.Gateway, user, true);
+            if (!this.HasClient(allChannels))
+            {
+                throw new ActionException("No channel is selected or enabled at this time.");
+            }
+        }
+
+        public override bool ImplementsMouseDown
+        {
+            get { return false; }
+        }
+
+        public override bool ImplementsMouseUp
+        {
+            get { return true; }
+        }
+
+        public override void MouseDown(PTTSource pttSource)
+        {
+
+        }
+
+        public override void MouseUp()
+        {
+            // Throws ActionException with a user-facing message before anything is sent; the
+            // subscriber and channels are then fetched again rather than reused from Validate.
+            Validate();
+            TurboVUi.User user = this.GetUserFromSettings(this.userSettings, true);
+            SharedClientProperties[] allChannels = this.GetClientsFromSettings(gpsUpdateSettings.Gateway, user, true);
+
+            controller.GPSImmediateLocate(user, allChannels);
+        }
+
+        public override void Cancel()
+        {
+        }
+    }
+}

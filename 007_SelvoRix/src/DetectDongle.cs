@@ -1,0 +1,5 @@
+using TurboVUi;
+
+namespace SelvoRix
+{
+}

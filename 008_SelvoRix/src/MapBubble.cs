@@ -1,0 +1,24 @@
+using System;
+
+
+namespace SelvoRix
+{
+    /// <summary>
+    /// This enum is used to mark a favorite MarkerOverlay for 'displaying' in the 
+    /// map.  For example, all mobiles on the server with the "Bubble" option are displayed, this is the 
+    /// same options except there multiple titles show instead of one
+    /// </summary>
+    [Serializable]
+    public enum MapBubble
+    {
+        /// <summary>
+        /// None means no bubble is drawn. The other values choose its colour.
+        /// </summary>
+        None,
+        RED, 
+        GREEN, 
+        BLUE, 
+        PURPLE, 
+        YELLOW
+    }
+}

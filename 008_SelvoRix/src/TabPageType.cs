@@ -1,0 +1,15 @@
+using System;
+
+namespace SelvoRix
+{
+    /// <summary>
+    /// Kind of console tab.
+    /// </summary>
+    [Serializable]
+    public enum TabPageType
+    {
+        VOICE,
+        GPS,
+        SubscriberGRID,
+    }
+}
