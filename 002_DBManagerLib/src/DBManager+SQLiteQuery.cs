@@ -11,6 +11,7 @@ using System.Linq.Expressions;
 
 using CustomSerializer;
 using FileLogLib;
+using GPSHandler;
 
 namespace DBManagerLib
 {

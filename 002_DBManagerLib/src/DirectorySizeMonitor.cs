@@ -7,6 +7,7 @@ using FileLogLib;
 using System.Collections.Generic;
 using System.Timers;
 using System.Diagnostics;
+using GPSHandler;
 
 namespace DBManagerLib
 {

@@ -4,6 +4,7 @@ using System.Net.NetworkInformation;
 using System.Runtime;
 using System.Timers;
 using CustomSerializer;
+using GPSHandler;
 
 namespace DBManagerLib
 {
@@ -201,13 +202,16 @@ namespace DBManagerLib
          array = new DriveSizeData[DRIVE_SIZE_MAX_DATA];
          driveFile = file;
 
-         // At most 100 saved entries are loaded. A null entry in the file is stored and advances
-         // writeIndex like any other.
+         // At most 100 saved entries are loaded. The empty slots of a ring that was not full are
+         // skipped, so new samples follow the loaded ones.
          int stop = Math.Min(array.Length, file.sizeData.Length);
 
          for (int i = 0; i < stop; i++)
          {
-            add(file.sizeData[i]);
+            if (file.sizeData[i] != null)
+            {
+               add(file.sizeData[i]);
+            }
          }
       }
 

@@ -1005,7 +1005,7 @@ namespace DBManagerLib
                     int columnTypeOrd = reader.GetOrdinal("type");
                     string columnType = reader.GetString(columnTypeOrd);
                     string columnName = reader.GetString(columnNameOrd);
-                    tableNames.Add(new ReflectNameInfo(columnName, columnType, null, false));
+                    tableNames.Add(new ReflectNameInfo(columnName, columnType, null, false, new object[0]));
                 }
                 reader.Close();
             }

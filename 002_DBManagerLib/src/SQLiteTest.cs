@@ -1,5 +1,4 @@
 using CustomSerializer;
-using Extensions;
 using FileLogLib;
 using System;
 using System.Collections.Generic;

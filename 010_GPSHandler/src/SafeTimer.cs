@@ -20,15 +20,15 @@ namespace GPSHandler
             Dispose();
         }
 
-        public double Interval
+        public TimeSpan Interval
         {
             get
             {
-                return timer.Interval;
+                return TimeSpan.FromMilliseconds(timer.Interval);
             }
             set
             {
-                timer.Interval = value;
+                timer.Interval = value.TotalMilliseconds;
             }
         }
 

@@ -263,7 +263,7 @@ namespace Selravel.GUI.Editors
             trackBarProperties1.CollisionBehavior = MultiHandleSlider.TrackBarProperties.CollisionStyle.BLOCK;
             trackBarProperties1.NumberStyle = MultiHandleSlider.TrackBarProperties.NumericStyle.WHOLE;
             this.sliderColor.TrackProperties = trackBarProperties1;
-            this.sliderColor.ValueHandler += new ValueChangedHandler(this.valueChanged);
+            this.sliderColor.ValueHandler += new MultiHandleSlider.ValueChangedHandler(this.valueChanged);
             this.sliderColor.KeyDown += new System.Windows.Forms.KeyEventHandler(this.sliderColor_KeyDown);
             // 
             // panelStartColor

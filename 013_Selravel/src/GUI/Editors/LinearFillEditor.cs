@@ -22,8 +22,8 @@ namespace Selravel.GUI.Editors{
             InitializeComponent();            
 
             //Associate Event Handlers
-            sliderColor.ValueHandler += new ValueChangedHandler(valueChanged);
-            sliderColor.ThumbSelected += new ThumbSelectedHandler(thumbSelected);
+            sliderColor.ValueHandler += new MultiHandleSlider.ValueChangedHandler(valueChanged);
+            sliderColor.ThumbSelected += new MultiHandleSlider.ThumbSelectedHandler(thumbSelected);
         }
 
         /// <summary>

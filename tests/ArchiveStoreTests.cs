@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using DBManagerLib;
+using Xunit;
+
+namespace SelvoRix.Tests
+{
+    public class ArchiveStoreTests
+    {
+        private static List<DBObject> QueryAll(DBManager manager, DateTime start, DateTime end, bool notesOnly, params string[] keywords)
+        {
+            SQLiteDatabaseQuery query = new SQLiteDatabaseQuery(start, end, false, notesOnly, keywords, new[] { typeof(PrimitiveObject) });
+            DatabaseQueryResult result = manager.QueryDatabase(query);
+            ManualResetEvent done = new ManualResetEvent(false);
+            result.OnQueryComplete += r => done.Set();
+            result.Start();
+            Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)));
+            List<DBObject> records = new List<DBObject>();
+            for (int page = 1; page <= result.PageCount; page++)
+            {
+                records.AddRange(result.GetPage(page).Records);
+            }
+            return records;
+        }
+
+        [Fact]
+        public void RecordsAreFlushedToDayFilesAndFoundByTimeKeywordAndNote()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                DBManager manager = new DBManager(folder.Path, new SQLiteDBFileFactory());
+                try
+                {
+                    manager.AddQueryableField<PrimitiveObject>(o => o.someString);
+                    DateTime now = DateTime.UtcNow;
+                    manager.Insert(now.AddMinutes(-2), new PrimitiveObject { someString = "alpha radio" });
+                    manager.Insert(now.AddMinutes(-1), new PrimitiveObject { someString = "bravo radio" });
+                    manager.Insert(now.AddDays(-3), new PrimitiveObject { someString = "old alpha" });
+                    manager.FlushQueue();
+
+                    Assert.True(DBManager.IsDatabaseRootDirectory(folder.Path));
+                    Assert.True(DBManager.GetDBFileInfo(folder.Path, now).Exists);
+
+                    List<DBObject> lastHour = QueryAll(manager, now.AddHours(-1), now.AddMinutes(1), false);
+                    Assert.Equal(new[] { "alpha radio", "bravo radio" }, lastHour.Select(r => ((PrimitiveObject)r.Data).someString).OrderBy(s => s));
+
+                    List<DBObject> bravo = QueryAll(manager, now.AddDays(-5), now.AddMinutes(1), false, "bravo");
+                    Assert.Equal("bravo radio", ((PrimitiveObject)bravo.Single().Data).someString);
+
+                    DBObject alpha = lastHour.Single(r => ((PrimitiveObject)r.Data).someString == "alpha radio");
+                    alpha.AddNote(new DBNote(DateTime.UtcNow, "called back"), false);
+                    manager.Insert(alpha);
+                    manager.FlushQueue();
+
+                    DBObject withNote = QueryAll(manager, now.AddHours(-1), now.AddMinutes(1), true).Single();
+                    Assert.Equal("alpha radio", ((PrimitiveObject)withNote.Data).someString);
+                    Assert.Equal("called back", withNote.GetNotes().Single().Note);
+                }
+                finally
+                {
+                    manager.Shutdown();
+                }
+            }
+        }
+    }
+}
