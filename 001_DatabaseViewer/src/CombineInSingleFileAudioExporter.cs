@@ -4,7 +4,7 @@ using SelvoRix;
 using DBManagerLib;
 using NAudio.Wave;
 using Shared.GlobalAudioSettings;
-using ZenroBex;
+using TurboVUi;
 
 namespace DatabaseViewer
 {

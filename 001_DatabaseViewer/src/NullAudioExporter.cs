@@ -1,4 +1,4 @@
-using ZenroBex;
+using TurboVUi;
 using SelvoRix;
 
 namespace DatabaseViewer

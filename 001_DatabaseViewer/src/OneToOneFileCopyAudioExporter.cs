@@ -1,5 +1,5 @@
 using System.IO;
-using ZenroBex;
+using TurboVUi;
 using SelvoRix;
 
 namespace DatabaseViewer

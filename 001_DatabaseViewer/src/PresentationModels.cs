@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
-using ZenroBex;
+using TurboVUi;
 using Shared;
 using GPSDisplay;
 using System.Drawing.Drawing2D;
@@ -181,7 +181,7 @@ namespace DatabaseViewer
         /// written in hexadecimal, so id 255 shows as "(FF)", while other ids show in decimal as
         /// "(255)".
         /// </summary>
-        public static string UserToString(ZenroBex.User user)
+        public static string UserToString(TurboVUi.User user)
         {
             string userString = user.name;
             if (!user.isClient)
@@ -390,10 +390,10 @@ namespace DatabaseViewer
     /// </summary>
     public class UserDirectionInfo
     {
-        public ZenroBex.User localUser;
+        public TurboVUi.User localUser;
         public string arrowString;
         public Image arrowImage;
-        public ZenroBex.User remoteUser;
+        public TurboVUi.User remoteUser;
 
         public UserDirectionInfo(User localUser, User remoteUser, Image arrowImage, string arrowString)
         {

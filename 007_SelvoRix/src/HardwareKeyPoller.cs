@@ -2,7 +2,6 @@ using System;
 using System.Security.Cryptography;
 using KeyLokWrapper;
 using System.Threading;
-using ObsaVia.Dispatch.HardwareKeys;
 
 namespace SelvoRix
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 using System.IO;
 using TurboVUi;
-using LicenseManager;
 using System.Xml.Serialization;
 
 

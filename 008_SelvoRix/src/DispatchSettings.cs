@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using ZenroBex;
+using TurboVUi;
 using System.Drawing;
 
 using CustomSerializer;
@@ -408,7 +408,7 @@ namespace SelvoRix
         /// <summary>
         /// Compression used for audio streams; defaults to TurboU1.
         /// </summary>
-        public ZenroBex.AudioFormatCompression AudioQuality = ZenroBex.AudioFormatCompression.TurboU1;
+        public TurboVUi.AudioFormatCompression AudioQuality = TurboVUi.AudioFormatCompression.TurboU1;
 
         //All of our stored mic devices
         public MicrophoneDeviceSettings[] MicrophoneDevices = new MicrophoneDeviceSettings[0];
@@ -532,6 +532,8 @@ namespace SelvoRix
 
         public ContactSettings ContactSettings = new ContactSettings();
 
+        public HotkeyFileSettings HotkeyFileSettings = new HotkeyFileSettings();
+
         public USBHidButtonConfig[] UsbHidButtonConfig = new USBHidButtonConfig[0];
         public ToolbarButtonConfig[] ToolbarButtons = new ToolbarButtonConfig[0];
 
@@ -589,10 +591,10 @@ namespace SelvoRix
         }
 
         /// <summary>
-        /// Hides the base LoadSettings with new, so the GPS hooks only run when called through a
-        /// DispatchFileSettings reference, not through the base type.
+        /// Overrides the base LoadSettings, so the GPS hooks also run when called through the base
+        /// type.
         /// </summary>
-        public new void LoadSettings()
+        public override void LoadSettings()
         {
             // Default GPS values are cleared before loading so that list values read from the file
             // replace the defaults instead of being added after them.
@@ -1122,8 +1124,8 @@ namespace SelvoRix
             AllCall.AudioSettings.AudioOptions.TransmitAfterDekey = false;
             AllCall.AudioSettings.Gateways.SelectedGatewayMode = WizardSelectGatewayMode.All;
             AllCall.AudioSettings.User.SelectedUserMode = WizardSelectUserMode.StaticUser;
-            // The all-call id comes from ZenroBex and is cast to uint to match StaticUser.Id.
-            AllCall.AudioSettings.User.StaticUser.Id = (uint)ZenroBex.User.CreateAllCall().id;
+            // The all-call id comes from TurboVUi and is cast to uint to match StaticUser.Id.
+            AllCall.AudioSettings.User.StaticUser.Id = (uint)TurboVUi.User.CreateAllCall().id;
             AllCall.AudioSettings.User.StaticUser.Type = UserTypeFileSettings.DigitalGroup;
             Controls.Add(AllCall);
 
@@ -1232,7 +1234,7 @@ namespace SelvoRix
         /// Returns a fresh global fence rather than copying fields, since every instance has the
         /// same name and colour.
         /// </summary>
-        public object Clone()
+        public override object Clone()
         {
             return new GlobalGeoFenceData();
         }

@@ -3,21 +3,6 @@ using System;
 namespace SelvoRix
 {
     /// <summary>
-    /// Each MobileCarrier value carries its SMS gateway domain and its display name.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public class CarrierInfo : Attribute
-    {
-        public string gateway;
-        public string friendlyName;
-        public CarrierInfo(string gateway, string friendlyName)
-        {
-            this.gateway = gateway;
-            this.friendlyName = friendlyName;
-        }
-    }
-
-    /// <summary>
     /// Several carriers share a gateway domain, so the gateway alone cannot tell you which carrier
     /// was chosen.
     /// </summary>

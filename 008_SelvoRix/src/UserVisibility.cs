@@ -11,6 +11,7 @@ namespace SelvoRix
         NONE = 0,
         SHOW_AVAILABLE = 0x01,
         SHOW_UNAVAILABLE = 0x02,
-        SHOW_SELECTED = 0x04
+        SHOW_SELECTED = 0x04,
+        ALL_USERS = SHOW_AVAILABLE | SHOW_UNAVAILABLE | SHOW_SELECTED
     }
 }

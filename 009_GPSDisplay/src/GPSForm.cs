@@ -1,5 +1,5 @@
 using System;
-using ZenroBex;
+using TurboVUi;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;

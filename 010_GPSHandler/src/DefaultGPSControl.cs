@@ -6,7 +6,7 @@ using CustomSerializer;
 using DispatchCore.UserManager;
 using GMap.NET;
 using GMap.NET.MapProviders;
-using ZenroBex;
+using TurboVUi;
 using SelvoRix;
 using Fence;
 

@@ -1,5 +1,5 @@
 using System;
-using ZenroBex;
+using TurboVUi;
 
 namespace GPSHandler
 {

@@ -7,9 +7,9 @@ namespace GPSHandler
     internal class GPSUserState
     {
         public GPSUser gpsUser { get; private set; }
-        public ZenroBex.HistoryEventV2 evt { get; private set; }
+        public TurboVUi.HistoryEventV2 evt { get; private set; }
 
-        public GPSUserState(GPSUser user, ZenroBex.HistoryEventV2 evt)
+        public GPSUserState(GPSUser user, TurboVUi.HistoryEventV2 evt)
         {
             this.gpsUser = user;
             this.evt = evt;

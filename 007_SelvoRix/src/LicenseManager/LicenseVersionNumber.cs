@@ -1,4 +1,4 @@
-namespace LicenseManager
+namespace SelvoRix
 {
     /// <summary>
     /// Values are written to licence files as integers, so existing numbers must not change.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TelemetryBackendAdvantech;
-using ZenroBex;
+using TurboVUi;
 
 namespace SelvoRix.Config_Wizard
 {
