@@ -1,3 +1,4 @@
+using GMap.NET;
 using System;
 using System.Collections.Generic;
 
@@ -81,6 +82,21 @@ namespace GPSHandler
 		public Location AddressToLocation(Address address)
 		{
 			return geocoder.AddressToLocation(address);
+		}
+
+		public Address AddressToLocation(Address address, ref bool changed)
+		{
+			return geocoder.AddressToLocation(address, ref changed);
+		}
+
+		public IEnumerable<GeoPolygon> GetParcelsInRect(RectLatLng rect, int max)
+		{
+			return geocoder.GetParcelsInRect(rect, max);
+		}
+
+		public IEnumerable<GeoLocation> GetAddressesInRect(RectLatLng rect, int max)
+		{
+			return geocoder.GetAddressesInRect(rect, max);
 		}
 	}
 }

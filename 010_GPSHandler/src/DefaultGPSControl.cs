@@ -8,7 +8,6 @@ using GMap.NET;
 using GMap.NET.MapProviders;
 using TurboVUi;
 using SelvoRix;
-using Fence;
 
 namespace GPSHandler
 {
@@ -54,6 +53,7 @@ namespace GPSHandler
             if (reverseGeocoder == null) throw new ArgumentNullException("Reverse geocoder cannot be null");
 
             this.Geocoder = reverseGeocoder;
+            this.Settings = gpsFileSettings;
 
             string shareDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 
@@ -120,6 +120,7 @@ namespace GPSHandler
         }
 
         public IReverseGeocoder Geocoder { get; private set; }
+        public GPSFileSettings Settings { get; private set; }
 
         /// <summary>
         /// Users are copied out and cleared under the lock, and then REMOVE is raised for the
@@ -137,7 +138,7 @@ namespace GPSHandler
             this.SubscriberGPSStatusManager.Clear();
 
             // REMOVE is raised even when no users existed, and then it carries an empty array.
-            if (OnGPSUserAddDelete != null) OnGPSUserAddDelete(UpdateType.REMOVE, values);
+            if (OnGPSUserAddDelete != null) OnGPSUserAddDelete(UpdateType.ACTION_REMOVE, values);
 
         }
 
@@ -147,7 +148,7 @@ namespace GPSHandler
         /// </summary>
         private AbstractFenceConditionLogic CreateFenceForMarker(PlacemarkerData data)
         {
-            FenceConditionFileSettings settings = new FenceConditionFileSettings(0, new User[0], "", FenceType.NONE, HitTestType.NONE);
+            FenceConditionFileSettings settings = new FenceConditionFileSettings(0, new User[0], "", FenceType.HIT_TEST, HitTestType.INSIDE);
             string name = "";
             if(String.IsNullOrEmpty(data.ViewName))
             {
@@ -165,13 +166,12 @@ namespace GPSHandler
         }
 
         /// <summary>
-        /// Gets all markers except the ones that are only available to the map.
+        /// Gets all markers.
         /// </summary>
         /// <returns>All the placemards we have for rendering.</returns>
         public List<PlacemarkerFence> GetPlacemarkers()
         {
-            // Markers with MapBubble set to MapOnly are left out of this list.
-            return placemarkerManager.GetPlacemarkerFences().Where<PlacemarkerFence>(p => p.PlacemarkerData.MapBubble != MapBubbleType.MapOnly).ToList();
+            return placemarkerManager.GetPlacemarkerFences().ToList();
         }
 
         /// <summary>
@@ -403,8 +403,8 @@ namespace GPSHandler
 
             switch (settings.SpeedUnits)
             {
-                case DistanceUnit.MILE: this.DistanceConversion = new MileUnitConverter(); break;
-                case DistanceUnit.KILOMETER: this.DistanceConversion = new KilometerUnitConverter(); break;
+                case DistanceUnit.Mile: this.DistanceConversion = new MileUnitConverter(); break;
+                case DistanceUnit.Kilometer: this.DistanceConversion = new KilometerUnitConverter(); break;
                 // Only miles and kilometers are supported; any other unit stops construction.
                 default: throw new NotImplementedException("Unhandled unit type " + settings.SpeedUnits);
             }
@@ -477,6 +477,11 @@ namespace GPSHandler
         {
             FenceConditionLogicBuilder logicBuilder = new FenceConditionLogicBuilder();
             AbstractFenceConditionLogic logic = logicBuilder.GetFenceLogicFor(fence, temp);
+            // The builder makes no logic for congestion conditions, which are not checked per user.
+            if (logic == null)
+            {
+                return;
+            }
             this.LoadFenceConditionLogic(logic);
 
             geofenceLogicManager.Add(logic);
@@ -613,7 +618,7 @@ namespace GPSHandler
                 this.gpsUserHash[user] = gpsUser;
                 if (OnGPSUserAddDelete != null)
                 {
-                    OnGPSUserAddDelete(UpdateType.ADD, new GPSUser[] { gpsUser });
+                    OnGPSUserAddDelete(UpdateType.ACTION_ADD, new GPSUser[] { gpsUser });
                 }
             }
             return gpsUser;
@@ -623,7 +628,7 @@ namespace GPSHandler
         {
             if (OnHistoryEventUpdate != null)
             {
-                OnHistoryEventUpdate(UpdateType.REMOVE, user, state);
+                OnHistoryEventUpdate(UpdateType.ACTION_REMOVE, user, state);
             }
         }
 
@@ -631,7 +636,7 @@ namespace GPSHandler
         {
             if (this.OnRouteUpdate != null)
             {
-                OnRouteUpdate(UpdateType.CHANGE, user, oldRoute, newRoute);
+                OnRouteUpdate(UpdateType.ACTION_CHANGE, user, oldRoute, newRoute);
             }
         }
 
@@ -644,7 +649,7 @@ namespace GPSHandler
             routeRequestManager.CancelRouteReqeustFor(route);
             if (OnRouteUpdate != null)
             {
-                OnRouteUpdate(UpdateType.REMOVE, user, route, null);
+                OnRouteUpdate(UpdateType.ACTION_REMOVE, user, route, null);
             }
         }
 
@@ -652,7 +657,7 @@ namespace GPSHandler
         {
             if (OnRouteUpdate != null)
             {
-                OnRouteUpdate(UpdateType.ADD, user, route, route);
+                OnRouteUpdate(UpdateType.ACTION_ADD, user, route, route);
             }
         }
 
@@ -734,7 +739,7 @@ namespace GPSHandler
 
                         if (OnHistoryEventUpdate != null)
                         {
-                            OnHistoryEventUpdate(UpdateType.ADD, gpsUser, historyEvent);
+                            OnHistoryEventUpdate(UpdateType.ACTION_ADD, gpsUser, historyEvent);
                         }
 
                         // The stale check measures from this timestamp.

@@ -52,7 +52,7 @@ namespace GPSHandler
 			switch (data.fenceType)
 			{
 			// Position and speed checks are combined, and the fence is shared by both children.
-			case FenceType.ExitEnterSpeed :
+			case FenceType.SPEED :
 				{
 					var conditions = new FenceHitCheck(fence, data);
 					var speed	= new FenceSpeedCheck(fence, data);
@@ -62,7 +62,7 @@ namespace GPSHandler
 				break;
 			// The stop check compares each position with an anchored earlier one, so the composite
 			// also needs the unit inside or outside the fence.
-			case FenceType.ExitEnterStopped :
+			case FenceType.STOP :
 				{
 					var conditions	= new FenceHitCheck(fence, data);
 					var speed	= new FenceStopCheck(fence, data);
@@ -70,7 +70,7 @@ namespace GPSHandler
 					logic = compositeLogic;
 				}
 				break;
-			case FenceType.ExitEnter :
+			case FenceType.HIT_TEST :
 				{
 					//	Hit
 					var conditions	= new FenceHitCheck(fence, data);
@@ -79,7 +79,7 @@ namespace GPSHandler
 				}
 				break;
             // This breaks out of the switch with logic still null.
-            case FenceType.Congested :
+            case FenceType.CONGEST :
 				{
 					break;
 				}

@@ -87,9 +87,9 @@ namespace GPSHandler
 			bool yes = Fence.HitTest( lat, lon );
 			switch( hitTest )
 			{
-				case HitTestType.WhenHit:
+				case HitTestType.INSIDE:
 					return yes;
-				case HitTestType.WhenMissed:
+				case HitTestType.OUTSIDE:
 					return !yes;
 			}
 			throw new ArgumentException("Unhandled " + typeof(HitTestType).Name + " enumeration: " + hitTest );
@@ -99,15 +99,15 @@ namespace GPSHandler
 		{
 			switch( check )
 			{
-				case NumberCheck.Equal:
+				case NumberCheck.EQUALS:
 					return leftVal == rightVal;
-				case NumberCheck.GreaterThan:
+				case NumberCheck.GREATER_THAN:
 					return leftVal > rightVal;
-				case NumberCheck.GreaterThanEqual:
+				case NumberCheck.GREATER_THAN_EQUAL:
 					return leftVal >= rightVal;
-				case NumberCheck.LessThan:
+				case NumberCheck.LESS_THAN:
 					return leftVal < rightVal;
-				case NumberCheck.LessThanEqual:
+				case NumberCheck.LESS_THAN_EQUAL:
 					return leftVal <= rightVal;
 			}
 			throw new ArgumentException("Unhandled " + typeof(NumberCheck).Name + " enumeration: " + check  );

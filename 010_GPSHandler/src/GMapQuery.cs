@@ -66,32 +66,32 @@ namespace GPSHandler
 			legacyToCurrent.Add(yahooSatelliteTypeID_720, YahooSatelliteMapProvider.Instance.DbId);
 			legacyToCurrent.Add(yahooHybridTypeID_720, YahooHybridMapProvider.Instance.DbId);
 
-			mapTypeIDMap.Add(googleMapTypeID_720, SelvoRix.MapType.GOOGLE_ROAD);
-			mapTypeIDMap.Add(googleSatelliteTypeID_720, SelvoRix.MapType.GOOGLE_SATELLITE);
-			mapTypeIDMap.Add(googleTerrainTypeID_720, SelvoRix.MapType.GOOGLE_TERRAIN);
-			mapTypeIDMap.Add(googleHybridTypeID_720, SelvoRix.MapType.GOOGLE_HYBRID);
-			mapTypeIDMap.Add(bingMapTypeID_720, SelvoRix.MapType.BING_MAP);
-			mapTypeIDMap.Add(bingSatelliteTypeID_720, SelvoRix.MapType.BING_SATELLITE);
-			mapTypeIDMap.Add(bingHybridTypeID_720, SelvoRix.MapType.BING_HYBRID);
-			mapTypeIDMap.Add(openStreetMapTypeID_720, SelvoRix.MapType.OPEN_STREET);
+			mapTypeIDMap.Add(googleMapTypeID_720, SelvoRix.MapType.Google_Map);
+			mapTypeIDMap.Add(googleSatelliteTypeID_720, SelvoRix.MapType.Google_Satellite);
+			mapTypeIDMap.Add(googleTerrainTypeID_720, SelvoRix.MapType.Google_Terrain);
+			mapTypeIDMap.Add(googleHybridTypeID_720, SelvoRix.MapType.Google_Hybrid);
+			mapTypeIDMap.Add(bingMapTypeID_720, SelvoRix.MapType.Bing_Map);
+			mapTypeIDMap.Add(bingSatelliteTypeID_720, SelvoRix.MapType.Bing_Satellite);
+			mapTypeIDMap.Add(bingHybridTypeID_720, SelvoRix.MapType.Bing_Hybrid);
+			mapTypeIDMap.Add(openStreetMapTypeID_720, SelvoRix.MapType.OpenStreet_Map);
 			// This legacy ID maps to OPEN_STREET, not YAHOO_MAP.
-			mapTypeIDMap.Add(yahooMapTypeID_720, SelvoRix.MapType.OPEN_STREET);
-			mapTypeIDMap.Add(yahooSatelliteTypeID_720, SelvoRix.MapType.YAHOO_SATELLITE);
-			mapTypeIDMap.Add(yahooHybridTypeID_720, SelvoRix.MapType.YAHOO_HYBRID);
+			mapTypeIDMap.Add(yahooMapTypeID_720, SelvoRix.MapType.OpenStreet_Map);
+			mapTypeIDMap.Add(yahooSatelliteTypeID_720, SelvoRix.MapType.Yahoo_Satellite);
+			mapTypeIDMap.Add(yahooHybridTypeID_720, SelvoRix.MapType.Yahoo_Hybrid);
 
 			//// Updated definition
 			
-			mapTypeIDMap.Add(BingHybridMapProvider.Instance.DbId, SelvoRix.MapType.BING_HYBRID);
-            mapTypeIDMap.Add(BingMapProvider.Instance.DbId, SelvoRix.MapType.BING_MAP);
-            mapTypeIDMap.Add(BingSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.BING_SATELLITE);
-            mapTypeIDMap.Add(GoogleHybridMapProvider.Instance.DbId, SelvoRix.MapType.GOOGLE_HYBRID);
-            mapTypeIDMap.Add(GoogleMapProvider.Instance.DbId, SelvoRix.MapType.GOOGLE_ROAD);
-            mapTypeIDMap.Add(GoogleSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.GOOGLE_SATELLITE);
-            mapTypeIDMap.Add(GoogleTerrainMapProvider.Instance.DbId, SelvoRix.MapType.GOOGLE_TERRAIN);
-            mapTypeIDMap.Add(OpenStreetMapProvider.Instance.DbId, SelvoRix.MapType.OPEN_STREET);
-            mapTypeIDMap.Add(YahooHybridMapProvider.Instance.DbId, SelvoRix.MapType.YAHOO_HYBRID);
-            mapTypeIDMap.Add(YahooMapProvider.Instance.DbId, SelvoRix.MapType.YAHOO_MAP);
-            mapTypeIDMap.Add(YahooSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.YAHOO_SATELLITE);
+			mapTypeIDMap.Add(BingHybridMapProvider.Instance.DbId, SelvoRix.MapType.Bing_Hybrid);
+            mapTypeIDMap.Add(BingMapProvider.Instance.DbId, SelvoRix.MapType.Bing_Map);
+            mapTypeIDMap.Add(BingSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.Bing_Satellite);
+            mapTypeIDMap.Add(GoogleHybridMapProvider.Instance.DbId, SelvoRix.MapType.Google_Hybrid);
+            mapTypeIDMap.Add(GoogleMapProvider.Instance.DbId, SelvoRix.MapType.Google_Map);
+            mapTypeIDMap.Add(GoogleSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.Google_Satellite);
+            mapTypeIDMap.Add(GoogleTerrainMapProvider.Instance.DbId, SelvoRix.MapType.Google_Terrain);
+            mapTypeIDMap.Add(OpenStreetMapProvider.Instance.DbId, SelvoRix.MapType.OpenStreet_Map);
+            mapTypeIDMap.Add(YahooHybridMapProvider.Instance.DbId, SelvoRix.MapType.Yahoo_Hybrid);
+            mapTypeIDMap.Add(YahooMapProvider.Instance.DbId, SelvoRix.MapType.Yahoo_Map);
+            mapTypeIDMap.Add(YahooSatelliteMapProvider.Instance.DbId, SelvoRix.MapType.Yahoo_Satellite);
 
 
 		}
@@ -214,9 +214,7 @@ namespace GPSHandler
 					//Get Max Zoom
 					using (SQLiteCommand comm = conn.CreateCommand()) {
 						comm.CommandText = maxZoomQuery;
-						// The result is written to minZoom, so maxZoom stays 0 and the bounds
-						// query runs at the maximum zoom.
-						minZoom = (int)(Int64)comm.ExecuteScalar();
+						maxZoom = (int)(Int64)comm.ExecuteScalar();
 					}
 
 					//Get Map Layers
@@ -228,8 +226,8 @@ namespace GPSHandler
 							int ordinal = reader.GetOrdinal(typeCol);
 							while (reader.Read())
 							{
-								Int64 retVal = reader.GetInt64(ordinal);
-								int val = (int)retVal;
+								Int64 typeId = reader.GetInt64(ordinal);
+								int val = (int)typeId;
 								// Unknown type IDs are logged and left out of the layer list.
 								if (mapTypeIDMap.ContainsKey(val))
 								{
@@ -279,7 +277,7 @@ namespace GPSHandler
 					GMap.NET.PointLatLng min = projection.FromPixelToLatLng(pixelMin, minZoom);
 					GMap.NET.PointLatLng max = projection.FromPixelToLatLng(pixelMax, minZoom);
 					SelvoRix.TurboRectLatLng bounds = SelvoRix.TurboRectLatLng.FromLTRB(min.Lng, min.Lat, max.Lng, max.Lat);
-					SelvoRix.GMapCacheStats retVal = new SelvoRix.GMapCacheStats(actualLayers, maxZoom, minZoom, bounds);
+					SelvoRix.GMapCacheStats retVal = new SelvoRix.GMapCacheStats(actualLayers, minZoom, maxZoom, bounds);
 					return retVal;
 				}
 			}

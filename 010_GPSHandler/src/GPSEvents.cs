@@ -12,6 +12,22 @@ namespace GPSHandler
     {
         Address LocationToAddress(GeocodeAccuracyHint accuracyHint, Location loc);
         Location AddressToLocation(Address address);
+
+        /// <summary>
+        /// The address with its position filled in; changed tells whether the geocoder also
+        /// corrected the address itself.
+        /// </summary>
+        Address AddressToLocation(Address address, ref bool changed);
+
+        /// <summary>
+        /// Outlines of the land parcels inside rect, at most max of them.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<GeoPolygon> GetParcelsInRect(RectLatLng rect, int max);
+
+        /// <summary>
+        /// Positions of the known street addresses inside rect, at most max of them.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<GeoLocation> GetAddressesInRect(RectLatLng rect, int max);
     }
 
     public interface IHistoryEventWrapper { TurboVUi.HistoryEventV2 HistoryEvent { get; } }
@@ -36,7 +52,7 @@ namespace GPSHandler
     /// Indicates whether priority should be given to faster responses or to better 
     /// accuracy of geocoded reverse locations.
     /// </summary>
-    public enum GeocodeAccuracyHint { Fast, Precise }
+    public enum GeocodeAccuracyHint { Fast, Precise, Address }
 
     public enum PayloadFormat { XML, JSON, SDF, HTML }
 
@@ -68,7 +84,7 @@ namespace GPSHandler
     /// <summary>
     /// Shared by the add, remove and change notifications declared across these files.
     /// </summary>
-    public enum UpdateType { ADD, REMOVE, CHANGE }
+    public enum UpdateType { ACTION_ADD, ACTION_REMOVE, ACTION_CHANGE }
 
     public interface IGeoFence
     {

@@ -5,11 +5,6 @@ using GMap.NET;
 namespace GPSHandler
 {
     /// <summary>
-    /// Receives the position before and after the change.
-    /// </summary>
-    public delegate void PositionChanged(PointLatLng oldPoint, PointLatLng newPoint);
-
-    /// <summary>
     /// Instances are ordered by Timestamp alone.
     /// </summary>
     public class GPSPositionedHistoryEvent : IComparable<GPSPositionedHistoryEvent>

@@ -58,6 +58,7 @@ namespace GPSHandler
         IEnumerable<GPSUser> GPSUsers { get; }
         GPSUser GetGPSUserFor(User user);
         IReverseGeocoder Geocoder { get; }
+        GPSFileSettings Settings { get; }
         SubscriberGPSStatusManager SubscriberGPSStatusManager { get; }
         double MinutesToTrackRoutes { get; }
         IDistanceConvert DistanceConversion { get; }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelvoRix;
-using DispatchCore.GatewayConnection;
-using TurboVUiClient;
 
 namespace GPSHandler
 {
@@ -22,6 +20,7 @@ namespace GPSHandler
         public MockGPSControl()
         {
             this.Geocoder = new NullReverseGeocoder();
+            this.Settings = new GPSFileSettings();
             this.DistanceConversion = new MileUnitConverter();
             this.conditionManager = new GeoFenceConditionManager(new DispatchCore.UserManager.DispatchSubscriberList(new DispatchCore.UserManager.GatewaySubscriberList()));
             PlacemarkerManager pm = new PlacemarkerManager(this.conditionManager, string.Empty);
@@ -39,15 +38,17 @@ namespace GPSHandler
 
         public IReverseGeocoder Geocoder { get; private set; }
 
+        public GPSFileSettings Settings { get; private set; }
+
         #region IGPSControl Members
 
         /// <summary>
         /// Nothing in this class raises these or the other events declared below. They exist only
         /// to satisfy IGPSControl.
         /// </summary>
-        public event System.Action<PlacemarkerFence> OnPlacemarkerAdded;
+        public event Action<PlacemarkerFence> OnPlacemarkerAdded;
 
-        public event System.Action<PlacemarkerFence> OnPlacemarkerRemoved;
+        public event Action<PlacemarkerFence> OnPlacemarkerRemoved;
         #endregion
 
 
@@ -207,7 +208,7 @@ namespace GPSHandler
         {
             get
             {
-                return new MapType[] { MapType.GoogleMap };
+                return new MapType[] { MapType.Google_Map };
             }
         }
         #endregion
@@ -219,7 +220,7 @@ namespace GPSHandler
         {
             get
             {
-                return MapType.GoogleMap;
+                return MapType.Google_Map;
             }
         }
 

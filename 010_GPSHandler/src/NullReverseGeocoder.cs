@@ -1,3 +1,5 @@
+using GMap.NET;
+using System.Collections.Generic;
 using TurboVUi;
 
 namespace GPSHandler
@@ -16,6 +18,27 @@ namespace GPSHandler
 		public Location AddressToLocation(Address address)
 		{
 			return new Location();
+		}
+
+		public Address AddressToLocation(Address address, ref bool changed)
+		{
+			return new Address(address);
+		}
+
+		/// <summary>
+		/// This service has no parcel data.
+		/// </summary>
+		public IEnumerable<GeoPolygon> GetParcelsInRect(RectLatLng rect, int max)
+		{
+			return new GeoPolygon[0];
+		}
+
+		/// <summary>
+		/// This service has no address points.
+		/// </summary>
+		public IEnumerable<GeoLocation> GetAddressesInRect(RectLatLng rect, int max)
+		{
+			return new GeoLocation[0];
 		}
 	}
 }

@@ -131,11 +131,7 @@ namespace GPSHandler
 
             foreach(var removed in removedPlacemarkers)
             {
-                bool fenceRemoved = geofenceManager.Remove(removed.Geofence);
-                if (fenceRemoved)
-                {
-                    FirePlacemarkerRemoved(removed);
-                }
+                geofenceManager.Remove(removed.Geofence);
                 geofencesRemoved++;
             }
 
@@ -160,7 +156,7 @@ namespace GPSHandler
         /// </summary>
         AbstractFenceConditionLogic CreateFenceForMarker(PlacemarkerData data)
         {
-            var settingsData = new FenceConditionFileSettings(0, new TurboVUi.User[]{}, "", FenceType.ShowFence, HitTestType.InsideFence);
+            var settingsData = new FenceConditionFileSettings(0, new TurboVUi.User[]{}, "", FenceType.HIT_TEST, HitTestType.INSIDE);
 
             string name = "";
             // The fence name falls back to the imageEnum value as text when ViewName is null or

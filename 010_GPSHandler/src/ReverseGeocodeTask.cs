@@ -46,15 +46,14 @@ namespace GPSHandler
 		}
 
 		/// <summary>
-		/// The callback always gets a null address here, even when the lookup runs; any resolved
-		/// address stays with the status manager.
+		/// The callback gets the resolved address, or null when the task was cancelled.
 		/// </summary>
 		public void Run()
 		{
 			Address address = null;
 			if (!isCancelled)
 			{
-				statusManager.ResolveAddress(user);
+				address = statusManager.ResolveAddress(user);
 			}
 			
 			callback(address, extraData);

@@ -115,8 +115,8 @@ namespace GPSHandler
                     stat.Address = addr;
 
                     FireStatusChanged(stat);
-                    return addr.Clone();
                 }
+                return stat.Address.Clone();
             }
             return new Address();
         }
