@@ -1,0 +1,35 @@
+namespace CustomSerializer
+{
+    /// <summary>
+    /// The CRC-32 checksum (IEEE polynomial, reflected) that guards a datagram.
+    /// </summary>
+    public static class Crc32
+    {
+        private static readonly uint[] table = CreateTable();
+
+        private static uint[] CreateTable()
+        {
+            uint[] t = new uint[256];
+            for (uint i = 0; i < 256; i++)
+            {
+                uint c = i;
+                for (int k = 0; k < 8; k++)
+                {
+                    c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+                }
+                t[i] = c;
+            }
+            return t;
+        }
+
+        public static uint ComputeChecksum(byte[] bytes)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in bytes)
+            {
+                crc = table[(crc ^ b) & 0xFF] ^ (crc >> 8);
+            }
+            return ~crc;
+        }
+    }
+}
