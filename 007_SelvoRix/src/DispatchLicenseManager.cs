@@ -35,6 +35,22 @@ namespace SelvoRix
         }
 
         /// <summary>
+        /// The installed licence as the console's licence flags; null when there is no readable
+        /// licence.
+        /// </summary>
+        public static DispatchLicenseSettings GetDispatchLicenseSettings()
+        {
+            SoftwareLicenseFile licParams = GetSoftwareLicenseParameters();
+            if (licParams == null)
+            {
+                return null;
+            }
+            return new DispatchLicenseSettings(licParams.SerialNumber.ToString(), false, (int)licParams.MaxGatewayConnections,
+                licParams.Telemetry, (int)licParams.GPSSubscribers, licParams.ReverseGeocoding, licParams.Voice,
+                licParams.TextMessaging, (int)licParams.CallboxSubscribers, licParams.ExpirationDate);
+        }
+
+        /// <summary>
         /// Read a software license from a byte array
         /// </summary>
         public static SoftwareLicenseFile ReadSoftwareLicense(byte[] encData)

@@ -411,7 +411,7 @@ namespace GPSDisplay
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            DispatchFileSettings settings = new DispatchFileSettings(@"C:\Users\DemoUser\Desktop\settings.txt");
+            DispatchFileSettings settings = new DispatchFileSettings(System.IO.Path.Combine(DispatchController.GetAllUsersAppDataDir(), "settings.txt"));
             settings.LoadSettings();
 
 
@@ -422,15 +422,15 @@ namespace GPSDisplay
             settings.gpsSettings.ShowRoutes = true;
             settings.gpsSettings.RequestRoutes = false;
 
-            RunGeocodeTest();
+            RunGeocodeTest(settings);
 
 
         }
 
 
-        static void RunGeocodeTest()
+        static void RunGeocodeTest(DispatchFileSettings settings)
         {
-            ReverseGeocodeTest form = new ReverseGeocodeTest();
+            ReverseGeocodeTest form = new ReverseGeocodeTest(settings);
 
             Application.Run(form);
         }
@@ -961,14 +961,19 @@ namespace GPSDisplay
             if (info != null)
             {
 
-                asyncGeocoder.ReverseGeocodeRequest(OnResolvedAddress, user, null);
+                asyncGeocoder.ReverseGeocodeRequest(OnResolvedAddress, user, user);
             }
             
         }
 
+        /// <summary>
+        /// Raised on the geocoder's thread with the user and the address found for it.
+        /// </summary>
+        public event Action<TurboVUi.User, Address> AddressResolved;
+
         private void OnResolvedAddress(Address address, object userData)
         {
-            
+            AddressResolved?.Invoke((TurboVUi.User)userData, address);
         }
 
         void statusManager_OnStatusChanged(SubscriberGPSStatusEventArgs statusUpdate)

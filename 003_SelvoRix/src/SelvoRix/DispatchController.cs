@@ -48,6 +48,11 @@ namespace SelvoRix
         /// </summary>
         public IGPSControl GPSController { get; set; }
 
+        /// <summary>
+        /// The settings Start was given; null before.
+        /// </summary>
+        public DispatchFileSettings Settings { get; private set; }
+
         public IClientManagerReadOnlyInterface ClientManager
         {
             get { return clientManager; }
@@ -65,6 +70,7 @@ namespace SelvoRix
         /// </summary>
         public void Start(DispatchFileSettings settings)
         {
+            Settings = settings;
             if (settings.gateways == null)
             {
                 return;

@@ -1,0 +1,53 @@
+using System;
+using System.Configuration;
+using System.Windows.Forms;
+using GPSHandler;
+using SelvoRix;
+using TurboVUi;
+
+namespace GPSDisplay
+{
+    /// <summary>
+    /// The Quick Map window on the console core: a DispatchController connected to the gateways of
+    /// the settings, the GPS engine on the settings' GPS part and the Geonames geocoder named in the
+    /// program's settings. The address the geocoder finds for the selected user is shown in the
+    /// window's title.
+    /// </summary>
+    public class ReverseGeocodeTest : GPSForm
+    {
+        private readonly ReverseGeocodeSelectedUser geocodeSelectedUser;
+        private readonly string title;
+
+        public ReverseGeocodeTest(DispatchFileSettings settings)
+            : base(CreateController(settings))
+        {
+            title = Text;
+            DispatchController controller = DispatchControl.DispatchController;
+            IGPSControl gps = controller.GPSController;
+            geocodeSelectedUser = new ReverseGeocodeSelectedUser(controller, gps.Geocoder, gps.SubscriberGPSStatusManager);
+            geocodeSelectedUser.AddressResolved += (user, address) => BeginInvoke((MethodInvoker)delegate
+            {
+                Text = title + " - " + user + ": " + AddressFormatter.Format(address);
+            });
+            FormClosed += delegate
+            {
+                geocodeSelectedUser.Dispose();
+                controller.Shutdown();
+                gps.Dispose();
+            };
+            controller.Start(settings);
+        }
+
+        private static DispatchController CreateController(DispatchFileSettings settings)
+        {
+            DispatchController controller = new DispatchController(null);
+            controller.Username = Environment.UserName;
+            controller.SetLicense(DispatchLicenseManager.GetDispatchLicenseSettings());
+            GeonamesReverseGeocoder geocoder = new GeonamesReverseGeocoder();
+            geocoder.Server = ConfigurationManager.AppSettings["GeonamesServer"] ?? geocoder.Server;
+            geocoder.UserName = ConfigurationManager.AppSettings["GeonamesUserName"] ?? geocoder.UserName;
+            controller.GPSController = new DefaultGPSControl(settings.gpsSettings, controller.DispatchUserList, geocoder, DispatchController.GetAllUsersAppDataDir());
+            return controller;
+        }
+    }
+}
