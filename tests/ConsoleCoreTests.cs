@@ -125,5 +125,32 @@ namespace SelvoRix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void GatewayListShowsTheConnectedGatewayWithItsNameAndVersion()
+        {
+            using (StandInGateway gateway = new StandInGateway(""))
+            {
+                DispatchController controller = StartController(gateway, "");
+                try
+                {
+                    Assert.True(StandInGateway.WaitFor(() => Client(controller).IsConnected()));
+                    DevicesListBox list = new DevicesListBox { ClientManager = controller.ClientManager };
+                    list.UpdateClientStatus();
+
+                    XPTable.Models.Row row = list.Controls.OfType<XPTable.Models.Table>().First(t => t.Visible).TableModel.Rows.Cast<XPTable.Models.Row>().Single();
+                    Assert.Equal(gateway.Address, row.Cells[1].Text);
+                    Assert.Equal("Stand-in Gateway", row.Cells[2].Text);
+                    Assert.Equal("Connected (Pri) - 3.2.15", row.Cells[3].Text);
+                    Assert.Equal("R02.10.05", row.Cells[5].Text);
+                    GatewayStatusInfo status = list.GetAllGatewayStatus().Single();
+                    Assert.True(status == new GatewayStatusInfo(controller.ClientManager.GetAllClientHolders().Single(), controller.ClientManager));
+                }
+                finally
+                {
+                    controller.Shutdown();
+                }
+            }
+        }
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TurboVUi;
-using TurboVUi.Form_TurboVUi_Client;
-using TurboVUiCommunications;
 using XPTable.Editors;
 using XPTable.Models;
 

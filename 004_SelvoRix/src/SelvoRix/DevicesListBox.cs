@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using TurboVUi;
 using Shared;
 
-using TurboVUiCommunications;
-using TurboVUi.Form_TurboVUi_Client;
 
 
 namespace SelvoRix

@@ -112,7 +112,7 @@ namespace SettingsEditor.UserControls
                         // as this drive's. A null after the dialog means the test threw or never
                         // finished.
                         this.diskSpeedStats = null;
-                        using (LoadingForm lf = new LoadingForm(measureDiskSpeed_AsyncCallback, selectedPath, false, "Measuring disk speed...", ProgressType.Marquee))
+                        using (LoadingForm lf = new LoadingForm(measureDiskSpeed_AsyncCallback, selectedPath, false, "Measuring disk speed...", ProgressType.Indeterminite))
                         {
                             lf.Text = "Please wait";
 
