@@ -184,6 +184,24 @@ namespace GPSDisplay.MapGUI
             return name;
         }
 
+        /// <summary>
+        /// The hover text: the name shown on the marker and, once a position is known, its time.
+        /// </summary>
+        public string ToolTipText
+        {
+            get
+            {
+                string text = GetUserName();
+                TimestampGPSPoint point = GPSUser.MostRecentPoint;
+                if (point != null)
+                {
+                    text += Environment.NewLine + MultiLanguageSupportLib.TranslationTable.Translate("Last Updated") +
+                        ": " + point.TimeStamp.ToLocalTime();
+                }
+                return text;
+            }
+        }
+
         public override void Render(Graphics g)
         {
             if (IsVisible)
