@@ -12,7 +12,6 @@ using XPTable.Sorting;
 using SelvoRix;
 using ComponentFactory.Krypton.Toolkit;
 using UtilitySource;
-using Controls.VehPick;
 
 namespace GPSDisplay
 {

@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using DispatchCore.UserManager;
-using DispatchGUI;
 using FileLogLib;
 using GMap.NET;
 using GMap.NET.WindowsForms;
@@ -16,15 +15,12 @@ using GPSDisplay.MapGUI;
 using GPSHandler;
 using ComponentFactory.Krypton.Toolkit;
 using Shared;
-using TurboVUi_Client;
 using SelvoRix;
 using XPTable.Models;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 using FontStyle = System.Drawing.FontStyle;
-using ButtonItem = GPSDisplay.MapGUI.ButtonItem;
 using ButtonSpecAny = ComponentFactory.Krypton.Toolkit.ButtonSpecAny;
 using SubscriberGPSStatus = GPSHandler.SubscriberGPSStatus;
-using SharedWinForms;
 
 namespace GPSDisplay
 {
@@ -417,7 +413,7 @@ namespace GPSDisplay
 
             settings.gpsSettings.AddPreset(new GPSViewPreset("Fake preset", 39, -84, 10));
 
-            settings.gpsSettings.SelectedMapType = SelvoRix.MapType.OSM;
+            settings.gpsSettings.SelectedMapType = SelvoRix.MapType.OpenStreet_Map;
             settings.gpsSettings.ShowEvents = false;
             settings.gpsSettings.ShowRoutes = true;
             settings.gpsSettings.RequestRoutes = false;
@@ -443,7 +439,7 @@ namespace GPSDisplay
 
         static void RunSimulation(DispatchFileSettings settings)
         {
-            settings.gpsSettings.SelectedMapType = SelvoRix.MapType.OSM;
+            settings.gpsSettings.SelectedMapType = SelvoRix.MapType.OpenStreet_Map;
 
             SimulationForm form = new SimulationForm(settings.gpsSettings);
             Application.Run(form);

@@ -126,7 +126,7 @@ namespace GPSDisplay {
             this.btnMapTypes.MapTypes = new SelvoRix.MapType[0];
             this.btnMapTypes.MinimumSize = new System.Drawing.Size(109, 69);
             this.btnMapTypes.Name = "btnMapTypes";
-            this.btnMapTypes.SelectedMapType = SelvoRix.MapType.None;
+            this.btnMapTypes.SelectedMapType = SelvoRix.MapType.OpenStreet_Map;
             this.btnMapTypes.Size = new System.Drawing.Size(109, 79);
             this.btnMapTypes.TabIndex = 2;
             this.btnMapTypes.TabStop = false;
@@ -203,10 +203,10 @@ namespace GPSDisplay {
             this.map.FocusOnHover = true;
             this.map.GPSHistoryEventMarker = ((System.Drawing.Image)(resources.GetObject("map.GPSHistoryEventMarker")));
             this.map.Location = new System.Drawing.Point(0, 89);
-            this.map.MapType = SelvoRix.MapType.None;
+            this.map.MapType = SelvoRix.MapType.OpenStreet_Map;
             this.map.Mode = GMap.NET.AccessMode.ServerAndCache;
             this.map.Name = "map";
-            this.map.Position = ((GMap.NET.PointLatLng)(resources.GetObject("map.Position")));
+            this.map.Position = new GMap.NET.PointLatLng(39.5, -98.35);
             this.map.ShowPlacemarkerRightClickOptions = false;
             this.map.ShowStatusToolbar = true;
             this.map.Size = new System.Drawing.Size(812, 411);

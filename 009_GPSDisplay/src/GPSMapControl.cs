@@ -171,7 +171,7 @@ namespace GPSDisplay
 
             gpsSubscriberStatus.StreetViewButton.Click += StreetViewButton_Click;
 
-            ImageWrapper image = new ImageWrapper(CommonImages.GetMapBubble(MapBubble.ShowInfoBackground));
+            ImageWrapper image = new ImageWrapper(CommonImages.GetMapBubble(MapBubble.None));
 
             // One marker instance serves every address lookup. It is added to and removed from
             // placeMarkers as the lookup result changes.
@@ -489,7 +489,7 @@ namespace GPSDisplay
                 {
                     float opacity = (float) dialog.Opacity;
                     double radiusKm = dialog.Radius;
-                    IDistanceConvert measurer = DistanceConvertUtil.GetConvertFor(DistanceUnit.KM);
+                    IDistanceConvert measurer = DistanceConvertUtil.GetConvertFor(DistanceUnit.Kilometer);
                     double normalizedKm = measurer.Convert(radiusKm, DispatchController.GPSController.DistanceConversion.OutputUnits);
 
                     MapBubble imageEnum = dialog.SelectedMapBubble;
@@ -531,8 +531,8 @@ namespace GPSDisplay
                 0,
                 new User[0],
                 "",
-                FenceType.ENTERING,
-                HitTestType.OBJECT
+                FenceType.HIT_TEST,
+                HitTestType.INSIDE
             );
 
             string geofenceName = "";
@@ -2397,7 +2397,7 @@ namespace GPSDisplay
         /// </summary>
         private void UpdateSpeedStatus(double speed)
         {
-            int convertedUnitsPerHour = (int)DispatchController.GPSController.DistanceConversion.Convert(speed, DistanceUnit.KM);
+            int convertedUnitsPerHour = (int)DispatchController.GPSController.DistanceConversion.Convert(speed, DistanceUnit.Kilometer);
             gpsSubscriberStatus.StatusText = convertedUnitsPerHour.ToString() + " " + DispatchController.GPSController.DistanceConversion.PerHourAbbreviation;
         }
 
@@ -2688,6 +2688,12 @@ namespace GPSDisplay
             bool isSatelliteMap = mapProviderName.Contains("satellite") || mapProviderName.Contains("hybrid");
 
             ReverseGeocodingSettings reverseGeocodingSettings = DispatchController?.GPSController?.Settings?.ReverseGeocoding;
+            if (reverseGeocodingSettings == null)
+            {
+                // Without GPS settings the updater loads no parcels or addresses, so there is
+                // nothing to colour.
+                return;
+            }
             int alpha = isMouseDown ? 50 : 255;
             Color penColor = Color.Black;
 

@@ -91,9 +91,9 @@ namespace GPSDisplay
         }
 
         /// <summary>
-        /// With an empty list the button stays disabled and GoogleMap is not applied.
+        /// With an empty list the button stays disabled and Google_Map is not applied.
         /// </summary>
-        public MapTypeDropButton() : this(new MapType[0], MapType.GoogleMap)
+        public MapTypeDropButton() : this(new MapType[0], MapType.Google_Map)
         {
         }
 

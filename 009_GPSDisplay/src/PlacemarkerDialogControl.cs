@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
-using Selravel.ResourceFile;
 using SelvoRix;
 
 namespace GPSDisplay

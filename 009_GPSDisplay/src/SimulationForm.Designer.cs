@@ -52,10 +52,10 @@ namespace GPSDisplay {
             this.gpsMapControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gpsMapControl1.GPSHistoryEventMarker = global::GPSDisplay.Properties.Resources.bullet_black_grad;
             this.gpsMapControl1.Location = new System.Drawing.Point(0, 0);
-            this.gpsMapControl1.MapType = SelvoRix.MapType.Road;
+            this.gpsMapControl1.MapType = SelvoRix.MapType.Google_Map;
             this.gpsMapControl1.Mode = GMap.NET.AccessMode.ServerAndCache;
             this.gpsMapControl1.Name = "gpsMapControl1";
-            this.gpsMapControl1.Position = ((GMap.NET.PointLatLng)(resources.GetObject("gpsMapControl1.Position")));
+            this.gpsMapControl1.Position = new GMap.NET.PointLatLng(39, -89);
             this.gpsMapControl1.Size = new System.Drawing.Size(879, 549);
             this.gpsMapControl1.TabIndex = 0;
             this.gpsMapControl1.ToolTipMarker = null;

@@ -7,7 +7,6 @@ using TurboVUi;
 using GMap.NET.Internals;
 using SelvoRix;
 using DispatchCore.UserManager;
-using DispatchCore.FileLogManager;
 
 using FileLogLib;
 

@@ -62,10 +62,10 @@ namespace GPSDisplay {
             this.gpsMapControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gpsMapControl1.GPSHistoryEventMarker = ((System.Drawing.Image)(resources.GetObject("gpsMapControl1.GPSHistoryEventMarker")));
             this.gpsMapControl1.Location = new System.Drawing.Point(0, 70);
-            this.gpsMapControl1.MapType = SelvoRix.MapType.None;
+            this.gpsMapControl1.MapType = SelvoRix.MapType.OpenStreet_Map;
             this.gpsMapControl1.Mode = GMap.NET.AccessMode.ServerAndCache;
             this.gpsMapControl1.Name = "gpsMapControl1";
-            this.gpsMapControl1.Position = ((GMap.NET.PointLatLng)(resources.GetObject("gpsMapControl1.Position")));
+            this.gpsMapControl1.Position = new GMap.NET.PointLatLng(39.5, -98.35);
             this.gpsMapControl1.ShowStatusToolbar = false;
             this.gpsMapControl1.Size = new System.Drawing.Size(818, 398);
             this.gpsMapControl1.TabIndex = 0;

@@ -22,7 +22,7 @@ namespace GPSDisplay {
 
             user = User.CreateRadioId(XCMP_CALLCTRL_REMOTE_ADDR_TYPE.XCMP_CALLCTRL_REMOTE_TYPE_USER_SERVICES_USER_ADDR_ID, 100, "Dana");
 
-            gpsMapControl1.MapType = MapType.Road;
+            gpsMapControl1.MapType = MapType.Google_Map;
             gpsMapControl1.Map.Click += Map_Click;
 
             NullDispatchControl nullControl = new NullDispatchControl();

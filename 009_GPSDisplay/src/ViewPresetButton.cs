@@ -7,11 +7,6 @@ using ComponentFactory.Krypton.Toolkit;
 using SelvoRix;
 
 namespace GPSDisplay {
-    /// <summary>
-    /// Receives the chosen preset or placemarker, or null when nothing is selected.
-    /// </summary>
-    public delegate void PresetSelected(object preset);
-
     public partial class ViewPresetButton : UserControl {
 
         private ViewItem selectedPreset;
