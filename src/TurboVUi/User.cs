@@ -78,6 +78,15 @@ namespace TurboVUi
             return new User(ALL_CALL_ID, "All Call") { isGroup = true, isMototrboRadio = true };
         }
 
+        /// <summary>
+        /// A digital radio known by its radio id; the address type tells how the radio system
+        /// addresses it.
+        /// </summary>
+        public static User CreateRadioId(CommonGround.XCMP_CALLCTRL_REMOTE_ADDR_TYPE addressType, int radioId, string name)
+        {
+            return new User((ulong)radioId, name) { isMototrboRadio = true };
+        }
+
         public static bool IsAllCall(ulong userId)
         {
             return userId == ALL_CALL_ID;

@@ -6,14 +6,15 @@ using System.Windows.Forms;
 using DBManagerLib;
 using DispatchCore.UserManager;
 using GPSHandler;
+using Shared;
 using TurboVUi;
 
 namespace SelvoRix
 {
     /// <summary>
     /// The console's core: it connects to the gateways of the settings, keeps the subscriber list
-    /// they report, passes their positions to the GPS control, and sends calls, texts and
-    /// location requests through them. Its events come on the gateways' threads.
+    /// they report, passes their positions to the GPS control on the UI thread, and sends calls,
+    /// texts and location requests through them. Its text events come on the gateways' threads.
     /// </summary>
     public class DispatchController
     {
@@ -106,10 +107,16 @@ namespace SelvoRix
             }
         }
 
+        /// <summary>
+        /// The map draws from the GPS control's events, so reports reach it on the UI thread.
+        /// </summary>
         private void client_OnGPSReport(TurboVUi_Gateway_Client sender, GPSHistoryEventV2 report)
         {
-            GPSController?.UpdateUserLocation(report.user, report.timestamp, report.lat, report.lon, report.speed, true);
-            GPSImmediateLocationRequester.LocationReported(report);
+            UIHandler.Instance.BeginInvoke(new MethodInvoker(() =>
+            {
+                GPSController?.UpdateUserLocation(report.user, report.timestamp, report.lat, report.lon, report.speed, true);
+                GPSImmediateLocationRequester.LocationReported(report);
+            }));
         }
 
         public User SelectedUser

@@ -1,11 +1,14 @@
+using System;
 using System.Collections.Generic;
+using Shared;
 using TurboVUi;
 
 namespace DispatchCore.UserManager
 {
     /// <summary>
     /// The console's subscriber list: the statuses of the gateways' list, with its change and
-    /// removal events. Statuses given out are copies.
+    /// removal events, raised on the UI thread for the screens that show them. Statuses given
+    /// out are copies.
     /// </summary>
     public class DispatchSubscriberList
     {
@@ -17,8 +20,8 @@ namespace DispatchCore.UserManager
         public DispatchSubscriberList(GatewaySubscriberList gatewayList)
         {
             this.gatewayList = gatewayList;
-            gatewayList.OnStatusChange += status => OnStatusChange?.Invoke(status);
-            gatewayList.OnStatusRemove += user => OnStatusRemove?.Invoke(user);
+            gatewayList.OnStatusChange += status => UIHandler.Instance.BeginInvoke(new Action(() => OnStatusChange?.Invoke(status)));
+            gatewayList.OnStatusRemove += user => UIHandler.Instance.BeginInvoke(new Action(() => OnStatusRemove?.Invoke(user)));
         }
 
         public GatewaySubscriberList GatewayList
