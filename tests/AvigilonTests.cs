@@ -11,39 +11,28 @@ using Xunit;
 namespace SelvoRix.Tests
 {
     /// <summary>
-    /// Runs the stand-in Avigilon NVR on a free loopback port with an alarms file of its own until disposed.
+    /// Runs the stand-in Avigilon NVR with an alarms file of its own until disposed.
     /// </summary>
     public sealed class AvigilonStandIn : IDisposable
     {
         private readonly TestFolder folder = new TestFolder();
-        private readonly Process process;
-        private readonly List<string> output = new List<string>();
+        private readonly StandInProcess process;
 
         public AvigilonStandIn()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
             File.WriteAllLines(folder.File("alarms.txt"), new[] { "login;administrator;secret", "7;Front Gate", "9;Loading Dock" });
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Avigilon.exe") + "\" " + Port + " \"" + folder.File("alarms.txt") + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            process = Process.Start(start);
-            process.OutputDataReceived += (s, e) => { lock (output) { if (e.Data != null) output.Add(e.Data); } };
-            process.BeginOutputReadLine();
-            Assert.True(StandInGateway.WaitFor(() => Output.Any(l => l.Contains("listening"))));
+            process = new StandInProcess("Avigilon.exe", "\"" + folder.File("alarms.txt") + "\"");
         }
 
-        public int Port { get; private set; }
+        public int Port
+        {
+            get { return process.Port; }
+        }
 
         public string[] Output
         {
-            get { lock (output) { return output.ToArray(); } }
+            get { return process.Output; }
         }
-
         /// <summary>
         /// A client set up as the settings control sets it up.
         /// </summary>
@@ -54,8 +43,7 @@ namespace SelvoRix.Tests
 
         public void Dispose()
         {
-            process.Kill();
-            process.WaitForExit();
+            process.Dispose();
             folder.Dispose();
         }
     }
@@ -89,7 +77,7 @@ namespace SelvoRix.Tests
                 Assert.Equal("triggered", avigilon.FindAlarmByName("Loading Dock").state);
                 Assert.Equal("idle", avigilon.FindAlarmByName("Front Gate").state);
                 avigilon.Logout();
-                Assert.True(StandInGateway.WaitFor(() => nvr.Output.Contains("Triggered alarm 9 'Loading Dock': Callbox 1012 pressed")));
+                Assert.True(StandInProcess.WaitFor(() => nvr.Output.Contains("Triggered alarm 9 'Loading Dock': Callbox 1012 pressed")));
             }
         }
 

@@ -12,7 +12,7 @@ namespace SelvoRix.Tests
     {
         private static readonly User Truck = new User(1012, "Truck 12") { isMototrboRadio = true };
 
-        private static DispatchController StartController(StandInGateway gateway, string password)
+        private static DispatchController StartController(StandInProcess gateway, string password)
         {
             DispatchFileSettings settings = new DispatchFileSettings(null);
             settings.gateways = new List<GatewayConnectionSettings>
@@ -33,12 +33,12 @@ namespace SelvoRix.Tests
         [Fact]
         public void ControllerLogsInAndListsTheGatewaysSubscribers()
         {
-            using (StandInGateway gateway = new StandInGateway("secret"))
+            using (StandInProcess gateway = new StandInProcess("Gateway.exe", "secret"))
             {
                 DispatchController controller = StartController(gateway, "secret");
                 try
                 {
-                    Assert.True(StandInGateway.WaitFor(() => controller.DispatchUserList.GetAllUserStatuses().Count() == 3));
+                    Assert.True(StandInProcess.WaitFor(() => controller.DispatchUserList.GetAllUserStatuses().Count() == 3));
                     Assert.True(Client(controller).IsConnected());
                     Assert.Equal("Stand-in Gateway", Client(controller).GatewayName);
                     DispatchSubscriberStatus truck = controller.DispatchUserList.GetUserStatus(Truck);
@@ -54,7 +54,7 @@ namespace SelvoRix.Tests
                 DispatchController refused = StartController(gateway, "wrong");
                 try
                 {
-                    Assert.True(StandInGateway.WaitFor(() => Client(refused).LoginReply.response == LOGIN_REPLY.LOGIN_INCOR_PASS));
+                    Assert.True(StandInProcess.WaitFor(() => Client(refused).LoginReply.response == LOGIN_REPLY.LOGIN_INCOR_PASS));
                     Assert.False(Client(refused).IsConnected());
                     Assert.Empty(refused.DispatchUserList.GetAllUserStatuses());
                 }
@@ -68,7 +68,7 @@ namespace SelvoRix.Tests
         [Fact]
         public void PositionReportsReachTheGpsControlAsUsersWithRoutes()
         {
-            using (StandInGateway gateway = new StandInGateway(""))
+            using (StandInProcess gateway = new StandInProcess("Gateway.exe", ""))
             using (TestFolder folder = new TestFolder())
             {
                 DispatchController controller = StartController(gateway, "");
@@ -77,7 +77,7 @@ namespace SelvoRix.Tests
                     controller.GPSController = gps;
                     try
                     {
-                        Assert.True(StandInGateway.WaitFor(() => gps.GetGPSUserFor(Truck) != null && gps.GetGPSUserFor(Truck).RouteHistory.Points.Count >= 2, 30));
+                        Assert.True(StandInProcess.WaitFor(() => gps.GetGPSUserFor(Truck) != null && gps.GetGPSUserFor(Truck).RouteHistory.Points.Count >= 2, 30));
                         Assert.Equal(3, gps.GPSUsers.Count());
                     }
                     finally
@@ -91,23 +91,23 @@ namespace SelvoRix.Tests
         [Fact]
         public void TextsAreAcknowledgedAndLocateAndTransmitAreAnswered()
         {
-            using (StandInGateway gateway = new StandInGateway(""))
+            using (StandInProcess gateway = new StandInProcess("Gateway.exe", ""))
             {
                 DispatchController controller = StartController(gateway, "");
                 try
                 {
-                    Assert.True(StandInGateway.WaitFor(() => controller.GetClientFromUser(Truck) != null));
+                    Assert.True(StandInProcess.WaitFor(() => controller.GetClientFromUser(Truck) != null));
                     List<DispatchTextMessage> acks = new List<DispatchTextMessage>();
                     controller.OnDispatchTextMessageAck += m => acks.Add(m);
                     controller.SendTextMessage(Truck, controller.GetClientFromUser(Truck), "Return to base");
-                    Assert.True(StandInGateway.WaitFor(() => acks.Count == 1));
+                    Assert.True(StandInProcess.WaitFor(() => acks.Count == 1));
                     Assert.Equal(DispatchTextMessageAck.Success, acks[0].Ack);
                     Assert.Equal("Return to base", acks[0].Text);
 
                     GPSHistoryEventV2 located = null;
                     controller.GPSImmediateLocationRequester.OnLocationReceived += r => located = r;
                     Assert.True(controller.GPSImmediateLocationRequester.RequestLocation(Truck));
-                    Assert.True(StandInGateway.WaitFor(() => located != null));
+                    Assert.True(StandInProcess.WaitFor(() => located != null));
                     Assert.True(located.user.IsEqualTo(Truck));
                     Assert.NotEqual(0, located.lat);
 
@@ -116,7 +116,7 @@ namespace SelvoRix.Tests
                     Assert.True(client.TransmitRequest(AUDIO_DIRECTION.TX_PRIVATE, Truck, new AudioID(client.User, 1, 1), (s, id) => statuses.Add(s)).Granted);
                     Assert.Equal(SENDAUDIOSTATE.SENDING, client.sendAudioState);
                     client.EndTransmit();
-                    Assert.True(StandInGateway.WaitFor(() => statuses.Contains(TRANSMIT_STATUS.ENDED)));
+                    Assert.True(StandInProcess.WaitFor(() => statuses.Contains(TRANSMIT_STATUS.ENDED)));
                     Assert.Equal(SENDAUDIOSTATE.IDLE, client.sendAudioState);
                 }
                 finally
@@ -129,12 +129,12 @@ namespace SelvoRix.Tests
         [Fact]
         public void GatewayListShowsTheConnectedGatewayWithItsNameAndVersion()
         {
-            using (StandInGateway gateway = new StandInGateway(""))
+            using (StandInProcess gateway = new StandInProcess("Gateway.exe", ""))
             {
                 DispatchController controller = StartController(gateway, "");
                 try
                 {
-                    Assert.True(StandInGateway.WaitFor(() => Client(controller).IsConnected()));
+                    Assert.True(StandInProcess.WaitFor(() => Client(controller).IsConnected()));
                     DevicesListBox list = new DevicesListBox { ClientManager = controller.ClientManager };
                     list.UpdateClientStatus();
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,32 +9,44 @@ using System.Threading;
 namespace SelvoRix.Tests
 {
     /// <summary>
-    /// Runs the stand-in gateway program on a free loopback port until disposed.
+    /// Runs a stand-in program of stubs/ with mono as "program port arguments", on the given or a
+    /// free loopback port, until disposed; its output lines are kept.
     /// </summary>
-    public sealed class StandInGateway : IDisposable
+    public sealed class StandInProcess : IDisposable
     {
         private readonly Process process;
+        private readonly List<string> output = new List<string>();
 
-        public StandInGateway(string password)
+        public StandInProcess(string program, string arguments, int port = 0)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, port);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Gateway.exe") + "\" " + Port + " " + password)
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\" " + Port + " " + arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             };
             process = Process.Start(start);
-            process.StandardOutput.ReadLine();
+            process.OutputDataReceived += (s, e) => { lock (output) { if (e.Data != null) output.Add(e.Data); } };
+            process.BeginOutputReadLine();
+            WaitFor(() => Output.Length > 0);
         }
 
         public int Port { get; private set; }
 
+        /// <summary>
+        /// "127.0.0.1:port".
+        /// </summary>
         public string Address
         {
             get { return "127.0.0.1:" + Port; }
+        }
+
+        public string[] Output
+        {
+            get { lock (output) { return output.ToArray(); } }
         }
 
         /// <summary>
