@@ -238,9 +238,9 @@ namespace GPSDisplay
                 // Falls back to the abbreviation when no full state name came back.
                 State = !string.IsNullOrEmpty(address.State) ? address.State : address.StateAbbreviated;
                 Zipcode = address.PostalCode;
-                // Any country string without "UnitedStates" maps to Canada, because those are the
-                // only two choices.
-                CountryEnumUI = address.Country.Contains("UnitedStates") ? CountryEnum.US : CountryEnum.Canada;
+                // A country named "UnitedStates" or coded "US" is the US; any other maps to
+                // Canada, because those are the only two choices.
+                CountryEnumUI = address.Country.Contains("UnitedStates") || address.Country == "US" ? CountryEnum.US : CountryEnum.Canada;
                 AddressLocation = new Location(address.Latitude, address.Longitude);
                 ReCreateDistanceRows(AddressLocation);
                 // Only a successful reverse lookup is remembered for the next form.

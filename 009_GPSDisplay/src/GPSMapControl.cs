@@ -2040,6 +2040,10 @@ namespace GPSDisplay
 
                 AddFindAddressMenuItem();
 
+                ToolStripMenuItem findNearestItem = new ToolStripMenuItem(TranslationTable.Translate("Find Nearest"));
+                findNearestItem.Click += findNearestItem_Click;
+                rightclickPopup.Items.Add(findNearestItem);
+
                 rightclickPopup.Show(this, new Point(e.X, e.Y));
             }
         }
