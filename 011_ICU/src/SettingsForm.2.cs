@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using ICU.Properties;
 using IPAddressControlLib;
 using Shared;
-using SharedWinForms;
 using TurboVUi;
-using XPTable.Models;
 
 namespace ICU
 {
@@ -42,9 +40,9 @@ namespace ICU
                 // Download/install is offered only when at least one update is pending.
                 wuDownloadInstall.Enabled = (resp.WUAvailableUpdates > 0);
             }
-            windowsProductName.Text = resp.OsProductName.ToString();
-            windowsVersionNumber.Text = resp.OsVersion.ToString();
-            windowsLicenseStatus.Text = resp.OsLicenseStatus.ToString();
+            windowsProductName.Text = resp.OsProductName;
+            windowsVersionNumber.Text = resp.OsVersion;
+            windowsLicenseStatus.Text = resp.OsLicenseStatus;
             // A null or empty account list hides the Accounts tab entirely and leaves the account
             // control unchanged.
             if ((resp.Accounts != null) && (resp.Accounts.Length != 0))
@@ -631,7 +629,9 @@ namespace ICU
                         var chan = ((TreeNodeChan)zone.Nodes[y - 1]).chan;
                         chanlist.Add(chan);
                     }
-                    // The zone object stored on the node is sent as it is.
+                    // The zone object stored on the node carries its renames and visibility; its
+                    // channels are those still under the node.
+                    zone.zone.channels = chanlist.ToArray();
                     zoneList.Add(zone.zone);
                 }
                 newSettings.Zones = zoneList.ToArray();
@@ -836,9 +836,20 @@ namespace ICU
                 // Only the OS fields are refreshed from this response.
                 ICUGetSettingsResponse resp = StaticIcuProtocol.Instance.GetSettings(targetIp, targetMac, password, true);
 
-                windowsProductName.Text = resp.OsProductName;
-                windowsVersionNumber.Text = resp.OsVersion;
-                windowsLicenseStatus.Text = resp.OsLicenseStatus;
+                if (resp == null)
+                {
+                    DisplayError("No Response from Gateway");
+                }
+                else if (resp.error == ICU_ERROR.BadLogin)
+                {
+                    DisplayError("Incorrect Password");
+                }
+                else
+                {
+                    windowsProductName.Text = resp.OsProductName;
+                    windowsVersionNumber.Text = resp.OsVersion;
+                    windowsLicenseStatus.Text = resp.OsLicenseStatus;
+                }
             }
         }
 

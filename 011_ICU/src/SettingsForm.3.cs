@@ -68,6 +68,7 @@ namespace ICU
                 this.errorProvider1.SetError(this.ipaddressTxt, "");
                 this.errorProvider1.SetError(this.subnetTxt, "");
                 this.errorProvider1.SetError(this.gatewayTxt, "");
+                this.errorProvider1.SetError(this.dnsServerTxt, "");
             }
             // The list is rebuilt on every call, which includes every validateTimer tick.
             List<int> intervals = new List<int>(new int[] { 30, 60, 120, 240, 480 });

@@ -1,15 +1,10 @@
-using ICU.Talk;
-using ICU.Talk.ProtocolReceivers;
 using Shared;
-using Shared.Tools;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TurboVUi;
 using TurboVUi.Properties;
-using ComponentFactory.Krypton.Toolkit;
-using Shared.Transfer;
 
 namespace ICU
 {
@@ -18,7 +13,6 @@ namespace ICU
         private string targetIp = "";
         private string targetMac = "";
         private Dictionary<Control, string> descriptionHash = new Dictionary<Control, string>();
-        private BrandingOptions brandingOptions = new BrandingOptions();
         private RadioConnectionType radioType = RadioConnectionType.CommunicationsSystemMobile;
 
         private string exportedLicenseKey = "";
