@@ -8,6 +8,7 @@ using Xunit;
 
 namespace SelvoRix.Tests
 {
+    [Collection("Forms")]
     public class ConsoleCoreTests
     {
         private static readonly User Truck = new User(1012, "Truck 12") { isMototrboRadio = true };

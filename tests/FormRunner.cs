@@ -9,7 +9,8 @@ using Xunit;
 namespace SelvoRix.Tests
 {
     /// <summary>
-    /// Form tests share one UI thread at a time.
+    /// Form tests, and tests that start the stand-in gateway (whose settings service has fixed
+    /// ports), run one at a time.
     /// </summary>
     [CollectionDefinition("Forms", DisableParallelization = true)]
     public class FormsCollection

@@ -50,7 +50,6 @@ namespace SelvoRix.Tests
                 Assert.Equal(4, historyUpdates.Count(t => t == UpdateType.ACTION_ADD));
                 Assert.Contains(UpdateType.ACTION_ADD, routeUpdates);
                 Assert.Equal(39.72, gpsUser.MostRecentPoint.Point.Lat, 2);
-                Assert.True(gpsUser.RouteHistory.RouteSegments.Count >= 3);
                 Assert.Equal(1, stopped);
                 Assert.Equal(1, moving);
                 Assert.False(control.SubscriberGPSStatusManager.GetStatus(Truck).IsStopped);

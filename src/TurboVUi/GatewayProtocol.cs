@@ -185,6 +185,16 @@ namespace TurboVUi
     }
 
     /// <summary>
+    /// A firmware file for the gateway to install; the gateway's password authorises it.
+    /// </summary>
+    public class FirmwareUpgradeRequest
+    {
+        public string FileName;
+        public byte[] Data;
+        public string Password;
+    }
+
+    /// <summary>
     /// The gateway's answer to a request that returns nothing else.
     /// </summary>
     public class GatewayRequestReply

@@ -45,10 +45,10 @@ namespace TurboVUi
         public event OnAckTextMessageDel OnAckTextMessage;
         public event OnGPSReportDel OnGPSReport;
 
-        /// <param name="audioAdapter">The sound device received audio plays on.</param>
+        /// <param name="audioAdapter">The sound device received audio plays on; may be null.</param>
         /// <param name="subscriberList">Where the gateway's subscribers are reported; may be null.</param>
         public TurboVUi_Gateway_Client(LICENSE_TYPE licenseType, TurboVUiEndPoint host, string username, string password,
-            TurboVUiEndPoint secondaryHost, object audioAdapter, GatewaySubscriberList subscriberList)
+            TurboVUiEndPoint secondaryHost, TurboVUiAudioLib.WindowsAudioAdapter audioAdapter, GatewaySubscriberList subscriberList)
         {
             this.licenseType = licenseType;
             this.username = username;
@@ -270,6 +270,15 @@ namespace TurboVUi
         public void PressButton(PUI_ID button, PUI_STATE state)
         {
             socket.SendObjectToServerWait(new ButtonPressRequest { Button = button, State = state }, RequestTimeout);
+        }
+
+        /// <summary>
+        /// Sends a firmware file for the gateway to install and returns its answer; null when none
+        /// came within the timeout.
+        /// </summary>
+        public GatewayRequestReply UpgradeFirmware(string fileName, byte[] data, string password, TimeSpan timeout)
+        {
+            return socket.SendObjectToServerWait(new FirmwareUpgradeRequest { FileName = fileName, Data = data, Password = password }, timeout) as GatewayRequestReply;
         }
 
         /// <summary>

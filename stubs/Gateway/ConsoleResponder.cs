@@ -14,7 +14,7 @@ namespace Gateway
     /// </summary>
     public class ConsoleResponder
     {
-        private readonly string password;
+        private readonly Func<string> password;
         private readonly List<Subscriber> subscribers;
         private readonly Dictionary<SocketClient, User> sessions = new Dictionary<SocketClient, User>();
         private readonly Dictionary<Subscriber, Subscriber.Point> lastPoints = new Dictionary<Subscriber, Subscriber.Point>();
@@ -23,7 +23,7 @@ namespace Gateway
         private SocketClient transmitting;
         private int nextClientId = 9000;
 
-        public ConsoleResponder(string password, List<Subscriber> subscribers)
+        public ConsoleResponder(Func<string> password, List<Subscriber> subscribers)
         {
             this.password = password;
             this.subscribers = subscribers;
@@ -105,6 +105,14 @@ namespace Gateway
                 Console.WriteLine("Emergency " + (Emergency ? "on" : "off"));
                 from.SendObject(new GatewayRequestReply { Success = true }, headerId, true);
             }
+            else if (message is FirmwareUpgradeRequest)
+            {
+                FirmwareUpgradeRequest upgrade = (FirmwareUpgradeRequest)message;
+                bool allowed = upgrade.Password == password() && upgrade.Data != null && upgrade.Data.Length > 0;
+                string result = allowed ? "Firmware " + upgrade.FileName + " (" + upgrade.Data.Length + " bytes) installed" : "Firmware refused";
+                Console.WriteLine(result);
+                from.SendObject(new GatewayRequestReply { Success = allowed, Message = result }, headerId, true);
+            }
             else if (message is ResetRadioRequest || message is ButtonPressRequest)
             {
                 Console.WriteLine(message is ButtonPressRequest ? "Button " + ((ButtonPressRequest)message).Button + " " + ((ButtonPressRequest)message).State : "Radio reset");
@@ -124,7 +132,7 @@ namespace Gateway
 
         private void Login(SocketClient from, LoginRequest request, ushort headerId)
         {
-            if (request.Password != password)
+            if (request.Password != password())
             {
                 Console.WriteLine("Login refused: wrong password");
                 from.SendObject(new LoginReply { response = LOGIN_REPLY.LOGIN_INCOR_PASS }, headerId, true);

@@ -27,8 +27,8 @@ namespace Gateway
             string password = args.Length > 1 ? args[1] : "";
             string dataFile = args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "subscribers.txt");
 
-            ConsoleResponder console = new ConsoleResponder(password, Subscribers.Load(dataFile));
-            IcuResponder icu = new IcuResponder();
+            IcuResponder icu = new IcuResponder(port, password);
+            ConsoleResponder console = new ConsoleResponder(() => icu.ConsolePassword, Subscribers.Load(dataFile));
             icu.Start();
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
