@@ -29,11 +29,12 @@ namespace SelvoRix.Tests
             {
                 List<UpdateType> userUpdates = new List<UpdateType>();
                 List<UpdateType> historyUpdates = new List<UpdateType>();
-                List<UpdateType> routeUpdates = new List<UpdateType>();
+                bool routeAdded = false;
                 int stopped = 0, moving = 0;
                 control.OnGPSUserAddDelete += (type, users) => userUpdates.Add(type);
                 control.OnHistoryEventUpdate += (type, user, evt) => historyUpdates.Add(type);
-                control.OnRouteUpdate += (type, user, oldRoute, newRoute) => routeUpdates.Add(type);
+                // Resolved routes come back on the route manager's thread.
+                control.OnRouteUpdate += (type, user, oldRoute, newRoute) => routeAdded |= type == UpdateType.ACTION_ADD;
                 control.SubscriberGPSStatusManager.OnEnterStopState += s => stopped++;
                 control.SubscriberGPSStatusManager.OnExitStopState += (s, lat, lon, time) => moving++;
 
@@ -48,7 +49,7 @@ namespace SelvoRix.Tests
                 Assert.NotNull(gpsUser);
                 Assert.Equal(UpdateType.ACTION_ADD, userUpdates.Single());
                 Assert.Equal(4, historyUpdates.Count(t => t == UpdateType.ACTION_ADD));
-                Assert.Contains(UpdateType.ACTION_ADD, routeUpdates);
+                Assert.True(routeAdded);
                 Assert.Equal(39.72, gpsUser.MostRecentPoint.Point.Lat, 2);
                 Assert.Equal(1, stopped);
                 Assert.Equal(1, moving);
