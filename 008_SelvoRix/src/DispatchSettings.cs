@@ -340,6 +340,11 @@ namespace SelvoRix
         // No need to worry about some other piece of code that gets this name
         // since this is a serializable class.
         public UserFileSettings StaticUser = new UserFileSettings();
+        /// <summary>
+        /// The contactGroupUID of each alert group the action goes to when SelectedUserMode is
+        /// ContactGroup.
+        /// </summary>
+        public List<Int32> EmergencyNotifications = new List<Int32>();
     }        
 
     [Serializable]    

@@ -10,7 +10,12 @@ namespace SelvoRix
     {
         ADVANTECH,
         MOTOTRBO_RADIO,
-        SPRITEBOX
+        SPRITEBOX,
+        /// <summary>
+        /// Device kinds the action wizard names but nothing in this build creates or drives.
+        /// </summary>
+        AHRD,
+        RADPRO
     }
 
 

@@ -14,5 +14,9 @@ namespace SelvoRix
         DefaultContact,
         MissedCallUser,
         Intercom,
+        /// <summary>
+        /// The e-mail and text alert groups listed in EmergencyNotifications.
+        /// </summary>
+        ContactGroup,
     }
 }

@@ -38,8 +38,9 @@ namespace SettingsEditor
             catch
             { }
 
-            // Every mode other than Gateway shows unchecked, and saving then writes Alias.
-            if (settings.AnalogIdMode == AnalogIdModeSetting.Gateway)
+            // Every mode other than UseGatewayName shows unchecked, and saving then writes
+            // KeepAsUnknown.
+            if (settings.AnalogIdMode == AnalogIdModeSetting.UseGatewayName)
             {
                 this.useGatewayNameForAnalogCalls.Checked = true;
             }
@@ -60,11 +61,11 @@ namespace SettingsEditor
 
             if (this.useGatewayNameForAnalogCalls.Checked)
             {
-                settings.AnalogIdMode = AnalogIdModeSetting.Gateway;
+                settings.AnalogIdMode = AnalogIdModeSetting.UseGatewayName;
             }
             else
             {
-                settings.AnalogIdMode = AnalogIdModeSetting.Alias;
+                settings.AnalogIdMode = AnalogIdModeSetting.KeepAsUnknown;
             }
         }
     }

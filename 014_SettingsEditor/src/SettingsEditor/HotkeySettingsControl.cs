@@ -36,11 +36,11 @@ namespace SettingsEditor
             {
                 switch(action.Function)
                 {
-                case WizardControlFunction.VOICE_RECOGNITION:
+                case WizardControlFunction.AudioCall:
                     if (!license.VoiceOption)
                         return false;
                     break;
-                case WizardControlFunction.RACE_SPOTTER:
+                case WizardControlFunction.Telemetry:
                     if (!license.TelemetryOption)
                         return false;
                     break;
@@ -53,10 +53,12 @@ namespace SettingsEditor
 
             public void FormToSettings(HotkeyConfig settingsObject)
             {
-                settingsObject.Key = (Int32)keyCmd.Key;
-                settingsObject.Ctrl = keyCmd.Ctrl;
-                settingsObject.Alt = keyCmd.Alt;
-                settingsObject.Shift = keyCmd.Shift;
+                // The key last accepted by Set (or loaded), not the one being captured: a capture
+                // that Set refused as a duplicate must not reach the settings.
+                settingsObject.Key = (Int32)originalKeyCmd.Key;
+                settingsObject.Ctrl = originalKeyCmd.Ctrl;
+                settingsObject.Alt = originalKeyCmd.Alt;
+                settingsObject.Shift = originalKeyCmd.Shift;
                 settingsObject.ActionId = actionSelectionComboBox.SelectedAction;
             }
 
@@ -65,7 +67,7 @@ namespace SettingsEditor
                 keyCmd = new KeyCmd((Keys)settingsObject.Key, settingsObject.Ctrl, settingsObject.Alt, settingsObject.Shift);
                 // The baseline is a clone so that later edits to keyCmd do not change it.
                 originalKeyCmd = keyCmd.Clone();
-                // Voice recognition and race spotter actions are offered only when the licence
+                // Audio call and telemetry actions are offered only when the licence
                 // includes them.
                 var actions = from s in actionSettings.ActionList where IsActionLicensed(s) select s;
                 actionSelectionComboBox.SetActions(actions.ToArray());

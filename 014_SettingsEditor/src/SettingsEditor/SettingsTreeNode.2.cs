@@ -41,13 +41,14 @@ namespace SettingsEditor
 
         ~SettingsTreeNode()
         {
-            throw new Exception("SettingsTreeNode not properly disposed.");
+            // Only logged: an exception here, on the finalizer thread, would end the program.
+            FileLogLib.FileLog.Warning("SettingsTreeNode \"" + Text + "\" not properly disposed.");
         }
 
         public virtual void Dispose()
         {
-            // Suppressing finalization here keeps the finalizer from throwing, so every node must
-            // reach Dispose, directly or through a disposed ancestor or Remove.
+            // Suppressing finalization here keeps the finalizer from logging the node, so every
+            // node should reach Dispose, directly or through a disposed ancestor or Remove.
             GC.SuppressFinalize(this);
 
             // Iterate through child nodes and dispose of those that are of type SettingsTreeNode

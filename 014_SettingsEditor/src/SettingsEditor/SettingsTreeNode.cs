@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DispatchCore;
-using DispatchCore.Settings;
-using DispatchFileSettings;
 using Selravel;
 using XPTable.Models;
 

@@ -399,12 +399,31 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteBackStyle GroupBackStyle { get; set; }
         public PaletteBorderStyle GroupBorderStyle { get; set; }
 
+        /// <summary>
+        /// While the designer code runs the panel is not docked, so the children it adds keep
+        /// their designed places.
+        /// </summary>
         public void BeginInit()
         {
+            Panel.Dock = DockStyle.None;
         }
 
+        /// <summary>
+        /// The group now has its designed size: the panel takes its place, and the children's
+        /// anchors are measured against it (they were measured against the panel's first size).
+        /// </summary>
         public void EndInit()
         {
+            Panel.SuspendLayout();
+            Panel.Bounds = DisplayRectangle;
+            foreach (Control child in Panel.Controls)
+            {
+                AnchorStyles anchor = child.Anchor;
+                child.Anchor = AnchorStyles.None;
+                child.Anchor = anchor;
+            }
+            Panel.Dock = DockStyle.Fill;
+            Panel.ResumeLayout(false);
         }
     }
 

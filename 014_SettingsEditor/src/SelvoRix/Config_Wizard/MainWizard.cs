@@ -1,5 +1,4 @@
 using Shared;
-using SharedWinForms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -7,8 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 
-using SelvoRix.GuiSettings;
-using SelvoRix.GuiTelemetry;
 using ComponentFactory.Krypton.Toolkit;
 
 namespace SelvoRix.Config_Wizard
@@ -80,12 +77,12 @@ namespace SelvoRix.Config_Wizard
 
 			// Set the buttons...
 			AudioCallButton.Checked = (wizardControlSettings.Function == WizardControlFunction.AudioCall);
-			TextButton.Checked = (wizardControlSettings.Function == WizardControlFunction.Text);
-			EmergButton.Checked = (wizardControlSettings.Function == WizardControlFunction.Emergency);
+			TextButton.Checked = (wizardControlSettings.Function == WizardControlFunction.TextMessage);
+			EmergButton.Checked = (wizardControlSettings.Function == WizardControlFunction.SendEmergency);
 			btnTelemetry.Checked = (wizardControlSettings.Function == WizardControlFunction.Telemetry);
 			pButton.Checked = (wizardControlSettings.Function == WizardControlFunction.PButton);
 			radioCheckBtn.Checked = (wizardControlSettings.Function == WizardControlFunction.RadioCheck);
-			updateGPS.Checked = (wizardControlSettings.Function == WizardControlFunction.UpdateGPS);
+			updateGPS.Checked = (wizardControlSettings.Function == WizardControlFunction.GpsUpdate);
 			reportProblem.Checked = (wizardControlSettings.Function == WizardControlFunction.ReportProblem);
 			// Set the radio check buttons...
 			AudioCallButton.AllowUncheck = false;
@@ -280,11 +277,11 @@ namespace SelvoRix.Config_Wizard
 			}
 			else if (TextButton.Checked)
 			{
-				wizardControlSettings.Function = WizardControlFunction.Text;
+				wizardControlSettings.Function = WizardControlFunction.TextMessage;
 			}
 			else if (EmergButton.Checked)
 			{
-				wizardControlSettings.Function = WizardControlFunction.Emergency;
+				wizardControlSettings.Function = WizardControlFunction.SendEmergency;
 			}
 			else if (btnTelemetry.Checked)
 			{
@@ -300,7 +297,7 @@ namespace SelvoRix.Config_Wizard
 			}
 			else if (updateGPS.Checked)
 			{
-				wizardControlSettings.Function = WizardControlFunction.UpdateGPS;
+				wizardControlSettings.Function = WizardControlFunction.GpsUpdate;
 			}
 			else if (reportProblem.Checked)
 			{

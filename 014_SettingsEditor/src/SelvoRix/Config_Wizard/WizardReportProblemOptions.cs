@@ -24,9 +24,9 @@ namespace SelvoRix.Config_Wizard
 		{
 			this.settings = settings;
 
-			// Every value other than FreeformText, including AudioMessage, shows as the static
+			// Every value other than FreeFormText, including None, shows as the static
 			// text option.
-			if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.FreeformText)
+			if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.FreeFormText)
 			{
 				freeformTextOption.Checked = true;
 				staticText.Enabled = false;
@@ -79,17 +79,17 @@ namespace SelvoRix.Config_Wizard
 
 		private void UpdateChanges()
 		{
-			// The text box is editable only while the static option is selected. AudioMessage is
+			// The text box is editable only while the static option is selected. None is
 			// stored only when neither option is checked.
 			staticText.Enabled = StaticTextOption.Checked;
 
 			// Update the settings
 			if (freeformTextOption.Checked)
-				settings.ReportProblemFunction = WizardReportProblemFunctionEnum.FreeformText;
+				settings.ReportProblemFunction = WizardReportProblemFunctionEnum.FreeFormText;
 			else if (StaticTextOption.Checked)
 				settings.ReportProblemFunction = WizardReportProblemFunctionEnum.StaticText;
 			else
-				settings.ReportProblemFunction = WizardReportProblemFunctionEnum.AudioMessage;
+				settings.ReportProblemFunction = WizardReportProblemFunctionEnum.None;
 
 			settings.StaticText = staticText.Text;
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using SelvoRix.ChannelConfigFileTools;
-using SelvoRix.FleetSelectControl;
 using TurboVUi;
 
 namespace SelvoRix.Config_Wizard
@@ -51,19 +49,19 @@ namespace SelvoRix.Config_Wizard
 
             // A mode that matches none of these leaves the designer default checked, which is the
             // assigned-to-subscriber option.
-            if (settings.SelectedGatewayMode == WizardSelectGatewayMode.SELECTED_TRAFFIC_RADIO)
+            if (settings.SelectedGatewayMode == WizardSelectGatewayMode.CurrentlySelected)
             {
                 selectedChansOption.Checked = true;
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.SPECIFIC_LIST_OF_RADIOS)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.StaticList)
             {
                 setChannelsOption.Checked = true;
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.ASSIGNED_TO_SUBSCRIBER)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.AssignedToUser)
             {
                 assignedToUserOption.Checked = true;
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.ALL_CHANNELS)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.All)
             {
                 allChannels.Checked = true;
             }
@@ -129,12 +127,12 @@ namespace SelvoRix.Config_Wizard
 
         public Boolean DeviceListMutliSelect
         {
-            get { return this.devicesListBox.SelectionMode == DeviceListSelectionMode.MULTIPLE; }
+            get { return this.devicesListBox.SelectionMode == DeviceListSelectionMode.SelectCheckboxes; }
             // Re-applies the stored addresses from settings after the mode change. This needs
             // clientManager, so it only works after the two-argument constructor.
             set
             {
-                this.devicesListBox.SelectionMode = value ? DeviceListSelectionMode.MULTIPLE : DeviceListSelectionMode.SINGLE;
+                this.devicesListBox.SelectionMode = value ? DeviceListSelectionMode.SelectCheckboxes : DeviceListSelectionMode.SelectSingleLine;
                 this.devicesListBox.SelectedClients = clientManager.FindClientsByAddress(this.settings.StaticGatewayList);
             }
         }
@@ -161,13 +159,13 @@ namespace SelvoRix.Config_Wizard
         {
             // If no radio is checked, the previous mode stays.
             if (selectedChansOption.Checked)
-                settings.SelectedGatewayMode = WizardSelectGatewayMode.SELECTED_TRAFFIC_RADIO;
+                settings.SelectedGatewayMode = WizardSelectGatewayMode.CurrentlySelected;
             else if (setChannelsOption.Checked)
-                settings.SelectedGatewayMode = WizardSelectGatewayMode.SPECIFIC_LIST_OF_RADIOS;
+                settings.SelectedGatewayMode = WizardSelectGatewayMode.StaticList;
             else if (assignedToUserOption.Checked)
-                settings.SelectedGatewayMode = WizardSelectGatewayMode.ASSIGNED_TO_SUBSCRIBER;
+                settings.SelectedGatewayMode = WizardSelectGatewayMode.AssignedToUser;
             else if (allChannels.Checked)
-                settings.SelectedGatewayMode = WizardSelectGatewayMode.ALL_CHANNELS;
+                settings.SelectedGatewayMode = WizardSelectGatewayMode.All;
 
             // The static list is always rebuilt from the list box's current selection, whatever
             // mode is chosen.
@@ -183,7 +181,7 @@ namespace SelvoRix.Config_Wizard
             // AllowAllOption false gives false.
             bool b = false;
 
-            if (settings.SelectedGatewayMode == WizardSelectGatewayMode.SPECIFIC_LIST_OF_RADIOS)
+            if (settings.SelectedGatewayMode == WizardSelectGatewayMode.StaticList)
             {
                 if (AllowStaticListOption)
                 {
@@ -193,17 +191,17 @@ namespace SelvoRix.Config_Wizard
                     }
                 }
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.ASSIGNED_TO_SUBSCRIBER)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.AssignedToUser)
             {
                 if (AllowAssignedToUserOption)
                     b = true;
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.SELECTED_TRAFFIC_RADIO)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.CurrentlySelected)
             {
                 if (AllowSelectedGatewayOption)
                     b = true;
             }
-            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.ALL_CHANNELS)
+            else if (settings.SelectedGatewayMode == WizardSelectGatewayMode.All)
             {
                 if (AllowAllOption)
                     b = true;
@@ -290,7 +288,7 @@ namespace SelvoRix.Config_Wizard
             this.devicesListBox.EnableUpdates = false;
             this.devicesListBox.Location = new System.Drawing.Point(20, 123);
             this.devicesListBox.Name = "devicesListBox";
-            this.devicesListBox.SelectionMode = DeviceListSelectionMode.MULTIPLE;
+            this.devicesListBox.SelectionMode = DeviceListSelectionMode.SelectCheckboxes;
             this.devicesListBox.ShowGatewayOptions = false;
             this.devicesListBox.Size = new System.Drawing.Size(313, 87);
             this.devicesListBox.TabIndex = 1;

@@ -83,7 +83,7 @@ namespace SelvoRix.Config_Wizard
                 intercom.Checked = true;
                 selectStaticUser.Enabled = false;
             }
-            else if (settings.SelectedUserMode == WizardSelectUserMode.SelectedUser)
+            else if (settings.SelectedUserMode == WizardSelectUserMode.CurrentlySelected)
             {
                 selectedUser.Checked = true;
                 selectStaticUser.Enabled = false;
@@ -182,7 +182,7 @@ namespace SelvoRix.Config_Wizard
             }
             else if (selectedUser.Checked)
             {
-                settings.SelectedUserMode = WizardSelectUserMode.SelectedUser;
+                settings.SelectedUserMode = WizardSelectUserMode.CurrentlySelected;
             }
             else if (defaultContact.Checked)
             {
@@ -209,10 +209,10 @@ namespace SelvoRix.Config_Wizard
             settings.EmergencyNotifications = new List<int>(from s in emailContactList.GetCheckedContactGroups() select s.contactGroupUID);
 
             // DefaultContact and Intercom count as valid only when allowed for this action.
-            // StaticUser needs a non-zero Id that is not INVALID_NODE, and an all-call Id only
+            // StaticUser needs a non-zero Id with a type other than None, and an all-call Id only
             // when allowAllCall is set. ContactGroup needs at least one checked group.
             bool isValid = false;
-            if (settings.SelectedUserMode == WizardSelectUserMode.SelectedUser)
+            if (settings.SelectedUserMode == WizardSelectUserMode.CurrentlySelected)
             {
                 isValid = true;
             }
@@ -226,7 +226,7 @@ namespace SelvoRix.Config_Wizard
             }
             else if (settings.SelectedUserMode == WizardSelectUserMode.StaticUser)
             {
-                if (settings.StaticUser.Id != 0 && settings.StaticUser.Type != UserType.INVALID_NODE)
+                if (settings.StaticUser.Id != 0 && settings.StaticUser.Type != UserTypeFileSettings.None)
                 {
                     if (allowAllCall || (!allowAllCall && !User.IsAllCall(settings.StaticUser.Id)))
                         isValid = true;

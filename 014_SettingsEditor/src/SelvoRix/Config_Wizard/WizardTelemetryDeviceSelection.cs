@@ -91,12 +91,12 @@ namespace SelvoRix.Config_Wizard
             {
                 switch (ts.deviceType)
                 {
-                    case TelemetryDeviceType.Advantech:
+                    case TelemetryDeviceType.ADVANTECH:
                         add.AddRange(getAdvantechControls(ts));
                         break;
-                    case TelemetryDeviceType.Ahrd:
+                    case TelemetryDeviceType.AHRD:
                         throw new NotImplementedException();
-                    case TelemetryDeviceType.RadPro:
+                    case TelemetryDeviceType.RADPRO:
                         throw new NotImplementedException();
                     default:
                         throw new NotImplementedException("Unhandled " + typeof(TelemetryDeviceType).Name + " type : " + ts.deviceType.ToString());

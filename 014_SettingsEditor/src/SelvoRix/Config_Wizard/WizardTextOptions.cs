@@ -18,14 +18,14 @@ namespace SelvoRix.Config_Wizard
 
 		/// <summary>
 		/// settings must not be null, since it is read directly below. Any function other than
-		/// FreeformText shows as the static text option.
+		/// FreeFormText shows as the static text option.
 		/// </summary>
 		public WizardTextOptions(WizardTextOptionsSettings settings)
 			: this()
 		{
 			this.settings = settings;
 
-			if (settings.TextFunction == WizardTextFunctionEnum.FreeformText)
+			if (settings.TextFunction == WizardTextFunctionEnum.FreeFormText)
 			{
 				freeformTextOption.Checked = true;
 				staticText.Enabled = false;
@@ -81,16 +81,16 @@ namespace SelvoRix.Config_Wizard
 
 		private void UpdateChanges()
 		{
-			// AudioMessage is stored only when neither option is checked.
+			// None is stored only when neither option is checked.
 			staticText.Enabled = StaticTextOption.Checked;
 
 			// Update the settings
 			if(freeformTextOption.Checked)
-				settings.TextFunction = WizardTextFunctionEnum.FreeformText;
+				settings.TextFunction = WizardTextFunctionEnum.FreeFormText;
 			else if(StaticTextOption.Checked)
 				settings.TextFunction = WizardTextFunctionEnum.StaticText;
 			else
-				settings.TextFunction = WizardTextFunctionEnum.AudioMessage;
+				settings.TextFunction = WizardTextFunctionEnum.None;
 
 			settings.ConfirmBeforeSending = ConfirmBeforeSendCheckbox.Checked;
 			// The text is kept even under free-form, so switching back restores it. The check

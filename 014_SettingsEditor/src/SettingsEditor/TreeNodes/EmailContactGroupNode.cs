@@ -42,11 +42,11 @@ namespace SettingsEditor.TreeNodes
 			{
 				switch ( contact.contactType )
 				{
-					case ContactType.eEmail:
+					case ContactType.Email:
 						var emailNode = new EmailContactNode( group, contact );
 						AddNode( emailNode );
 						break;
-					case ContactType.eMobile:
+					case ContactType.Mobile:
 						var mobileNode = new MobileContactNode( group, contact );
 						AddNode( mobileNode );
 						break;
@@ -136,7 +136,7 @@ namespace SettingsEditor.TreeNodes
 			// The contact is stored in the group before its node is made, so edits on the node's
 			// panel change the stored contact.
 			var newContact = new SettingsContact();
-			newContact.contactType = ContactType.eMobile;
+			newContact.contactType = ContactType.Mobile;
 			group.contacts.Add( newContact );
 			var mobileContact = new MobileContactNode( group, newContact );
 			mobileContact.Text = "[Unconfigured Contact]";
@@ -148,7 +148,7 @@ namespace SettingsEditor.TreeNodes
 		private void createEmailContact()
 		{
 			var newContact = new SettingsContact();
-			newContact.contactType = ContactType.eEmail;
+			newContact.contactType = ContactType.Email;
 			group.contacts.Add( newContact );
 			var emailContact = new EmailContactNode( group, newContact );
 			emailContact.Text = "[Unconfigured Contact]";

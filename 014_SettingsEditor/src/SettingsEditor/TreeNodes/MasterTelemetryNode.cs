@@ -4,8 +4,6 @@ using SelvoRix;
 using TurboVUi;
 
 using SettingsEditor.UserControls;
-using SelvoRix.TelemetrySettings;
-using SelvoRix.Shared;
 using DispatchCore.UserManager;
 
 namespace SettingsEditor.TreeNodes

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using SettingsEditor.UserControls;
 using SelvoRix;
-using SelvoRix.TelemetrySettings;
 
 namespace SettingsEditor.TreeNodes
 {

@@ -4,7 +4,6 @@ using SelvoRix;
 using TurboVUi;
 
 using SettingsEditor.UserControls;
-using SelvoRix.TelemetrySettings;
 
 namespace SettingsEditor.TreeNodes
 {

@@ -44,17 +44,17 @@ namespace SettingsEditor.TreeNodes
             // stay in the settings but are not shown.
             foreach (TelemetryDeviceSettings setting in telemetryPinsettings)
             {
-                if (setting.deviceType == TelemetryDeviceType.Advantech)
+                if (setting.deviceType == TelemetryDeviceType.ADVANTECH)
                 {
                     AdvantechTelemetryDeviceNode node = createAdvantechNode(setting);
                     AddNode(node);
                 }
-                else if (setting.deviceType == TelemetryDeviceType.Radio)
+                else if (setting.deviceType == TelemetryDeviceType.MOTOTRBO_RADIO)
                 {
                     RadioTelemetryNode node = createRadioNode(setting);
                     AddNode(node);
                 }
-                else if (setting.deviceType == TelemetryDeviceType.SpriteBox)
+                else if (setting.deviceType == TelemetryDeviceType.SPRITEBOX)
                 {
                     SpriteBoxTelemetryNode node = createSpriteboxNode(setting);
                     AddNode(node);
@@ -96,7 +96,7 @@ namespace SettingsEditor.TreeNodes
         {
             TelemetryDeviceSettings newDevice = createRadioTelemetrySettings();
             // The device type is set here because createRadioTelemetrySettings does not set it.
-            newDevice.deviceType = TelemetryDeviceType.Radio;
+            newDevice.deviceType = TelemetryDeviceType.MOTOTRBO_RADIO;
             fileSettings.AddTelemetryDeviceSettings(newDevice);
             RadioTelemetryNode node = createRadioNode(newDevice);
             AddNode(node);
@@ -109,7 +109,7 @@ namespace SettingsEditor.TreeNodes
             TelemetryDeviceSettings newDevice = createNewSpriteboxTelemetrySettings();
             // The device type is set here because createNewSpriteboxTelemetrySettings does not set
             // it.
-            newDevice.deviceType = TelemetryDeviceType.SpriteBox;
+            newDevice.deviceType = TelemetryDeviceType.SPRITEBOX;
             fileSettings.AddTelemetryDeviceSettings(newDevice);
             SpriteBoxTelemetryNode node = createSpriteboxNode(newDevice);
             AddNode(node);
@@ -180,7 +180,7 @@ namespace SettingsEditor.TreeNodes
         private TelemetryDeviceSettings createNewAdvantechTelemetrySettings()
         {
             TelemetryDeviceSettings newSettings = new TelemetryDeviceSettings("", 502);
-            newSettings.deviceType = TelemetryDeviceType.Advantech;
+            newSettings.deviceType = TelemetryDeviceType.ADVANTECH;
             int i = 1;
             string name = "<no name "+i.ToString()+">";
             while (!isUniqueName(name))

@@ -56,15 +56,15 @@ namespace SettingsEditor.TreeNodes
             {
                 switch (acs.Function)
                 {
-                    case WizardControlFunction.SetCommVoice:
+                    case WizardControlFunction.AudioCall:
                         if (!license.VoiceOption)
                             return false;
                         break;
-                    case WizardControlFunction.SetTelemetry:
+                    case WizardControlFunction.Telemetry:
                         if (!license.TelemetryOption)
                             return false;
                         break;
-                    case WizardControlFunction.SetCommText:
+                    case WizardControlFunction.TextMessage:
                         if (!license.TextOption)
                             return false;
                         break;

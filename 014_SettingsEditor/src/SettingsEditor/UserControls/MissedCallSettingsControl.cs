@@ -31,7 +31,7 @@ namespace SettingsEditor.UserControls
             removeMissedCalls.Checked = settingsObject.AutomaticallyRemoveMissedCalls;
             // Actions must be loaded before SelectedAction is set, because the setter only matches
             // ids already in the list. An unknown id falls back to "<Not Selected>".
-            pttAction.SetActions(actionSettings.ActionList.Where(a => a.Function == WizardControlFunction.CallControl).ToArray());
+            pttAction.SetActions(actionSettings.ActionList.Where(a => a.Function == WizardControlFunction.AudioCall).ToArray());
             if(settingsObject.PTTCustomAction)
             {
                 customPTTAction.Checked = true;
@@ -46,8 +46,8 @@ namespace SettingsEditor.UserControls
             allowDigitalPrivateCalls.Checked = settingsObject.AllowDigitalPrivateCalls;
             allowDigitalGroupCalls.Checked = settingsObject.AllowDigitalGroupCalls;
 
-            // Any sort order other than Earliest is shown as Latest.
-            if(settingsObject.SortOrder == MissedCallSortOrder.Earliest)
+            // Any sort order other than EarliestFirst is shown as LatestFirst.
+            if(settingsObject.SortOrder == MissedCallSortOrder.EarliestFirst)
             {
                 earliestCallsFirst.Checked = true;
             }
@@ -70,11 +70,11 @@ namespace SettingsEditor.UserControls
 
             if(earliestCallsFirst.Checked)
             {
-                settingsObject.SortOrder = MissedCallSortOrder.Earliest;
+                settingsObject.SortOrder = MissedCallSortOrder.EarliestFirst;
             }
             else
             {
-                settingsObject.SortOrder = MissedCallSortOrder.Latest;
+                settingsObject.SortOrder = MissedCallSortOrder.LatestFirst;
             }
         }
 

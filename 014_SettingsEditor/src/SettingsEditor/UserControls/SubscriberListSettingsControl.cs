@@ -76,7 +76,7 @@ namespace SettingsEditor.UserControls
             showPTT.Checked = settingsObject.showPTT;
             // The actions are loaded before SelectedAction is set, so the stored id is matched
             // against this filtered list.
-            pttAction.SetActions(actionSettings.ActionList.Where(a => a.Function == WizardControlFunction.PTT).ToArray());
+            pttAction.SetActions(actionSettings.ActionList.Where(a => a.Function == WizardControlFunction.AudioCall).ToArray());
             if (settingsObject.PTTCustomAction) {
                 customPTTAction.Checked = true;
                 pttAction.SelectedAction = settingsObject.PTTActionId;

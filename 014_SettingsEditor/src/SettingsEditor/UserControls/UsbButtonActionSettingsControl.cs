@@ -2,8 +2,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using SelvoRix;
-using SelvoRix.TelemetrySettings;
-using SelvoRix.Shared;
 using SettingsEditor.TreeNodes;
 using System.Linq;
 
@@ -39,10 +37,10 @@ namespace SettingsEditor.UserControls
 		{
 			switch( action.Function )
 			{
-				case WizardControlFunction.eVoice:
+				case WizardControlFunction.AudioCall:
 					if ( license.VoiceOption == false )return false;
 					break;
-				case WizardControlFunction.eTelemetry:
+				case WizardControlFunction.Telemetry:
 					if ( license.TelemetryOption == false )return false;
 					break;
 			}
