@@ -3,17 +3,13 @@ using System.Linq;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
+using static SelvoRix.Tests.SettingsEditorWindow;
 
 namespace SelvoRix.Tests
 {
     [Collection("Settings editor")]
     public class SettingsEditorTelemetryTests
     {
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return SettingsEditorWindow.Find<T>(parent, name);
-        }
-
         [Fact]
         public void ModulesAndPinControlsAreAddedRenamedDeletedAndSaved()
         {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using HotkeyLib;
 using Xunit;
+using static SelvoRix.Tests.SettingsEditorWindow;
 
 namespace SelvoRix.Tests
 {
@@ -32,11 +33,6 @@ namespace SelvoRix.Tests
             settings.ToolbarButtons = new[] { new ToolbarButtonConfig { Name = "Call Depot", ActionId = 1 } };
             settings.SaveSettings();
             return path;
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return SettingsEditorWindow.Find<T>(parent, name);
         }
 
         private static DispatchFileSettings Reload(string path)
@@ -310,20 +306,20 @@ namespace SelvoRix.Tests
                 Assert.Equal(new[] { "Hot Keys", "USB Buttons" }, editor.Texts("Triggers"));
 
                 Control general = editor.Select("General");
-                Assert.True(SettingsEditorWindow.Find<KryptonCheckBox>(general, "lockSelectedChannels").Checked);
-                Assert.Equal(77, SettingsEditorWindow.Find<KryptonNumericUpDown>(general, "recentHistoryItems").Value);
+                Assert.True(Find<KryptonCheckBox>(general, "lockSelectedChannels").Checked);
+                Assert.Equal(77, Find<KryptonNumericUpDown>(general, "recentHistoryItems").Value);
                 Assert.Equal(new[] { "Alice", "Bob" }, editor.Texts("Dispatch Users"));
                 Control email = editor.Select("E-Mail & Text Alerts", "Supervisors", "chief@example.com");
-                Assert.Equal("chief@example.com", SettingsEditorWindow.Find<KryptonTextBox>(email, "txtEmailAddress").Text);
+                Assert.Equal("chief@example.com", Find<KryptonTextBox>(email, "txtEmailAddress").Text);
                 Control hotkey = editor.Select("Triggers", "Hot Keys", "F15");
-                Assert.Equal("Send Text to Group 10 on all channels", SettingsEditorWindow.Find<ComboBox>(hotkey, "actionSelectionComboBox").Text);
+                Assert.Equal("Send Text to Group 10 on all channels", Find<ComboBox>(hotkey, "actionSelectionComboBox").Text);
                 Assert.Equal(new[] { "Call Depot" }, editor.Texts("Toolbar"));
                 Control missed = editor.Select("Missed Calls");
-                Assert.True(SettingsEditorWindow.Find<KryptonRadioButton>(missed, "latestCallsFirst").Checked);
+                Assert.True(Find<KryptonRadioButton>(missed, "latestCallsFirst").Checked);
                 Control subscribers = editor.Select("Subscriber List");
-                Assert.Equal(45, SettingsEditorWindow.Find<KryptonNumericUpDown>(subscribers, "userAvailTimeout").Value);
+                Assert.Equal(45, Find<KryptonNumericUpDown>(subscribers, "userAvailTimeout").Value);
                 Control avigilon = editor.Select("Avigilon");
-                Assert.Equal(9443, SettingsEditorWindow.Find<KryptonNumericUpDown>(avigilon, "port").Value);
+                Assert.Equal(9443, Find<KryptonNumericUpDown>(avigilon, "port").Value);
             }
         }
     }

@@ -5,17 +5,13 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using SelvoRix.Config_Wizard;
 using Xunit;
+using static SelvoRix.Tests.SettingsEditorWindow;
 
 namespace SelvoRix.Tests
 {
     [Collection("Settings editor")]
     public class SettingsEditorWizardTests
     {
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return SettingsEditorWindow.Find<T>(parent, name);
-        }
-
         /// <summary>
         /// The console core on the stand-in gateway, with a settings file holding one alert group
         /// and one Advantech module, as the wizard pages get them.

@@ -28,14 +28,14 @@ namespace SettingsEditor
 
         public AdvantechModuleSettingsControl()
         {
-            txtAddress = addRow(0, "IP address:", new KryptonTextBox { Name = "txtAddress" });
-            spnPort = addRow(1, "Port:", new KryptonNumericUpDown { Name = "spnPort", Minimum = 1, Maximum = 65535 });
-            cmbModuleType = addRow(2, "Module type:", new KryptonComboBox { Name = "cmbModuleType", DropDownStyle = ComboBoxStyle.DropDownList });
+            txtAddress = PanelLayout.AddRow(this, 0, "IP address:", new KryptonTextBox { Name = "txtAddress" }, 140, 200);
+            spnPort = PanelLayout.AddRow(this, 1, "Port:", new KryptonNumericUpDown { Name = "spnPort", Minimum = 1, Maximum = 65535 }, 140, 200);
+            cmbModuleType = PanelLayout.AddRow(this, 2, "Module type:", new KryptonComboBox { Name = "cmbModuleType", DropDownStyle = ComboBoxStyle.DropDownList }, 140, 200);
             cmbModuleType.Items.AddRange(Enum.GetValues(typeof(Adam6000Type)).Cast<Adam6000Type>().Select(t => (object)new AdvantechModuleTypeWrapper(t)).ToArray());
-            spnConnectTimeout = addRow(3, "Connect timeout (s):", seconds("spnConnectTimeout"));
-            spnSendTimeout = addRow(4, "Send timeout (s):", seconds("spnSendTimeout"));
-            spnReceiveTimeout = addRow(5, "Receive timeout (s):", seconds("spnReceiveTimeout"));
-            spnPolling = addRow(6, "Polling interval (s):", seconds("spnPolling"));
+            spnConnectTimeout = PanelLayout.AddRow(this, 3, "Connect timeout (s):", seconds("spnConnectTimeout"), 140, 200);
+            spnSendTimeout = PanelLayout.AddRow(this, 4, "Send timeout (s):", seconds("spnSendTimeout"), 140, 200);
+            spnReceiveTimeout = PanelLayout.AddRow(this, 5, "Receive timeout (s):", seconds("spnReceiveTimeout"), 140, 200);
+            spnPolling = PanelLayout.AddRow(this, 6, "Polling interval (s):", seconds("spnPolling"), 140, 200);
             lblError = new KryptonLabel { Name = "lblError", Location = new Point(10, 222), Size = new Size(360, 20), Visible = false };
             lblError.Values.Text = "Not an IP address; the stored address is kept.";
             Controls.Add(lblError);
@@ -47,17 +47,6 @@ namespace SettingsEditor
         private static KryptonNumericUpDown seconds(string name)
         {
             return new KryptonNumericUpDown { Name = name, DecimalPlaces = 1, Increment = 0.5m, Minimum = 0.1m, Maximum = 600 };
-        }
-
-        private T addRow<T>(int row, string label, T control) where T : Control
-        {
-            KryptonLabel lbl = new KryptonLabel { Location = new Point(10, 12 + row * 30), Size = new Size(140, 20) };
-            lbl.Values.Text = label;
-            control.Location = new Point(155, 10 + row * 30);
-            control.Size = new Size(200, 23);
-            Controls.Add(lbl);
-            Controls.Add(control);
-            return control;
         }
 
         private bool isValidAddress()

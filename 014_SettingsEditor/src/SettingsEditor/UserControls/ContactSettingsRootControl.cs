@@ -20,25 +20,14 @@ namespace SettingsEditor.UserControls
 
         public ContactSettingsRootControl()
         {
-            txtServer = addRow(0, "Mail server:", new KryptonTextBox { Name = "txtServer" });
-            spnPort = addRow(1, "Port:", new KryptonNumericUpDown { Name = "spnPort", Minimum = 1, Maximum = 65535, Value = 587 });
-            chkSSL = addRow(2, "", new KryptonCheckBox { Name = "chkSSL", Text = "Use SSL" });
-            txtSender = addRow(3, "Sender address:", new KryptonTextBox { Name = "txtSender" });
-            txtUsername = addRow(4, "Username:", new KryptonTextBox { Name = "txtUsername" });
-            txtPassword = addRow(5, "Password:", new KryptonTextBox { Name = "txtPassword", UseSystemPasswordChar = true });
+            txtServer = PanelLayout.AddRow(this, 0, "Mail server:", new KryptonTextBox { Name = "txtServer" }, 110, 250);
+            spnPort = PanelLayout.AddRow(this, 1, "Port:", new KryptonNumericUpDown { Name = "spnPort", Minimum = 1, Maximum = 65535, Value = 587 }, 110, 250);
+            chkSSL = PanelLayout.AddRow(this, 2, "", new KryptonCheckBox { Name = "chkSSL", Text = "Use SSL" }, 110, 250);
+            txtSender = PanelLayout.AddRow(this, 3, "Sender address:", new KryptonTextBox { Name = "txtSender" }, 110, 250);
+            txtUsername = PanelLayout.AddRow(this, 4, "Username:", new KryptonTextBox { Name = "txtUsername" }, 110, 250);
+            txtPassword = PanelLayout.AddRow(this, 5, "Password:", new KryptonTextBox { Name = "txtPassword", UseSystemPasswordChar = true }, 110, 250);
             Size = new Size(400, 200);
             MinimumSize = Size;
-        }
-
-        private T addRow<T>(int row, string label, T control) where T : Control
-        {
-            KryptonLabel lbl = new KryptonLabel { Location = new Point(10, 12 + row * 30), Size = new Size(110, 20) };
-            lbl.Values.Text = label;
-            control.Location = new Point(125, 10 + row * 30);
-            control.Size = new Size(250, 23);
-            Controls.Add(lbl);
-            Controls.Add(control);
-            return control;
         }
 
         public void SettingsToForm(ContactSettings settingsObject)

@@ -29,18 +29,17 @@ namespace SettingsEditor.UserControls
         public DigitalPinDisplaySettingsControl(TelemetryFileSettings fileSettings)
         {
             this.fileSettings = fileSettings;
-            cmbModule = addRow(0, "Module:", new KryptonComboBox { Name = "cmbModule", DropDownStyle = ComboBoxStyle.DropDownList });
-            spnPin = addRow(1, "Pin:", new KryptonNumericUpDown { Name = "spnPin", Maximum = 255 });
-            cmbIOType = addRow(2, "Input or output:", new KryptonComboBox { Name = "cmbIOType", DropDownStyle = ComboBoxStyle.DropDownList });
+            cmbModule = PanelLayout.AddRow(this, 0, "Module:", new KryptonComboBox { Name = "cmbModule", DropDownStyle = ComboBoxStyle.DropDownList }, 140, 205);
+            spnPin = PanelLayout.AddRow(this, 1, "Pin:", new KryptonNumericUpDown { Name = "spnPin", Maximum = 255 }, 140, 205);
+            cmbIOType = PanelLayout.AddRow(this, 2, "Input or output:", new KryptonComboBox { Name = "cmbIOType", DropDownStyle = ComboBoxStyle.DropDownList }, 140, 205);
             cmbIOType.Items.AddRange(EnumItem.ItemsOf(typeof(TelemetryIOType)));
-            cmbAction = addRow(3, "Action:", new KryptonComboBox { Name = "cmbAction", DropDownStyle = ComboBoxStyle.DropDownList });
+            cmbAction = PanelLayout.AddRow(this, 3, "Action:", new KryptonComboBox { Name = "cmbAction", DropDownStyle = ComboBoxStyle.DropDownList }, 140, 205);
             cmbAction.Items.AddRange(EnumItem.ItemsOf(typeof(TelemetryAction)));
-            spnPulseTime = addRow(4, "Pulse length (s):", new KryptonNumericUpDown { Name = "spnPulseTime", DecimalPlaces = 1, Increment = 0.1m, Minimum = 0.1m, Maximum = 600 });
-            chkPulseHigh = addRow(5, "", new KryptonCheckBox { Name = "chkPulseHigh", Text = "Pulse high (else low)" });
+            spnPulseTime = PanelLayout.AddRow(this, 4, "Pulse length (s):", new KryptonNumericUpDown { Name = "spnPulseTime", DecimalPlaces = 1, Increment = 0.1m, Minimum = 0.1m, Maximum = 600 }, 140, 205);
+            chkPulseHigh = PanelLayout.AddRow(this, 5, "", new KryptonCheckBox { Name = "chkPulseHigh", Text = "Pulse high (else low)" }, 140, 205);
             for (int i = 0; i < stateNames.Length; i++)
             {
-                txtStates[i] = addRow(6 + i, stateNames[i] + " state text:", new KryptonTextBox { Name = "txtState" + stateNames[i] });
-                txtStates[i].Width = 160;
+                txtStates[i] = PanelLayout.AddRow(this, 6 + i, stateNames[i] + " state text:", new KryptonTextBox { Name = "txtState" + stateNames[i] }, 140, 160);
                 Button color = btnStateColors[i] = new Button { Name = "btnColor" + stateNames[i], Location = new Point(320, 9 + (6 + i) * 30), Size = new Size(40, 25) };
                 color.Click += (sender, e) => chooseColor(color);
                 Controls.Add(color);
@@ -48,17 +47,6 @@ namespace SettingsEditor.UserControls
             cmbAction.SelectedIndexChanged += (sender, e) => spnPulseTime.Enabled = chkPulseHigh.Enabled = action() == TelemetryAction.Pulse;
             Size = new Size(380, 290);
             MinimumSize = Size;
-        }
-
-        private T addRow<T>(int row, string label, T control) where T : Control
-        {
-            KryptonLabel lbl = new KryptonLabel { Location = new Point(10, 12 + row * 30), Size = new Size(140, 20) };
-            lbl.Values.Text = label;
-            control.Location = new Point(155, 10 + row * 30);
-            control.Size = new Size(205, 23);
-            Controls.Add(lbl);
-            Controls.Add(control);
-            return control;
         }
 
         private void chooseColor(Button button)

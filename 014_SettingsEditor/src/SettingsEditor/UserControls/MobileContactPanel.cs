@@ -25,20 +25,10 @@ namespace SettingsEditor.UserControls
 
         public MobileContactPanel()
         {
-            txtPhoneNumber = new KryptonTextBox { Name = "txtPhoneNumber", Location = new Point(130, 10), Size = new Size(200, 23) };
-            cmbCarrier = new KryptonComboBox { Name = "cmbCarrier", Location = new Point(130, 40), Size = new Size(200, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            txtPhoneNumber = PanelLayout.AddRow(this, 0, "Phone number:", new KryptonTextBox { Name = "txtPhoneNumber" }, 115, 200);
+            cmbCarrier = PanelLayout.AddRow(this, 1, "Carrier:", new KryptonComboBox { Name = "cmbCarrier", DropDownStyle = ComboBoxStyle.DropDownList }, 115, 200);
             cmbCarrier.Items.AddRange(MobileContactCreator.GetAllFriendlyNames().ToArray<object>());
-            txtCustomSMS = new KryptonTextBox { Name = "txtCustomSMS", Location = new Point(130, 70), Size = new Size(200, 23), CueBannerText = "e.g. sms.example.com" };
-            string[] labels = { "Phone number:", "Carrier:", "SMS gateway:" };
-            for (int i = 0; i < labels.Length; i++)
-            {
-                KryptonLabel label = new KryptonLabel { Location = new Point(10, 12 + i * 30), Size = new Size(115, 20) };
-                label.Values.Text = labels[i];
-                Controls.Add(label);
-            }
-            Controls.Add(txtPhoneNumber);
-            Controls.Add(cmbCarrier);
-            Controls.Add(txtCustomSMS);
+            txtCustomSMS = PanelLayout.AddRow(this, 2, "SMS gateway:", new KryptonTextBox { Name = "txtCustomSMS", CueBannerText = "e.g. sms.example.com" }, 115, 200);
             Size = new Size(350, 105);
             MinimumSize = Size;
             txtPhoneNumber.TextChanged += (sender, e) => { if (OnRename != null) OnRename(txtPhoneNumber.Text); };
