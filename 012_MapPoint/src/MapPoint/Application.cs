@@ -7,7 +7,7 @@ namespace MapPoint
 	/// COM interop interface; the DispIds must match the type library, so members must not be
 	/// renumbered.
 	/// </summary>
-	[Guid("D6D389CE-1781-47A0-8984-4349687F65D6"), ComImport(), TypeIdentifier()]
+	[Guid("D6D389CE-1781-47A0-8984-4349687F65D6"), ComImport()]
 	public interface Application
 	{
 		[DispId(100663553)]

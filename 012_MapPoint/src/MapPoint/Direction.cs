@@ -7,7 +7,7 @@ namespace MapPoint
 	/// <summary>
 	/// DefaultMember makes Instruction the default property, matching DispId 0.
 	/// </summary>
-	[Guid("C49898CB-A475-4E87-9822-57FC1729C6D8"), ComImport(), DefaultMember("Instruction"), TypeIdentifier()]
+	[Guid("C49898CB-A475-4E87-9822-57FC1729C6D8"), ComImport(), DefaultMember("Instruction")]
 	public interface Direction
 	{
 		[DispId(0)]

@@ -7,7 +7,7 @@ namespace MapPoint
 	/// <summary>
 	/// Enumerable COM collection of Direction items.
 	/// </summary>
-	[Guid("9EE7CB66-2A15-4CFF-9DEC-A9D162DCD38D"), ComImport(), TypeIdentifier()]
+	[Guid("9EE7CB66-2A15-4CFF-9DEC-A9D162DCD38D"), ComImport()]
 	public interface Directions : IEnumerable
 	{
 		/// <summary>

@@ -1,12 +1,9 @@
-using System.Runtime.InteropServices;
-
 namespace MapPoint
 {
 	/// <summary>
 	/// Values are fixed by the type library, are not in alphabetical order and have gaps; never
 	/// renumber them.
 	/// </summary>
-	[TypeIdentifier("51c0a9ca-f7b7-4f5a-96f4-43927c6fa50f", "MapPoint.GeoCountry")]
 	public enum GeoCountry
 	{
 		/// <summary>

@@ -6,7 +6,7 @@ namespace MapPoint
 	/// <summary>
 	/// Latitude and Longitude are read-only.
 	/// </summary>
-	[Guid("7AFBA6C4-6B6E-4124-B350-85EED3450023"), ComImport(), TypeIdentifier()]
+	[Guid("7AFBA6C4-6B6E-4124-B350-85EED3450023"), ComImport()]
 	public interface Location
 	{
 		/// <summary>

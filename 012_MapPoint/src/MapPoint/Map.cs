@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace MapPoint
 {
-	[Guid("90B167C0-923D-4B65-AEE2-66938491C916"), ComImport(), TypeIdentifier()]
+	[Guid("90B167C0-923D-4B65-AEE2-66938491C916"), ComImport()]
 	public interface Map
 	{
 		[DispId(100663809)]

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace MapPoint
 {
-	[Guid("103A1FE8-639E-4020-8150-1B9B91DC91A7"), ComImport(), TypeIdentifier()]
+	[Guid("103A1FE8-639E-4020-8150-1B9B91DC91A7"), ComImport()]
 	public interface Route
 	{
 		/// <summary>

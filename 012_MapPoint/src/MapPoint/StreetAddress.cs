@@ -7,7 +7,7 @@ namespace MapPoint
 	/// <summary>
 	/// Value is the default member, matching DispId 0.
 	/// </summary>
-	[Guid("0D2E1D77-574E-4723-9AB8-E00917168187"), ComImport(), DefaultMember("Value"), TypeIdentifier()]
+	[Guid("0D2E1D77-574E-4723-9AB8-E00917168187"), ComImport(), DefaultMember("Value")]
 	public interface StreetAddress
 	{
 		[DispId(100673025)]

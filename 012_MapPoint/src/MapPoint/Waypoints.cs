@@ -8,7 +8,7 @@ namespace MapPoint
 	/// <summary>
 	/// Item is the default member; only Add is declared here.
 	/// </summary>
-	[Guid("31851F93-AFE6-11D2-A3C9-00C04F72F340"), ComImport(), DefaultMember("Item"), TypeIdentifier()]
+	[Guid("31851F93-AFE6-11D2-A3C9-00C04F72F340"), ComImport(), DefaultMember("Item")]
 	public interface Waypoints : IEnumerable
 	{
 		/// <summary>

@@ -321,6 +321,62 @@ namespace Selravel.GUI
          }
       }
 
+      /// <summary>
+      /// Draws the track with TrackBarRenderer, or as a sunken line where it is not supported (no
+      /// visual styles, as under Mono), since it throws there.
+      /// </summary>
+      private static void DrawTrack(Graphics g, Rectangle r, Orientation orientation)
+      {
+         if (!TrackBarRenderer.IsSupported)
+         {
+            ControlPaint.DrawBorder3D(g, r, Border3DStyle.Sunken);
+         }
+         else if (orientation == Orientation.Horizontal)
+         {
+            TrackBarRenderer.DrawHorizontalTrack(g, r);
+         }
+         else
+         {
+            TrackBarRenderer.DrawVerticalTrack(g, r);
+         }
+      }
+
+      /// <summary>
+      /// Draws count ticks spread evenly over r, with TrackBarRenderer or, where it is not
+      /// supported, as short lines on both sides of the track.
+      /// </summary>
+      private void DrawTicks(Graphics g, Rectangle r, int count, Orientation orientation)
+      {
+         if (TrackBarRenderer.IsSupported)
+         {
+            if (orientation == Orientation.Horizontal)
+            {
+               TrackBarRenderer.DrawHorizontalTicks(g, r, count, tickStyle);
+            }
+            else
+            {
+               TrackBarRenderer.DrawVerticalTicks(g, r, count, tickStyle);
+            }
+            return;
+         }
+         for (int i = 0; i < count; i++)
+         {
+            float f = count > 1 ? (float)i / (count - 1) : 0.5f;
+            if (orientation == Orientation.Horizontal)
+            {
+               int x = r.X + (int)(f * (r.Width - 1));
+               g.DrawLine(SystemPens.ControlDark, x, r.Top, x, r.Top + 2);
+               g.DrawLine(SystemPens.ControlDark, x, r.Bottom - 3, x, r.Bottom - 1);
+            }
+            else
+            {
+               int y = r.Y + (int)(f * (r.Height - 1));
+               g.DrawLine(SystemPens.ControlDark, r.Left, y, r.Left + 2, y);
+               g.DrawLine(SystemPens.ControlDark, r.Right - 3, y, r.Right - 1, y);
+            }
+         }
+      }
+
       public bool ShowTicks
       {
          get 
@@ -382,7 +438,7 @@ namespace Selravel.GUI
          {
             if (showTrackBar)
             {
-               TrackBarRenderer.DrawHorizontalTrack(g, centeredRect);
+               DrawTrack(g, centeredRect, Orientation.Horizontal);
             }
             if (showTicks)
             {
@@ -392,7 +448,7 @@ namespace Selravel.GUI
                // NumberOfTicks is used as a divisor: Max 100 and 10 give 11 ticks. A value of zero
                // makes the decimal division throw.
                int tickstyle = (int)(max / tickInterval) + 1;
-               TrackBarRenderer.DrawHorizontalTicks(g, tickRect, tickstyle, tickStyle);
+               DrawTicks(g, tickRect, tickstyle, Orientation.Horizontal);
             }
          }
          else // Orientation is vertical
@@ -400,14 +456,14 @@ namespace Selravel.GUI
             if (showTrackBar)
             {
                // Draw the TrackBar
-               TrackBarRenderer.DrawVerticalTrack(g, centeredRect);
+               DrawTrack(g, centeredRect, Orientation.Vertical);
             }
             if (showTicks)
             { 
                // Draw ticks
                Rectangle tickRect = new Rectangle(centeredRect.X - trackbarThickness * 2, centeredRect.Y, centeredRect.Width + trackbarThickness * 4, centeredRect.Height);
                int tickstyle = (int)(max / tickInterval) + 1;
-               TrackBarRenderer.DrawVerticalTicks(g, tickRect, tickstyle, tickStyle);
+               DrawTicks(g, tickRect, tickstyle, Orientation.Vertical);
             }
          }
          
@@ -823,6 +879,12 @@ namespace Selravel.GUI
       /// </summary>
       public virtual void paintThumb(Graphics g, Rectangle knobRect, Orientation orientation, TrackBarThumbState state)
       {
+         // TrackBarRenderer throws where it is not supported (no visual styles, as under Mono).
+         if (!TrackBarRenderer.IsSupported)
+         {
+            paintPlainThumb(g, knobRect, orientation, state);
+            return;
+         }
          if (orientation == Orientation.Horizontal)
          {
             // Set the corresponding style depending on user preference.
@@ -847,6 +909,30 @@ namespace Selravel.GUI
                TrackBarRenderer.DrawRightPointingThumb(g, knobRect, state);
             }
          }
+      }
+
+      /// <summary>
+      /// Draws the thumb as a plain pointed shape, pointing the way the renderer's thumb would.
+      /// </summary>
+      private void paintPlainThumb(Graphics g, Rectangle r, Orientation orientation, TrackBarThumbState state)
+      {
+         int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2;
+         int h = r.Height / 3, w = r.Width / 3;
+         Point[] shape;
+         if (orientation == Orientation.Horizontal)
+         {
+            shape = dir == Type.ONE
+               ? new[] { new Point(r.Left, r.Top), new Point(r.Right, r.Top), new Point(r.Right, r.Bottom - h), new Point(cx, r.Bottom), new Point(r.Left, r.Bottom - h) }
+               : new[] { new Point(cx, r.Top), new Point(r.Right, r.Top + h), new Point(r.Right, r.Bottom), new Point(r.Left, r.Bottom), new Point(r.Left, r.Top + h) };
+         }
+         else
+         {
+            shape = dir == Type.ONE
+               ? new[] { new Point(r.Left, cy), new Point(r.Left + w, r.Top), new Point(r.Right, r.Top), new Point(r.Right, r.Bottom), new Point(r.Left + w, r.Bottom) }
+               : new[] { new Point(r.Left, r.Top), new Point(r.Right - w, r.Top), new Point(r.Right, cy), new Point(r.Right - w, r.Bottom), new Point(r.Left, r.Bottom) };
+         }
+         g.FillPolygon(state == TrackBarThumbState.Normal ? SystemBrushes.Control : SystemBrushes.ControlLightLight, shape);
+         g.DrawPolygon(SystemPens.ControlDarkDark, shape);
       }
 
       /// <summary>
