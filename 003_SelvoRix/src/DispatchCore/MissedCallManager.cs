@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SelvoRix;
 
 namespace DispatchCore
 {
@@ -17,7 +18,7 @@ namespace DispatchCore
 		public bool AllowAnalogCalls { get; set; } = true;
 		public bool AllowDigitalPrivateCalls { get; set; } = true;
 		public bool AllowDigitalGroupCalls { get; set; } = true;
-		public MissedCallListSortOrder ListSortOrder { get; set; } = MissedCallListSortOrder.EarliestCallFirst;
+		public MissedCallSortOrder ListSortOrder { get; set; } = MissedCallSortOrder.EarliestFirst;
 
 		/// <summary>
 		/// Also used as the lock object for every list access; events are raised outside the lock
@@ -45,8 +46,8 @@ namespace DispatchCore
 			get { return callListMaxSize; }
 			set {
 				callListMaxSize = value;
-				// Lowering the cap drops entries from the end at once, e.g. 20 entries and a cap
-				// of 5 leaves the first 5.
+				// Lowering the cap drops the oldest entries at once, e.g. 20 entries and a cap of
+				// 5 leaves the 5 newest.
 				TrimListIfTooLarge();
 			}
 		}
@@ -99,11 +100,9 @@ namespace DispatchCore
 			MissedCall existingCall = GetMissedCallWithSameSource( missedCall );
 			if( existingCall == null ) {
 				lock(callList) {
-					if( ListSortOrder == MissedCallListSortOrder.EarliestCallFirst ) {
+					if( ListSortOrder == MissedCallSortOrder.EarliestFirst ) {
 						callList.Add( missedCall );
 					} else {
-						// Newest-first inserts at the front, so trimming from the end always
-						// discards the oldest call in either order.
 						callList.Insert( 0, missedCall );
 					}
 				}
@@ -218,12 +217,19 @@ namespace DispatchCore
 		}
 
 		void TrimListIfTooLarge() {
+			bool selectedRemoved = false;
 			lock(callList) {
-				// Removes from the end, which is the newest call under EarliestCallFirst and the
-				// oldest otherwise.
+				// Removes the oldest entries: the front of the list under EarliestFirst, the end
+				// otherwise.
 				while( callList.Count > MissedCallListSize ) {
-					callList.RemoveAt(callList.Count - 1);
+					int oldest = ListSortOrder == MissedCallSortOrder.EarliestFirst ? 0 : callList.Count - 1;
+					selectedRemoved |= callList[oldest] == selectedMissedCall;
+					callList.RemoveAt(oldest);
 				}
+			}
+			// As on removal, a dropped selection moves to the first remaining item.
+			if( selectedRemoved ) {
+				SelectFirstItem();
 			}
 		}
 

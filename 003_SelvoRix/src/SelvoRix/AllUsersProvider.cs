@@ -5,7 +5,7 @@ namespace SelvoRix
 {
     public class AllUsersProvider : AbstractUserProvider
     {
-        public AllUsersProvider(UserManager.DispatchSubscriberList dispatchSubscriberList)
+        public AllUsersProvider(DispatchCore.UserManager.DispatchSubscriberList dispatchSubscriberList)
             : base(dispatchSubscriberList)
         {
         }

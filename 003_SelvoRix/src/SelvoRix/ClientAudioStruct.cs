@@ -1,7 +1,4 @@
 using DSPUtility;
-using NAudio.Wave;
-using NAudio;
-using WaveLib;
 using TurboVUiAudioLib;
 
 namespace SelvoRix

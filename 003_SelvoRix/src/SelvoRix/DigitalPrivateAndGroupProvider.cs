@@ -5,7 +5,7 @@ namespace SelvoRix
 {
     public class DigitalPrivateAndGroupProvider : AbstractUserProvider
     {
-        public DigitalPrivateAndGroupProvider(UserManager.DispatchSubscriberList subscriberList)
+        public DigitalPrivateAndGroupProvider(DispatchCore.UserManager.DispatchSubscriberList subscriberList)
             : base(subscriberList)
         {
         }

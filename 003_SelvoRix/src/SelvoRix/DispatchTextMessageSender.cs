@@ -37,9 +37,16 @@ namespace SelvoRix
             this.controller.OnDispatchTextMessage += controller_OnDispatchTextMessage;
             this.controller.OnDispatchTextMessageAck += controller_OnDispatchTextMessageAck;
         }
+        /// <summary>
+        /// An ack for a message that is not tracked (unknown or expired) comes with no message and
+        /// is ignored.
+        /// </summary>
         void controller_OnDispatchTextMessageAck(DispatchTextMessage tms)
         {
-            
+            if (tms == null)
+            {
+                return;
+            }
 
             TMSBackend.TextMessageStatus textStatus = tms.Ack == DispatchTextMessageAck.Success ? TMSBackend.TextMessageStatus.Sent : TextMessageStatus.Failed;
 

@@ -10,8 +10,8 @@ namespace SelvoRix
     }
 
     /// <summary>
-    /// Button action that sends an immediate GPS position request to one subscriber over the
-    /// gateway's channels; it fires on mouse release only.
+    /// Button action that sends an immediate GPS position request for the console's selected
+    /// subscriber over the gateways of its settings; it fires on mouse release only.
     /// </summary>
     public class GpsUpdateAction : ActionActivator
     {
@@ -28,9 +28,9 @@ namespace SelvoRix
             this.gpsUpdateSettings = settings.GpsUpdateSettings;
             this.controller = controller;
 
-            // Static mode means the action always targets a fixed subscriber rather than one
-            // chosen at press time.
-            userSettings.SelectedUserMode = WizardSelectUserMode.Static;
+            // The GPS update settings choose gateways only, so the subscriber is the one selected
+            // in the console when the button is released.
+            userSettings.SelectedUserMode = WizardSelectUserMode.CurrentlySelected;
         }
 
         /// <summary>

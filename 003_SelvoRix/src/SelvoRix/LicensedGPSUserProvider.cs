@@ -7,7 +7,7 @@ namespace SelvoRix
     {
         private GPSLicenseManager gpsLicenseManager;
 
-        public LicensedGPSUserProvider(GPSLicenseManager gpsLicenseManager, UserManager.DispatchSubscriberList dispatchSubscriberList)
+        public LicensedGPSUserProvider(GPSLicenseManager gpsLicenseManager, DispatchCore.UserManager.DispatchSubscriberList dispatchSubscriberList)
             : base(dispatchSubscriberList)
         {
             this.gpsLicenseManager = gpsLicenseManager;

@@ -19,7 +19,7 @@ namespace SelvoRix
         {
             // With no configuration, the action opens the details dialog rather than logging
             // preset text.
-            this.settings.ReportProblemFunction = WizardReportProblemFunctionEnum.SendFeedback;
+            this.settings.ReportProblemFunction = WizardReportProblemFunctionEnum.FreeFormText;
         }
         /// <summary>
         /// Initialize a new instance of the ReportProblemAction class
@@ -89,8 +89,8 @@ namespace SelvoRix
         /// </summary>
         public override void MouseUp()
         {
-            // Any mode other than SendFeedback or Static makes the release do nothing.
-            if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.SendFeedback)
+            // Any mode other than FreeFormText or StaticText makes the release do nothing.
+            if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.FreeFormText)
             {
                 SendTextForm myForm = new SendTextForm();
                 myForm.Text = "Report a problem";
@@ -106,7 +106,7 @@ namespace SelvoRix
                     FileLog.Error("Problem details: " + myForm.TextMessage);
                 }
             }
-            else if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.Static)
+            else if (settings.ReportProblemFunction == WizardReportProblemFunctionEnum.StaticText)
             {
                 FileLog.Error("A problem was reported by the customer.");
                 FileLog.Error("Problem details: " + settings.StaticText);

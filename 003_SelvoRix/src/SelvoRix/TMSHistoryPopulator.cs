@@ -36,7 +36,7 @@ namespace SelvoRix
             // e.g. a 14:00 run on day 31 reaches back to 00:00 on day 1.
             DateTime dtStart = dtEnd.AddDays(-MaxDaysToQuery).Date;
 
-            SQLiteDatabaseQuery query = new SQLiteDatabaseQuery(dtStart, dtEnd, true, false, new string[0], new Type[] { typeof(TextHistoryEventV2) }, OrderType.Newest);
+            SQLiteDatabaseQuery query = new SQLiteDatabaseQuery(dtStart, dtEnd, true, false, new string[0], new Type[] { typeof(TextHistoryEventV2) }, OrderType.DESCENDING);
             DatabaseQueryResult result = dbManager.QueryDatabase(query);
             // The handler is attached after the query is created but before Start, so completion
             // cannot fire unobserved.

@@ -56,8 +56,8 @@ namespace TurboVUiAudioLib
         {
             int CornerRadius = 5;
             int borderWidth = 2;
-            borderPath = Shared.RoundedRectangle.Create(0, 0, Width - 1, Height - 1, CornerRadius, Shared.RoundedRectangle.RectangleCorners.All);
-            clipPath = Shared.RoundedRectangle.Create(borderWidth, borderWidth, Width - borderWidth * 2, Height - borderWidth * 2, CornerRadius - 1, Shared.RoundedRectangle.RectangleCorners.All);
+            borderPath = Selravel.Util.RoundedRectangle.Create(0, 0, Width - 1, Height - 1, CornerRadius, Selravel.Util.RoundedRectangle.RectangleCorners.All);
+            clipPath = Selravel.Util.RoundedRectangle.Create(borderWidth, borderWidth, Width - borderWidth * 2, Height - borderWidth * 2, CornerRadius - 1, Selravel.Util.RoundedRectangle.RectangleCorners.All);
         }
 
         GraphicsPath borderPath = new GraphicsPath();

@@ -80,7 +80,7 @@ namespace DispatchCore.Controls
             // 
             // sldAlpha
             // 
-            this.sldAlpha.BackgroundImage = global::DispatchCoreGUI.Properties.Resources.checker_tile;
+            this.sldAlpha.BackgroundImage = global::Selravel.Properties.Resources.checker_tile;
             this.sldAlpha.DrawStyle = SelvoRix.VerticalColorSlider.eDrawStyle.Alpha;
             hsl2.H = 0D;
             hsl2.L = 1D;

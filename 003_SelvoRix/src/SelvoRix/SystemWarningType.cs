@@ -1,0 +1,14 @@
+namespace SelvoRix
+{
+    /// <summary>
+    /// The kinds of warning the console shows about itself.
+    /// </summary>
+    public enum SystemWarningType
+    {
+        GatewayNotConnected,
+        RadioNotConnected,
+        AudioDevice,
+        DiskSpace,
+        License
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace SelvoRix
+{
+    /// <summary>
+    /// The square of the colour picker: for the hue of HSL, saturation runs from left to right
+    /// and brightness from bottom to top. Clicking or dragging picks the colour under the mouse
+    /// and raises Scroll.
+    /// </summary>
+    public class AdobeColorBox : Control
+    {
+        public enum eDrawStyle
+        {
+            Hue
+        }
+
+        private AdobeColors.HSL hsl = new AdobeColors.HSL { H = 0, S = 1, L = 1 };
+        private byte alpha = 255;
+
+        public event EventHandler Scroll;
+
+        public AdobeColorBox()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+        }
+
+        public eDrawStyle DrawStyle { get; set; }
+
+        public AdobeColors.HSL HSL
+        {
+            get { return new AdobeColors.HSL { H = hsl.H, S = hsl.S, L = hsl.L }; }
+            set
+            {
+                hsl = new AdobeColors.HSL { H = value.H, S = value.S, L = value.L };
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The picked colour with the alpha it was last given.
+        /// </summary>
+        public Color RGB
+        {
+            get { return Color.FromArgb(alpha, AdobeColors.ToRGB(hsl)); }
+            set
+            {
+                alpha = value.A;
+                hsl = AdobeColors.ToHSL(value, hsl.H);
+                Invalidate();
+            }
+        }
+
+        private Rectangle Box
+        {
+            get { return new Rectangle(0, 0, Width - 1, Height - 1); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Rectangle box = Box;
+            if (box.Width <= 0 || box.Height <= 0)
+            {
+                return;
+            }
+            Color pure = AdobeColors.ToRGB(new AdobeColors.HSL { H = hsl.H, S = 1, L = 1 });
+            using (Brush saturation = new LinearGradientBrush(box, Color.White, pure, LinearGradientMode.Horizontal))
+            using (Brush brightness = new LinearGradientBrush(box, Color.Transparent, Color.Black, LinearGradientMode.Vertical))
+            {
+                e.Graphics.FillRectangle(saturation, box);
+                e.Graphics.FillRectangle(brightness, box);
+            }
+            e.Graphics.DrawRectangle(Pens.Gray, box);
+            int x = (int)Math.Round(hsl.S * box.Width), y = (int)Math.Round((1 - hsl.L) * box.Height);
+            e.Graphics.DrawEllipse(hsl.L > 0.5 ? Pens.Black : Pens.White, x - 5, y - 5, 10, 10);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left) Pick(e.Location);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (e.Button == MouseButtons.Left) Pick(e.Location);
+        }
+
+        private void Pick(Point p)
+        {
+            Rectangle box = Box;
+            hsl.S = Math.Max(0, Math.Min(1, (double)p.X / box.Width));
+            hsl.L = Math.Max(0, Math.Min(1, 1 - (double)p.Y / box.Height));
+            Invalidate();
+            Scroll?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
