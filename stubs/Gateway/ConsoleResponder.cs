@@ -91,6 +91,7 @@ namespace Gateway
             else if (message is GPSLocateRequest)
             {
                 Subscriber s = Find(((GPSLocateRequest)message).User);
+                Console.WriteLine("Location request for " + ((GPSLocateRequest)message).User);
                 object reply = new GatewayRequestReply { Success = false, Message = "Unknown subscriber" };
                 if (s != null)
                 {
