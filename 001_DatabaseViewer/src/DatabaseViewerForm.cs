@@ -9,15 +9,12 @@ using ComponentFactory.Krypton.Ribbon;
 using XPTable.Models;
 using XPTable.Events;
 
-using TurboVU2;
-
 using DBManagerLib;
 using DatabaseViewer.Properties;
 using System.IO;
 using GPSDisplay;
 using GPSHandler;
 using SelvoRix;
-using TurboVU.Geo;
 using TurboVUi;
 using GMap.NET.WindowsForms;
 using GMap.NET;
@@ -427,8 +424,14 @@ namespace DatabaseViewer
         {
             if (IsValidDirectory(dirpath))
             {
-                // The new manager replaces the old one without Shutdown.
+                // A manager this form opened earlier is shut down when replaced; one handed in by
+                // the caller is left to the caller.
+                if (manager != null && didCreateDbManager)
+                {
+                    manager.Shutdown();
+                }
                 manager = new DBManager(dirpath, new SQLiteDBFileFactory());
+                didCreateDbManager = true;
 
                 if (result != null)
                 {
@@ -661,7 +664,11 @@ namespace DatabaseViewer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ExportData(IExportWriter writer)
         {
-            if (result != null)
+            if (result != null && result.RecordsFound == 0)
+            {
+                KryptonMessageBox.Show(this, "The search found no records to export.", "No Data", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+            else if (result != null)
             {
 
                 // The current page's checkboxes are saved before export. Otherwise the dictionary
@@ -823,6 +830,8 @@ namespace DatabaseViewer
             }
             catch (ArgumentException)
             {
+                // The search stopped before its query started, so the spinner is stopped too.
+                ResetSearchGUI();
                 KryptonMessageBox.Show(this, "Start time must be before end time.", "Invalid Time Range", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
@@ -1042,9 +1051,10 @@ namespace DatabaseViewer
                     if (info != null)
                     {
                         // Page events arrive off the UI thread, so pager changes are marshalled
-                        // through Invoke. MaxNumber takes the index of the newest finished page,
-                        // so it grows as more pages complete.
-                        pagePanel.Invoke((MethodInvoker)delegate
+                        // through the form's Invoke (the pager has no window of its own while it
+                        // is hidden). MaxNumber takes the index of the newest finished page, so it
+                        // grows as more pages complete.
+                        this.Invoke((MethodInvoker)delegate
                         {
                             pagePanel.MaxNumber = newPage.PageIndex;
                             pagePanel.SelectedNum = 1;
@@ -1056,7 +1066,7 @@ namespace DatabaseViewer
                 }
 
                 //update number of pages
-                pagePanel.Invoke((MethodInvoker)delegate
+                this.Invoke((MethodInvoker)delegate
                 {
                     pagePanel.MaxNumber = newPage.PageIndex;
                 });
@@ -1130,9 +1140,10 @@ namespace DatabaseViewer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void txtSearch_KeyUp(object sender, KeyEventArgs e)
         {
+            // Enter searches as the Search button does, with the same check of the time range.
             if (e.KeyCode == Keys.Return)
             {
-                Search();
+                btnSearch_Click(sender, e);
             }
         }
 
@@ -1140,8 +1151,10 @@ namespace DatabaseViewer
         void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Shutdown runs only when didCreateDbManager is set. A manager handed in by the caller
-            // is left running.
-            DialogResult result = KryptonMessageBox.Show(this, "Do you want to close this window?", "Exit", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+            // is left running. Without a licence the window closes without asking, so it cannot be
+            // kept open.
+            DialogResult result = licenseSettings == null ? DialogResult.Yes
+                : KryptonMessageBox.Show(this, "Do you want to close this window?", "Exit", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
             if (result == System.Windows.Forms.DialogResult.Yes)
             {
                 if (manager != null && didCreateDbManager)
@@ -1525,7 +1538,7 @@ namespace DatabaseViewer
         /// <summary>
         /// Time interval which uses values in the display to the user.
         /// </summary>
-        class CustomInterval : AbstractTimeIntervalCalculator
+        class CustomInterval : AbstractTimeIntervalCalculator, TimeIntervalCalculator
         {
 
             private KryptonRibbonGroupDateTimePicker startDate;
@@ -1577,6 +1590,13 @@ namespace DatabaseViewer
         partial class ToolStripItemIntervalWrapper : KryptonContextMenuItem
         {
             public TimeIntervalCalculator interval;
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public ToolStripItemIntervalWrapper(TimeIntervalCalculator interval)
+            {
+                this.interval = interval;
+                UpdateText();
+            }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void UpdateText()

@@ -503,7 +503,7 @@ namespace DatabaseViewer
             {
                 //convert it to audio event
                 object data = dbObj.Data;
-                if (data is TurboVUi.HistoryEvent)
+                if (data is TurboVUi.HistoryEventV2)
                 {
                     TurboVUi.HistoryEventV2 evt = (TurboVUi.HistoryEventV2)data;
                     
@@ -566,8 +566,9 @@ namespace DatabaseViewer
             this.lblExportInfoNumRecords.Text = numRecord;
            
             // Percent is pages done over result.PageCount, capped at 100. For example, 3 of 12
-            // pages gives 25.
-            this.progressBar.Value = (int)Math.Min(100, ((double)pagesExported / (double)result.PageCount * 100));
+            // pages gives 25; with no pages counted yet it stays at 0.
+            int pageCount = result.PageCount;
+            this.progressBar.Value = pageCount == 0 ? 0 : (int)Math.Min(100, ((double)pagesExported / (double)pageCount * 100));
         }
 
         private void ExportDataForm_FormClosing(object sender, FormClosingEventArgs e)

@@ -225,7 +225,7 @@ namespace DatabaseViewer
                 table.TableModel.Selections.SelectCells(row.Index, 0, row.Index + row.SubRows.Count, 0);
                 //let's get the data from this cell
                 Object o = row.Cells[2].Data;
-                if (o is HistoryEvent)
+                if (o is HistoryEventV2)
                 {
                     HistoryEventV2 hist = (HistoryEventV2)o;
                     List<Note> notes = new List<Note>();
