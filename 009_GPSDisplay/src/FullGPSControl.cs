@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using SelvoRix;
 
@@ -17,8 +18,10 @@ namespace GPSDisplay
         {
             FlowLayoutPanel bar = new FlowLayoutPanel();
             bar.Dock = DockStyle.Top;
-            bar.AutoSize = true;
+            bar.Height = 30;
             bar.WrapContents = false;
+            btnMapTypes.Size = new Size(150, 26);
+            btnViewPresets.Size = new Size(150, 26);
             bar.Controls.Add(btnMapTypes);
             bar.Controls.Add(btnViewPresets);
             map.Dock = DockStyle.Fill;
