@@ -29,7 +29,11 @@ namespace SelvoRix.Tests
         public static readonly DispatchLicenseSettings Licence = new DispatchLicenseSettings("test", false, 4, false, 10, false, true, true, 0, null);
 
         public readonly TestFolder Folder = new TestFolder();
-        public readonly DateTime Now = DateTime.UtcNow;
+        /// <summary>
+        /// The time the archive's recent events are stored before (UTC); they stay within one day
+        /// file, so a search of them gives one page.
+        /// </summary>
+        public readonly DateTime Now = DateTime.UtcNow.TimeOfDay < TimeSpan.FromMinutes(30) ? DateTime.UtcNow.Date.AddMinutes(30) : DateTime.UtcNow;
         public readonly List<HistoryEventV2> Events = new List<HistoryEventV2>();
         public DatabaseViewerForm Form;
         private DBManager manager;
@@ -44,9 +48,10 @@ namespace SelvoRix.Tests
             File.WriteAllText(recentList, "");
             Archive = Folder.File("archive");
             RadioProDBManager manager = new RadioProDBManager(Archive, new SQLiteDBFileFactory());
+            DateTime fixes = Now.AddHours(-4).Date == Now.AddHours(-4).AddMinutes(5).Date ? Now.AddHours(-4) : Now.AddHours(-4).AddMinutes(-10);
             for (int i = 0; i < 230; i++)
             {
-                Add(manager, new GPSHistoryEventV2(Now.AddHours(-4).AddSeconds(i), Truck, 3, 1, 39.7f + i * 0.0001f, -104.99f, 30)
+                Add(manager, new GPSHistoryEventV2(fixes.AddSeconds(i), Truck, 3, 1, 39.7f + i * 0.0001f, -104.99f, 30)
                 { address = i < 10 ? "Colfax Ave" : "Broadway" });
             }
             Add(manager, new TextHistoryEventV2 { timestamp = Now.AddMinutes(-1), user = Desk, toUser = Van, text = "Return to base please" });
@@ -74,6 +79,14 @@ namespace SelvoRix.Tests
         }
 
         public string Archive { get; private set; }
+
+        /// <summary>
+        /// Now in local time, as the viewer's pickers show it.
+        /// </summary>
+        public DateTime Local
+        {
+            get { return Now.ToLocalTime(); }
+        }
 
         private void Add(DBManager manager, HistoryEventV2 evt)
         {

@@ -18,8 +18,6 @@ namespace SelvoRix.Tests
     [Collection("Forms")]
     public class ArchiveViewerTests
     {
-        private static readonly DateTime Ever = DateTime.Now.AddYears(-3);
-
         [Fact]
         public void WithoutALicenceFileTheViewerSaysSoAndClosesWithoutAsking()
         {
@@ -54,7 +52,7 @@ namespace SelvoRix.Tests
                 Ui.Answer("Browse For Folder", d => ChooseFolder(d, other.Path));
                 Ui.AppMenu(form, "Open");
                 Assert.Equal("Archive Viewer - " + other.Path, form.Text);
-                session.Search(DateTime.Now.AddHours(-1), DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddHours(-1), session.Local.AddMinutes(1));
                 Assert.Equal("second archive", ((TextHistoryEventV2)session.Rows.Single().DBObject.Data).text);
 
                 Ui.Answer("Exit", "Yes");
@@ -65,8 +63,8 @@ namespace SelvoRix.Tests
                 form = session.Show(other.Path, ArchiveViewerSession.Licence);
                 Ui.AppMenu(form, session.Archive);
                 Assert.Equal("Archive Viewer - " + session.Archive, form.Text);
-                session.Search(DateTime.Now.AddMinutes(-30), DateTime.Now.AddMinutes(1));
-                Assert.Equal(session.Count(DateTime.Now.AddMinutes(-30), DateTime.Now), session.RecordsFound);
+                session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
+                Assert.Equal(session.Count(session.Local.AddMinutes(-30), session.Local.AddMinutes(1)), session.RecordsFound);
             }
         }
 
@@ -108,7 +106,7 @@ namespace SelvoRix.Tests
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
                 Ui.ClickRibbon(form, "All");
                 Ui.Shown noFilter = Ui.Answer("Missing Filters", "OK");
-                session.Search(Ever, DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddYears(-3), session.Local.AddHours(1));
                 Assert.StartsWith("No filters selected", noFilter.Text);
 
                 Ui.ClickRibbon(form, "Text");
@@ -134,7 +132,7 @@ namespace SelvoRix.Tests
             {
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
                 List<GPSHistoryEventV2> fixes = session.Events.Where(e => e.GetType() == typeof(GPSHistoryEventV2) && e.timestamp < session.Now.AddHours(-3)).Cast<GPSHistoryEventV2>().ToList();
-                session.Search(DateTime.Now.AddHours(-5), DateTime.Now.AddHours(-3));
+                session.Search(session.Local.AddHours(-5), session.Local.AddHours(-3));
                 Assert.Equal(230, session.RecordsFound);
                 Assert.Equal(100, session.Rows.Count);
                 Assert.Equal(3, Ui.Field<CustomScrollTest.CustomScroller>(form, "pagePanel").MaxNumber);
@@ -164,7 +162,7 @@ namespace SelvoRix.Tests
             {
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
                 SplitContainer split = Ui.Field<SplitContainer>(form, "splitContainer");
-                session.Search(DateTime.Now.AddMinutes(-30), DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
 
                 session.Click(session.Row(e => e is TextHistoryEventV2), 2);
                 Assert.EndsWith(") Return to base please", Ui.Field<TextBox>(form, "txtTextMsg").Text);
@@ -208,7 +206,7 @@ namespace SelvoRix.Tests
                 session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2, MouseButtons.Left, true);
                 Assert.True(Ui.Field<bool>(player, "isPlaying"));
 
-                session.Search(Ever, DateTime.Now, "Colfax");
+                session.Search(session.Local.AddYears(-3), session.Local.AddHours(1), "Colfax");
                 GPSHistoryEventV2 fix = (GPSHistoryEventV2)session.Rows[3].DBObject.Data;
                 session.Click(session.Rows[3], 2);
                 Assert.Same(map, split.Panel2.Controls[0]);
@@ -223,7 +221,7 @@ namespace SelvoRix.Tests
             using (ArchiveViewerSession session = new ArchiveViewerSession())
             {
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
-                session.Search(DateTime.Now.AddMinutes(-30), DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
                 Ui.Answer("Add Note", d => { FormRunner.Find<TextBox>(d).Single().Text = "called back at 10:40"; Ui.Press(d, "OK"); });
                 session.Click(session.Row(e => e is EmergencyHistoryEventV2), 2, MouseButtons.Right);
                 Ui.ClickMenu("Add Note");
@@ -250,7 +248,7 @@ namespace SelvoRix.Tests
                 Ui.AppMenu(form, "Export...");
                 Assert.Equal("A search must be executed before data can be exported.", noSearch.Text);
 
-                session.Search(DateTime.Now.AddMinutes(-30), DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
                 foreach (TurboVuiRow call in session.Rows.Where(r => r.DBObject.Data is AudioHistoryEventV2))
                 {
                     session.Click(call, 0);
@@ -275,7 +273,7 @@ namespace SelvoRix.Tests
                 Ui.Shown noFolder = Export(form, "radNoAudioExport", Path.Combine(session.Folder.Path, "missing", "x.csv"), "IO Error", "radAllPages");
                 Assert.StartsWith("Failed to export.", noFolder.Text);
 
-                session.Search(DateTime.Now.AddDays(1), DateTime.Now.AddDays(2));
+                session.Search(session.Local.AddDays(1), session.Local.AddDays(2));
                 Assert.Equal(0, session.RecordsFound);
                 Ui.Shown nothing = Ui.Answer("No Data", "OK");
                 Ui.AppMenu(form, "Export...");
@@ -293,7 +291,7 @@ namespace SelvoRix.Tests
                 Ui.AppMenu(form, "About");
                 Assert.Equal("About Archive History", about.Text);
 
-                session.Search(DateTime.Now.AddMinutes(-30), DateTime.Now.AddMinutes(1));
+                session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
                 Assert.All(session.Rows, r => Assert.Equal(TurboVuiRow.BIG_ROW_HEIGHT, r.Height));
                 Ui.Mouse(Ui.Field<Control>(form, "lblSearchInactive"), "OnMouseClick", MouseButtons.Left, new Point(5, 5), 1);
                 Assert.All(session.Rows, r => Assert.Equal(TurboVuiRow.SMALL_ROW_HEIGHT, r.Height));
