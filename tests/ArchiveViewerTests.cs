@@ -360,6 +360,22 @@ namespace SelvoRix.Tests
             return end;
         }
 
+        [Fact]
+        public void TestScreensListEveryEventTypeAndTheDemoBuilderMakesEventsOfItsUsers()
+        {
+            using (DBViewerVisualTest form = new DBViewerVisualTest())
+            {
+                form.Show();
+                HistoryEventTable table = Ui.Field<HistoryEventListControl>(form, "table").Table;
+                Assert.Equal(168 + 28 + 8 + 28 + 7 + 7, table.TableModel.Rows.Count);
+            }
+            for (int i = 0; i < 20; i++)
+            {
+                HistoryEventV2 evt = TurboDemoDatabaseBuilder.GetRandomEvent();
+                Assert.Contains(TurboDemoDatabaseBuilder.randomUsers, u => User.IsEqualTo(u, evt.user));
+            }
+        }
+
         /// <summary>
         /// The folder dialog's answer: the folder chosen, then OK.
         /// </summary>

@@ -343,7 +343,7 @@ namespace DatabaseViewer
                             AudioID audio_id = new AudioID(user, short_call_id, call_id);
                             // Call length is 0 to 49 whole seconds.
                             TimeSpan event_elaps = new TimeSpan(0,0,rand.Next(50));
-                            AUDIOEVENT_DIR audio_dir = rand.Next(2) == 0 ? AUDIOEVENT_DIR.Rx : AUDIOEVENT_DIR.Tx;
+                            AUDIOEVENT_DIR audio_dir = rand.Next(2) == 0 ? AUDIOEVENT_DIR.RX_GROUP : AUDIOEVENT_DIR.TX_GROUP;
                             AudioHistoryEventV2 evt = new AudioHistoryEventV2();
                             evt.timestamp = time;
                             evt.user = user;
@@ -515,7 +515,7 @@ namespace DatabaseViewer
                 ushort short_call_id = (ushort)rand.Next(0xFFFF);
                 AudioID audio_id = new AudioID(user, short_call_id, call_id);
                 TimeSpan event_elaps = new TimeSpan(0, 0, rand.Next(50));
-                AUDIOEVENT_DIR audio_dir = rand.Next(2) == 0 ? AUDIOEVENT_DIR.Rx : AUDIOEVENT_DIR.Tx;
+                AUDIOEVENT_DIR audio_dir = rand.Next(2) == 0 ? AUDIOEVENT_DIR.RX_GROUP : AUDIOEVENT_DIR.TX_GROUP;
                 AudioHistoryEventV2 evt = new AudioHistoryEventV2();
                 evt.timestamp = time;
                 evt.user = user;
