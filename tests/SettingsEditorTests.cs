@@ -302,8 +302,9 @@ namespace SelvoRix.Tests
             using (SettingsEditorWindow editor = new SettingsEditorWindow(WriteSettings(folder), SettingsEditorWindow.FullLicense))
             {
                 Assert.Equal(new[] { "General", "Dispatch Users", "E-Mail & Text Alerts", "Triggers", "Toolbar", "History Logging", "Missed Calls",
-                    "Subscriber List", "Telemetry", "Avigilon" }, editor.Texts());
+                    "Subscriber List", "Telemetry", "Avigilon", "GPS", "Callboxes" }, editor.Texts());
                 Assert.Equal(new[] { "Hot Keys", "USB Buttons" }, editor.Texts("Triggers"));
+                Assert.Equal(new[] { "View Presets", "Geo-fences", "Overlays" }, editor.Texts("GPS"));
 
                 Control general = editor.Select("General");
                 Assert.True(Find<KryptonCheckBox>(general, "lockSelectedChannels").Checked);

@@ -107,8 +107,8 @@ namespace SelvoRix.Tests
 
         /// <summary>
         /// Runs action while answering the modal dialogs it opens, in order: a button text for a
-        /// message box ("Yes", "OK", ...), or "folder:" and a path for a folder dialog. Returns the
-        /// message box captions seen.
+        /// message box ("Yes", "OK", ...), "folder:" and a path for a folder dialog, or "file:" and
+        /// a path for a file dialog. Returns the message box captions seen.
         /// </summary>
         public static List<string> Answering(Action action, params string[] answers)
         {
@@ -118,7 +118,7 @@ namespace SelvoRix.Tests
             Exception failure = null;
             timer.Tick += (sender, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !(f is LoadingForm));
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !(f is LoadingForm) && !(f is LoadingDialog));
                 if (dialog == null)
                 {
                     return;
@@ -134,6 +134,11 @@ namespace SelvoRix.Tests
                     if (answer.StartsWith("folder:"))
                     {
                         pickFolder(dialog, answer.Substring(7));
+                        return;
+                    }
+                    if (answer.StartsWith("file:"))
+                    {
+                        pickFile(dialog, answer.Substring(5));
                         return;
                     }
                     captions.Add(dialog.Text);
@@ -192,6 +197,16 @@ namespace SelvoRix.Tests
                 }
             }
             throw new InvalidOperationException("folder not found in the dialog: " + path);
+        }
+
+        /// <summary>
+        /// In Mono's file dialog: types the path as the file name and presses Open.
+        /// </summary>
+        private static void pickFile(Form dialog, string path)
+        {
+            Label caption = dialog.Controls.OfType<Label>().First(l => l.Text == "File name:");
+            dialog.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - caption.Top)).First().Text = path;
+            dialog.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
         }
 
         public void Dispose()

@@ -176,9 +176,7 @@ namespace SelvoRix
 
             if (geofences != null)
             {
-                // At this point globalFence has not been assigned yet (that happens below), so the
-                // setter appends no global fence here. It splits the input into plain fences and
-                // route fences.
+                // The setter splits the input into plain fences and route fences.
                 this.GeoFenceData = new List<GeoFenceData>(geofences);
             }
 
@@ -608,8 +606,7 @@ namespace SelvoRix
             if (data == null)
                 throw new ArgumentNullException("Fence data cannot be null.");
 
-            // The global fence is held only in globalFence and is added to geofences by the
-            // GeoFenceData setter, never here.
+            // The global fence is held only in globalFence, never in geofences.
             if (isGlobalFence(data))
             {
                 throw new ArgumentException("Cannot add GlobalGeofence.");
@@ -785,11 +782,6 @@ namespace SelvoRix
                             normFences.Add(fence);
                         }
                     }
-
-                    // The global fence is kept inside geofences, so the getter returns it along
-                    // with the plain fences and route fences.
-                    if (this.globalFence != null)
-                        normFences.Add(this.globalFence);
 
                     this.geofences = normFences.ToArray();
                     this.geoFenceRoutes = routeFences.ToArray();

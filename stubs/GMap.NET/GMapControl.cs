@@ -289,7 +289,9 @@ namespace GMap.NET.WindowsForms
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (dragging)
+            // An owner that takes the mouse for itself (an edit handle) turns CanDragMap off
+            // while the button is down; the map then stays put.
+            if (dragging && CanDragMap)
             {
                 double y = Math.Max(0, Math.Min(MapSize, dragCentreY - (e.Y - dragStart.Y)));
                 Position = mapProvider.Projection.FromPixel(dragCentreX - (e.X - dragStart.X), y, MapSize);

@@ -160,6 +160,11 @@ namespace GMap.NET
         {
             return lng >= Left && lng <= Right && lat <= Top && lat >= Bottom;
         }
+
+        public override string ToString()
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{Lat={0}, Lng={1}, WidthLng={2}, HeightLat={3}}}", Lat, Lng, WidthLng, HeightLat);
+        }
     }
 
     /// <summary>

@@ -41,8 +41,8 @@ namespace SettingsEditor
             // Keeps the control from shrinking below its designed layout.
             this.MinimumSize = this.Size;
 
-            cmbHitTest.Items.Add(new HitTestWrapper(HitTestType.Origin));
-            cmbHitTest.Items.Add(new HitTestWrapper(HitTestType.End));
+            cmbHitTest.Items.Add(new HitTestWrapper(HitTestType.INSIDE));
+            cmbHitTest.Items.Add(new HitTestWrapper(HitTestType.OUTSIDE));
 
             // A global fence only tests Origin ("inside fence"), so the choice and its "and" label
             // are hidden.
@@ -57,14 +57,14 @@ namespace SettingsEditor
             {
                 // "(blank)" is only offered for fences that are not global. Being added first, it
                 // becomes the default condition there, while global fences default to "stopped".
-                cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.Empty, NumberCheck.Less, "(blank)"));
+                cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.HIT_TEST, NumberCheck.LESS_THAN, "(blank)"));
 
             }
             cmbHitTest.SelectedIndex = 0;
 
-            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.Stopped, NumberCheck.Greater, "stopped"));
-            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.Speed, NumberCheck.Less, "speed less than", spnSpeed, lblSpeed));
-            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.Speed, NumberCheck.Greater, "speed greater than", spnSpeed, lblSpeed));
+            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.STOP, NumberCheck.GREATER_THAN, "stopped"));
+            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.SPEED, NumberCheck.LESS_THAN, "speed less than", spnSpeed, lblSpeed));
+            cmbCondition.Items.Add(new FenceTypeWrapper(FenceType.SPEED, NumberCheck.GREATER_THAN, "speed greater than", spnSpeed, lblSpeed));
 
             // Setting SelectedIndex raises cmbCondition_SelectedIndexChanged, and through it
             // fireRename, before fenceData is assigned. This is harmless only because no OnRename
@@ -85,12 +85,28 @@ namespace SettingsEditor
             IEnumerable<DispatchSubscriberStatus> users = subscriberList.GetAllUserStatuses();
             foreach (DispatchSubscriberStatus gw in users)
             {
-                TurboVUi.User user = gw.User;
-                // Only individual radio subscribers are listed, never groups.
-                if (user.isMototrboRadio && !user.isGroup)
-                {
-                    lstUsers.Items.Add(gw.User);
-                }
+                addRadio(gw.User);
+            }
+            // Subscribers the gateways report after the panel is made are added as they come.
+            OnSubscriberStatusChangeDel reported = status => addRadio(status.User);
+            subscriberList.OnStatusChange += reported;
+            Disposed += (sender, e) => subscriberList.OnStatusChange -= reported;
+        }
+
+        private void addRadio(TurboVUi.User user)
+        {
+            // Only individual radio subscribers are listed, never groups.
+            if (user.isMototrboRadio && !user.isGroup)
+            {
+                addUser(user);
+            }
+        }
+
+        private void addUser(TurboVUi.User user)
+        {
+            if (!lstUsers.Items.Cast<TurboVUi.User>().Any(u => u.IsEqualTo(user)))
+            {
+                lstUsers.Items.Add(user);
             }
         }
 
@@ -130,7 +146,7 @@ namespace SettingsEditor
                     // Stopped and Empty have one item each, so FenceType alone identifies them.
                     // The two Speed items differ only by NumberCheck. If nothing matches, the
                     // selection is left unchanged.
-                    if (value.FenceType == FenceType.Stopped || value.FenceType == FenceType.Empty)
+                    if (value.FenceType == FenceType.STOP || value.FenceType == FenceType.HIT_TEST)
                     {
                         if (wrapper.FenceType == value.FenceType)
                         {
@@ -217,12 +233,12 @@ namespace SettingsEditor
                 settings.IsAlertCondition = this.chkIsAlert.Checked;
                 
                 // For other types, numberCheck keeps the value copied from fileSettings.
-                if (settings.fenceType == FenceType.Speed)
+                if (settings.fenceType == FenceType.SPEED)
                 {
                     settings.numberCheck = type.NumberCheck;
                 }
 
-                if (settings.fenceType == FenceType.Congested)
+                if (settings.fenceType == FenceType.CONGEST)
                 {
                     settings.congestedCount = numberCongested;
                 }
@@ -275,8 +291,10 @@ namespace SettingsEditor
                 }
 
 
-                // Matching uses IsEqualTo, not reference equality. Stored users that are not in
-                // the list are not shown, and the next read of Condition leaves them out.
+                // Matching uses IsEqualTo, not reference equality. Stored users that no gateway
+                // has reported (yet) are added to the list, so the next read of Condition keeps
+                // them.
+                users.ForEach(addUser);
                 for (int i = 0; i < lstUsers.Items.Count; i++)
                 {
                     Object item = lstUsers.Items[i];
@@ -312,11 +330,11 @@ namespace SettingsEditor
         {
             switch (gpsFileSettings.SpeedUnits)
             {
-                case DistanceUnit.KPH:
+                case DistanceUnit.Kilometer:
                     // convert MPH to KPH
-                    return (new KilometerUnitConverter()).Convert(speedMPH, DistanceUnit.MPH);
-                case DistanceUnit.MPH:
-                    return (new MileUnitConverter()).Convert(speedMPH, DistanceUnit.MPH);
+                    return (new KilometerUnitConverter()).Convert(speedMPH, DistanceUnit.Mile);
+                case DistanceUnit.Mile:
+                    return (new MileUnitConverter()).Convert(speedMPH, DistanceUnit.Mile);
                 default:
                     throw new NotImplementedException("Unsupported speed type " + gpsFileSettings.SpeedUnits.ToString());
             }
@@ -449,7 +467,7 @@ namespace SettingsEditor
         }
 
         /// <summary>
-        /// Display text for a hit test: Origin is "inside fence" and End is "outside fence".
+        /// Display text for a hit test: INSIDE is "inside fence" and OUTSIDE is "outside fence".
         /// </summary>
         public class HitTestWrapper
         {
@@ -464,9 +482,9 @@ namespace SettingsEditor
             {
                 switch (this.HitTest)
                 {
-                    case HitTestType.Origin:
+                    case HitTestType.INSIDE:
                         return "inside fence";
-                    case HitTestType.End:
+                    case HitTestType.OUTSIDE:
                         return "outside fence";
                     default:
                         throw new ArgumentException("Unhandled type " + this.HitTest.ToString());

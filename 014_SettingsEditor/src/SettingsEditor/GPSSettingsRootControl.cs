@@ -74,9 +74,9 @@ namespace SettingsEditor
                 {
                     // With no settings object, these entries are passed through loadMapTypes
                     // below, so the types listed at that point that are supported start checked.
-                    lstMapType.Items.Add(new MapTypeWrapper(MapType.BingHybrid));
-                    lstMapType.Items.Add(new MapTypeWrapper(MapType.BingMap));
-                    lstMapType.Items.Add(new MapTypeWrapper(MapType.BingSatellite));
+                    lstMapType.Items.Add(new MapTypeWrapper(MapType.Bing_Hybrid));
+                    lstMapType.Items.Add(new MapTypeWrapper(MapType.Bing_Map));
+                    lstMapType.Items.Add(new MapTypeWrapper(MapType.Bing_Satellite));
                     chkShowSelected.Checked = true;
                     spnTrackUpdatesMin.Value = 30;
 
@@ -112,11 +112,11 @@ namespace SettingsEditor
 
                 if (item.Equals("Miles"))
                 {
-                    return DistanceUnit.Miles;
+                    return DistanceUnit.Mile;
                 }
                 else if (item.Equals("Kilometers"))
                 {
-                    return DistanceUnit.Kilometers;
+                    return DistanceUnit.Kilometer;
                 }
                 else throw new ArgumentException("unhandled type.");
             }
@@ -126,10 +126,10 @@ namespace SettingsEditor
 
                 switch (value)
                 {
-                    case DistanceUnit.Miles:
+                    case DistanceUnit.Mile:
                         item = "Miles";
                         break;
-                    case DistanceUnit.Kilometers:
+                    case DistanceUnit.Kilometer:
                         item = "Kilometers";
                         break;
                     default:
@@ -323,11 +323,11 @@ namespace SettingsEditor
         }
         private UserVisibility getVisibility()
         {
-            UserVisibility retval = UserVisibility.None;
+            UserVisibility retval = UserVisibility.NONE;
 
             if (chkShowSelected.Checked)
             {
-                retval |= UserVisibility.Selected;
+                retval |= UserVisibility.SHOW_SELECTED;
             }
 
             return retval;
@@ -398,7 +398,7 @@ namespace SettingsEditor
         {
             InitializeComponent();
 
-            this.lastSelectedUnits = DistanceUnit.Miles;
+            this.lastSelectedUnits = DistanceUnit.Mile;
 
             // The designer size, 528 by 516, becomes the smallest size the control can take.
             this.MinimumSize = this.Size;

@@ -28,11 +28,12 @@ namespace SettingsEditor
         {
             "General", "Users", "Email", "Triggers", "KeyboardKey", "USB", "Toolbar", "ToolbarButton",
             "ToolbarButtonGroup", "History", "MissedCalls", "Subscribers", "Telemetry", "RadioTelemetry",
-            "SpriteTelemetry", "Avigilon", "Fence"
+            "SpriteTelemetry", "Avigilon", "GPS", "Preset", "Fence", "Overlay", "Callbox"
         };
 
         private DispatchFileSettings settings;
         private DispatchLicenseSettings license;
+        private DispatchController gateways;
         private SettingsTreeNode currentNode;
 
         public SettingsEditorControl()
@@ -54,6 +55,11 @@ namespace SettingsEditor
         {
             this.settings = settings;
             this.license = license;
+            // The subscribers the panels offer (fence conditions, radio telemetry) are those the
+            // gateways of the settings report, connected to as the console connects.
+            gateways = new DispatchController(this) { Username = Environment.UserName };
+            gateways.SetLicense(license);
+            gateways.Start(settings);
             foreach (SettingsTreeNode root in createRootNodes())
             {
                 treeView.Nodes.Add(root);
@@ -66,6 +72,7 @@ namespace SettingsEditor
         private List<SettingsTreeNode> createRootNodes()
         {
             GeneralSettings general = settings.settings;
+            DispatchSubscriberList subscribers = gateways.DispatchUserList;
             List<SettingsTreeNode> roots = new List<SettingsTreeNode>();
             try
             {
@@ -81,11 +88,17 @@ namespace SettingsEditor
                     general.missedCallPanelSettings, "MissedCalls"));
                 roots.Add(new SimpleSettingsTreeNode<SubscriberPanelSettings>("Subscriber List", new SubscriberListSettingsControl(settings.Actions, license),
                     general.subscriberPanelSettings, "Subscribers"));
-                roots.Add(new MasterTelemetryNode(settings, new DispatchSubscriberList(new GatewaySubscriberList(false)), gatewayEndPoints(),
+                roots.Add(new MasterTelemetryNode(settings, subscribers, gatewayEndPoints(),
                     license.TelemetryOption, "Telemetry"));
                 roots.Add(new SimpleSettingsTreeNode<AvigilonSettings>("Avigilon", new AvigilonSettingsControl(), general.avigilonSettings, "Avigilon"));
-                // The GPS areas (map settings, view presets, geofences, image overlays, callboxes)
-                // are added here once 009's GPSMapControl is in the build.
+                GPSFileSettings gps = settings.gpsSettings;
+                SimpleSettingsTreeNode<GPSFileSettings> gpsRoot = new SimpleSettingsTreeNode<GPSFileSettings>("GPS", new GPSSettingsRootControl(gps), gps, "GPS");
+                roots.Add(gpsRoot);
+                gpsRoot.AddNode(new MasterGPSViewPresetNode("View Presets", gps, this, "Preset"));
+                gpsRoot.AddNode(new MasterGeoFenceNode(gps, settings.ContactSettings, subscribers, "Fence"));
+                gpsRoot.AddNode(new MasterImageOverlayNode(gps, "Overlay"));
+                roots.Add(new SimpleSettingsTreeNode<CallboxSettings>("Callboxes", new CallboxSettingsControl(license.CallboxSubscribers),
+                    general.callboxSettings, "Callbox"));
             }
             catch
             {
@@ -138,10 +151,15 @@ namespace SettingsEditor
         }
 
         /// <summary>
-        /// Disposes every node, and with them their panels.
+        /// Disposes every node, and with them their panels, and leaves the gateways.
         /// </summary>
         public void DisposeNodes()
         {
+            if (gateways != null)
+            {
+                gateways.Shutdown();
+                gateways = null;
+            }
             currentNode = null;
             settingsPanel.Controls.Clear();
             foreach (SettingsTreeNode root in treeView.Nodes.OfType<SettingsTreeNode>().ToArray())

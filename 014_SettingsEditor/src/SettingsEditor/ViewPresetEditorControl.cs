@@ -5,10 +5,8 @@ using GPSDisplay;
 using GMap.NET;
 using GMap.NET.WindowsForms;
 using System.Drawing;
-using DispatchControls.Maps;
 using SelvoRix;
 using GPSHandler;
-using DispatchCoreGUI;
 using GPSDisplay.MapGUI;
 
 namespace SettingsEditor
@@ -265,10 +263,10 @@ namespace SettingsEditor
             | System.Windows.Forms.AnchorStyles.Right)));
             this.mapControl.GPSHistoryEventMarker = ((System.Drawing.Image)(resources.GetObject("mapControl.GPSHistoryEventMarker")));
             this.mapControl.Location = new System.Drawing.Point(9, 74);
-            this.mapControl.MapType = SelvoRix.MapType.GoogleMap;
+            this.mapControl.MapType = SelvoRix.MapType.Google_Map;
             this.mapControl.Mode = GMap.NET.AccessMode.ServerOnly;
             this.mapControl.Name = "mapControl";
-            this.mapControl.Position = ((GMap.NET.PointLatLng)(resources.GetObject("mapControl.Position")));
+            this.mapControl.Position = new GMap.NET.PointLatLng(39.5, -98.35);
             this.mapControl.ShowStatusToolbar = false;
             this.mapControl.Size = new System.Drawing.Size(307, 110);
             this.mapControl.TabIndex = 1;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SelvoRix;
-using SelvoRix.Shared;
 using DispatchCore.UserManager;
 
 using GPSHandler;

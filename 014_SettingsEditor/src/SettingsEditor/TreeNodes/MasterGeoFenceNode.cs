@@ -192,8 +192,8 @@ namespace SettingsEditor.TreeNodes
         {
             // A new condition starts as Speeding with point hit testing, a 60 * 1000 value (60
             // seconds if the unit is milliseconds), no users and an empty message.
-            FenceConditionFileSettings condition = new FenceConditionFileSettings(60 * 1000, new TurboVUi.User[0], "", SelvoRix.FenceType.Speeding, SelvoRix.HitTestType.Point);
-            condition.fenceType = FenceType.Speeding;
+            FenceConditionFileSettings condition = new FenceConditionFileSettings(60 * 1000, new TurboVUi.User[0], "", SelvoRix.FenceType.SPEED, SelvoRix.HitTestType.INSIDE);
+            condition.fenceType = FenceType.SPEED;
             // The condition is stored in the fence data before its node is created, so the tree
             // and the settings stay in step.
             globalData.AddFenceCondition(condition);
@@ -263,7 +263,7 @@ namespace SettingsEditor.TreeNodes
         void newCondition_Click(object sender, EventArgs e)
         {
             // A new condition on a polygon fence starts as Entering rather than Speeding.
-            FenceConditionFileSettings condition = new FenceConditionFileSettings(60 * 1000, new TurboVUi.User[0], "", SelvoRix.FenceType.Entering, SelvoRix.HitTestType.Point);
+            FenceConditionFileSettings condition = new FenceConditionFileSettings(60 * 1000, new TurboVUi.User[0], "", SelvoRix.FenceType.HIT_TEST, SelvoRix.HitTestType.INSIDE);
             geofenceData.AddFenceCondition(condition);
             FenceConditionNode fenceNode = new FenceConditionNode(settings, contactSettings, subscriberList, condition, SettingsObject);
             AddNode(fenceNode);
