@@ -148,10 +148,10 @@ namespace SelvoRix.Tests
         {
             Ui.ClickRibbon(Form, "\u25BE");
             Ui.ClickMenu("Custom Interval");
-            Ui.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeStartDate").Value = fromLocal.Date;
-            Ui.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeStartTime").Value = fromLocal;
-            Ui.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeEndDate").Value = toLocal.Date;
-            Ui.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeEndTime").Value = toLocal;
+            FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeStartDate").Value = fromLocal.Date;
+            FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeStartTime").Value = fromLocal;
+            FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeEndDate").Value = toLocal.Date;
+            FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupDateTimePicker>(Form, "dateTimeEndTime").Value = toLocal;
             SearchNow(keywords);
         }
 
@@ -160,9 +160,9 @@ namespace SelvoRix.Tests
         /// </summary>
         public void SearchNow(string keywords = "")
         {
-            Ui.Field<TextBox>(Form, "txtSearch").Text = keywords;
-            Ui.Field<Button>(Form, "btnSearch").PerformClick();
-            Assert.True(FormRunner.PumpUntil(() => !Ui.Field<Timer>(Form, "timerSearch").Enabled));
+            FormRunner.Field<TextBox>(Form, "txtSearch").Text = keywords;
+            FormRunner.Field<Button>(Form, "btnSearch").PerformClick();
+            Assert.True(FormRunner.PumpUntil(() => !FormRunner.Field<Timer>(Form, "timerSearch").Enabled));
             FormRunner.PumpUntil(() => false, 1);
         }
 
@@ -176,12 +176,12 @@ namespace SelvoRix.Tests
 
         public int RecordsFound
         {
-            get { return int.Parse(Ui.Field<Label>(Form, "lblRecordsSearched").Text); }
+            get { return int.Parse(FormRunner.Field<Label>(Form, "lblRecordsSearched").Text); }
         }
 
         public HistoryEventTable Table
         {
-            get { return Ui.Field<HistoryEventListControl>(Form, "lstDatabaseView").Table; }
+            get { return FormRunner.Field<HistoryEventListControl>(Form, "lstDatabaseView").Table; }
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace SelvoRix.Tests
         public void Click(Row row, int column, MouseButtons button = MouseButtons.Left, bool doubleClick = false)
         {
             Table.EnsureVisible(row.Index, column);
-            int top = (int)Ui.Call(Table, "RowTop", row.Index);
+            int top = (int)FormRunner.Call(Table, "RowTop", row.Index);
             int left = Table.ColumnModel.Columns.Cast<Column>().Take(column).Where(c => c.Visible).Sum(c => c.Width);
             Point at = new Point(left + 8, top + row.Height / 2);
             Ui.Mouse(Table, "OnMouseDown", button, at, 1);
@@ -228,29 +228,9 @@ namespace SelvoRix.Tests
         private static readonly List<Timer> answers = new List<Timer>();
         private static Timer watchdog = new Timer();
 
-        public static T Field<T>(object owner, string name)
-        {
-            Type type = owner.GetType();
-            while (type.GetField(name, Any) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(name, Any).GetValue(owner);
-        }
-
-        public static object Call(object owner, string method, params object[] args)
-        {
-            Type type = owner.GetType();
-            while (type.GetMethod(method, Any) == null)
-            {
-                type = type.BaseType;
-            }
-            return type.GetMethod(method, Any).Invoke(owner, args);
-        }
-
         public static void Mouse(Control control, string what, MouseButtons button, Point at, int clicks)
         {
-            Call(control, what, new MouseEventArgs(button, clicks, at.X, at.Y, 0));
+            FormRunner.Call(control, what, new MouseEventArgs(button, clicks, at.X, at.Y, 0));
         }
 
         /// <summary>

@@ -74,14 +74,14 @@ namespace SelvoRix.Tests
             using (ArchiveViewerSession session = new ArchiveViewerSession())
             {
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
-                List<KryptonContextMenuItemBase> entries = Ui.Field<List<KryptonContextMenuItemBase>>(form, "timeIntervalMenuItems")
+                List<KryptonContextMenuItemBase> entries = FormRunner.Field<List<KryptonContextMenuItemBase>>(form, "timeIntervalMenuItems")
                     .Where(i => i is KryptonContextMenuItem).ToList();
                 Assert.Equal(11, entries.Count);
                 foreach (KryptonContextMenuItemBase entry in entries)
                 {
                     Ui.ClickRibbon(form, "\u25BE");
                     Ui.ClickMenu(((KryptonContextMenuItem)entry).Text);
-                    TimeIntervalCalculator interval = Ui.Field<TimeIntervalCalculator>(entry, "interval");
+                    TimeIntervalCalculator interval = FormRunner.Field<TimeIntervalCalculator>(entry, "interval");
                     if (interval.ToString() == "Custom Interval")
                     {
                         Picker(form, "dateTimeStartDate").Value = DateTime.Now.AddDays(-2).Date;
@@ -135,21 +135,21 @@ namespace SelvoRix.Tests
                 session.Search(session.Local.AddHours(-5), session.Local.AddHours(-3));
                 Assert.Equal(230, session.RecordsFound);
                 Assert.Equal(100, session.Rows.Count);
-                Assert.Equal(3, Ui.Field<CustomScrollTest.CustomScroller>(form, "pagePanel").MaxNumber);
+                Assert.Equal(3, FormRunner.Field<CustomScrollTest.CustomScroller>(form, "pagePanel").MaxNumber);
 
                 session.Click(session.Rows[0], 0);
                 session.Click(session.Rows[5], 0);
-                Ui.Field<Button>(form, "btnNext").PerformClick();
+                FormRunner.Field<Button>(form, "btnNext").PerformClick();
                 Assert.Equal(fixes[100].lat, ((GPSHistoryEventV2)session.Rows[0].DBObject.Data).lat);
                 Assert.Empty(session.Table.AllCheckedPrimaryKeys);
 
-                CustomScrollTest.CustomScroller pager = Ui.Field<CustomScrollTest.CustomScroller>(form, "pagePanel");
+                CustomScrollTest.CustomScroller pager = FormRunner.Field<CustomScrollTest.CustomScroller>(form, "pagePanel");
                 Ui.Mouse(pager, "OnMouseClick", MouseButtons.Left, new Point(pager.NumberSpacing / 2 + 2 * pager.NumberSpacing, pager.Height / 2), 1);
                 Assert.Equal(30, session.Rows.Count);
                 Assert.Equal(fixes[200].lat, ((GPSHistoryEventV2)session.Rows[0].DBObject.Data).lat);
 
-                Ui.Field<Button>(form, "btnPrev").PerformClick();
-                Ui.Field<Button>(form, "btnPrev").PerformClick();
+                FormRunner.Field<Button>(form, "btnPrev").PerformClick();
+                FormRunner.Field<Button>(form, "btnPrev").PerformClick();
                 Assert.Equal(fixes[0].lat, ((GPSHistoryEventV2)session.Rows[0].DBObject.Data).lat);
                 Assert.Equal(new[] { session.Rows[0].DBObject.RowID.Value, session.Rows[5].DBObject.RowID.Value }, session.Table.AllCheckedPrimaryKeys);
             }
@@ -161,50 +161,50 @@ namespace SelvoRix.Tests
             using (ArchiveViewerSession session = new ArchiveViewerSession())
             {
                 DatabaseViewerForm form = session.Show(session.Archive, ArchiveViewerSession.Licence);
-                SplitContainer split = Ui.Field<SplitContainer>(form, "splitContainer");
+                SplitContainer split = FormRunner.Field<SplitContainer>(form, "splitContainer");
                 session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
 
                 session.Click(session.Row(e => e is TextHistoryEventV2), 2);
-                Assert.EndsWith(") Return to base please", Ui.Field<TextBox>(form, "txtTextMsg").Text);
-                Assert.Same(Ui.Field<TextBox>(form, "txtTextMsg"), split.Panel2.Controls[0]);
+                Assert.EndsWith(") Return to base please", FormRunner.Field<TextBox>(form, "txtTextMsg").Text);
+                Assert.Same(FormRunner.Field<TextBox>(form, "txtTextMsg"), split.Panel2.Controls[0]);
 
                 session.Click(session.Row(e => e is GeoFenceConditionHistoryEvent), 2);
-                FullGPSControl map = Ui.Field<FullGPSControl>(form, "map");
+                FullGPSControl map = FormRunner.Field<FullGPSControl>(form, "map");
                 Assert.Same(map, split.Panel2.Controls[0]);
                 Assert.True(User.IsEqualTo(ArchiveViewerSession.Truck, map.Map.SelectedUser));
                 Assert.Equal(39.75, map.Map.Position.Lat, 3);
 
                 AudioHistoryEventV2 call = (AudioHistoryEventV2)session.Events.First(e => e is AudioHistoryEventV2);
                 session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2);
-                SelvoRix.AudioFilePlayer player = Ui.Field<SelvoRix.AudioFilePlayer>(form, "audioPlayer");
+                SelvoRix.AudioFilePlayer player = FormRunner.Field<SelvoRix.AudioFilePlayer>(form, "audioPlayer");
                 Assert.Same(player, split.Panel2.Controls[0]);
                 Assert.True(player.Enabled);
-                Label time = Ui.Field<Label>(player, "timeLbl");
-                Button play = Ui.Field<Button>(player, "playButton");
+                Label time = FormRunner.Field<Label>(player, "timeLbl");
+                Button play = FormRunner.Field<Button>(player, "playButton");
                 play.PerformClick();
                 Assert.True(FormRunner.PumpUntil(() => time.Text == "00:01", 5));
                 play.PerformClick();
-                Assert.False(Ui.Field<bool>(player, "isPlaying"));
+                Assert.False(FormRunner.Field<bool>(player, "isPlaying"));
 
-                TrackBar seek = Ui.Field<TrackBar>(player, "progressTrackBar");
+                TrackBar seek = FormRunner.Field<TrackBar>(player, "progressTrackBar");
                 Point end = new Point(seek.Width - 20, seek.Height / 2);
                 Ui.Mouse(seek, "OnMouseDown", MouseButtons.Left, end, 1);
                 Ui.Mouse(seek, "OnMouseUp", MouseButtons.Left, end, 1);
-                Assert.True(Ui.Field<bool>(player, "isPlaying"));
+                Assert.True(FormRunner.Field<bool>(player, "isPlaying"));
                 Assert.True(seek.Value > 80);
-                Assert.True(FormRunner.PumpUntil(() => !Ui.Field<bool>(player, "isPlaying"), 5));
+                Assert.True(FormRunner.PumpUntil(() => !FormRunner.Field<bool>(player, "isPlaying"), 5));
 
-                Ui.Field<Button>(player, "volumeButton").PerformClick();
+                FormRunner.Field<Button>(player, "volumeButton").PerformClick();
                 RadioVolumeCtrlAt(0.3F);
                 Assert.Equal(0.3F, player.Volume, 2);
 
                 string copy = session.Folder.File("copy.wav");
                 Ui.Answer("Save As", d => { FormRunner.Find<ComboBox>(d).First(c => c.Text.EndsWith(".wav")).Text = copy; Ui.Press(d, "Save"); });
-                Ui.Call(Ui.Field<Control>(player, "saveLink"), "OnClick", EventArgs.Empty);
+                FormRunner.Call(FormRunner.Field<Control>(player, "saveLink"), "OnClick", EventArgs.Empty);
                 Assert.Equal(File.ReadAllBytes(DispatchController.GetDBPathFromAudioEvent(form.DatabaseManager, call)), File.ReadAllBytes(copy));
 
                 session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2, MouseButtons.Left, true);
-                Assert.True(Ui.Field<bool>(player, "isPlaying"));
+                Assert.True(FormRunner.Field<bool>(player, "isPlaying"));
 
                 session.Search(session.Local.AddYears(-3), session.Local.AddHours(1), "Colfax");
                 GPSHistoryEventV2 fix = (GPSHistoryEventV2)session.Rows[3].DBObject.Data;
@@ -293,7 +293,7 @@ namespace SelvoRix.Tests
 
                 session.Search(session.Local.AddMinutes(-30), session.Local.AddMinutes(1));
                 Assert.All(session.Rows, r => Assert.Equal(TurboVuiRow.BIG_ROW_HEIGHT, r.Height));
-                Ui.Mouse(Ui.Field<Control>(form, "lblSearchInactive"), "OnMouseClick", MouseButtons.Left, new Point(5, 5), 1);
+                Ui.Mouse(FormRunner.Field<Control>(form, "lblSearchInactive"), "OnMouseClick", MouseButtons.Left, new Point(5, 5), 1);
                 Assert.All(session.Rows, r => Assert.Equal(TurboVuiRow.SMALL_ROW_HEIGHT, r.Height));
 
                 Ui.Answer("Exit", "No");
@@ -316,15 +316,15 @@ namespace SelvoRix.Tests
                 Ui.ClickRibbon(form, "\u25BE");
                 Ui.ClickMenu("Custom Interval");
                 Picker(form, "dateTimeStartDate").Value = DateTime.Now.AddDays(2);
-                Ui.Call(Ui.Field<TextBox>(form, "txtSearch"), "OnKeyUp", new KeyEventArgs(Keys.Return));
+                FormRunner.Call(FormRunner.Field<TextBox>(form, "txtSearch"), "OnKeyUp", new KeyEventArgs(Keys.Return));
                 Assert.Equal("Start time must be before end time.", invalid.Text);
-                Assert.False(Ui.Field<Timer>(form, "timerSearch").Enabled);
+                Assert.False(FormRunner.Field<Timer>(form, "timerSearch").Enabled);
             }
         }
 
         private static KryptonRibbonGroupDateTimePicker Picker(Form form, string name)
         {
-            return Ui.Field<KryptonRibbonGroupDateTimePicker>(form, name);
+            return FormRunner.Field<KryptonRibbonGroupDateTimePicker>(form, name);
         }
 
         /// <summary>
@@ -347,13 +347,13 @@ namespace SelvoRix.Tests
             Ui.Shown end = Ui.Answer(endTitle, "OK");
             Ui.Answer("Export...", d =>
             {
-                Ui.Field<RadioButton>(d, audio).Checked = true;
+                FormRunner.Field<RadioButton>(d, audio).Checked = true;
                 if (records != null)
                 {
-                    Ui.Field<RadioButton>(d, records).Checked = true;
+                    FormRunner.Field<RadioButton>(d, records).Checked = true;
                 }
-                Ui.Field<TextBox>(d, "txtExportPath").Text = path;
-                Ui.Field<Button>(d, "btnOK").PerformClick();
+                FormRunner.Field<TextBox>(d, "txtExportPath").Text = path;
+                FormRunner.Field<Button>(d, "btnOK").PerformClick();
             });
             Ui.AppMenu(form, "Export...");
             FormRunner.PumpUntil(() => end.Text != null, 10);
@@ -366,7 +366,7 @@ namespace SelvoRix.Tests
             using (DBViewerVisualTest form = new DBViewerVisualTest())
             {
                 form.Show();
-                HistoryEventTable table = Ui.Field<HistoryEventListControl>(form, "table").Table;
+                HistoryEventTable table = FormRunner.Field<HistoryEventListControl>(form, "table").Table;
                 Assert.Equal(168 + 28 + 8 + 28 + 7 + 7, table.TableModel.Rows.Count);
             }
             for (int i = 0; i < 20; i++)
@@ -381,7 +381,7 @@ namespace SelvoRix.Tests
         /// </summary>
         private static void ChooseFolder(Form dialog, string path)
         {
-            Ui.Field<FolderBrowserDialog>(dialog, "owner").SelectedPath = path;
+            FormRunner.Field<FolderBrowserDialog>(dialog, "owner").SelectedPath = path;
             dialog.DialogResult = DialogResult.OK;
         }
     }
