@@ -67,6 +67,37 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
+        public void GatewayBeyondTheLicensedCountIsNotConnected()
+        {
+            using (StandInProcess first = new StandInProcess("Gateway.exe", ""))
+            using (StandInProcess second = new StandInProcess("Gateway.exe", ""))
+            {
+                DispatchFileSettings settings = new DispatchFileSettings(null);
+                settings.gateways = new List<GatewayConnectionSettings>
+                {
+                    new GatewayConnectionSettings(first.Address, "0.0.0.0", "", new SharedProperties(), 0),
+                    new GatewayConnectionSettings(second.Address, "0.0.0.0", "", new SharedProperties(), 0)
+                };
+                DispatchController controller = new DispatchController(null) { Username = "dispatcher" };
+                controller.SetLicense(new DispatchLicenseSettings("", false, 1, false, 10, false, true, true, 0, null));
+                controller.Start(settings);
+                try
+                {
+                    Assert.True(StandInProcess.WaitFor(() => first.Output.Any(line => line.StartsWith("Console"))));
+                    Thread.Sleep(2000);
+                    Assert.DoesNotContain(second.Output, line => line.StartsWith("Console"));
+                    ClientHolder beyond = controller.ClientManager.GetAllClientHolders().Last();
+                    Assert.False(beyond.Client.IsConnected());
+                    Assert.False(new GatewayStatusInfo(beyond, controller.ClientManager).AllowToConnect);
+                }
+                finally
+                {
+                    controller.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
         public void PositionReportsReachTheGpsControlAsUsersWithRoutes()
         {
             using (StandInProcess gateway = new StandInProcess("Gateway.exe", ""))

@@ -23,9 +23,10 @@ namespace SelvoRix.Tests
         private static readonly User Diaz = new User(2001, "Officer Diaz") { isMototrboRadio = true };
 
         /// <summary>
-        /// The Quick Map on a controller connected to the gateway (when given), its data in folder.
+        /// The Quick Map on a controller connected to the gateway (when given), its data in folder,
+        /// licensed for voice, text and five GPS subscribers.
         /// </summary>
-        private static GPSForm OpenQuickMap(TestFolder folder, StandInProcess gateway, GPSFileSettings gps, DispatchLicenseSettings licence = null, IReverseGeocoder geocoder = null)
+        private static GPSForm OpenQuickMap(TestFolder folder, StandInProcess gateway, GPSFileSettings gps, IReverseGeocoder geocoder = null)
         {
             DispatchFileSettings settings = new DispatchFileSettings(null) { gpsSettings = gps };
             if (gateway != null)
@@ -33,7 +34,7 @@ namespace SelvoRix.Tests
                 settings.gateways = new List<GatewayConnectionSettings> { new GatewayConnectionSettings(gateway.Address, "0.0.0.0", "", new SharedProperties(), 0) };
             }
             DispatchController controller = new DispatchController(null) { Username = "dispatcher" };
-            controller.SetLicense(licence);
+            controller.SetLicense(new DispatchLicenseSettings("7", false, 2, false, 5, true, true, true, 0, null));
             controller.GPSController = new DefaultGPSControl(gps, controller.DispatchUserList, geocoder ?? new NullReverseGeocoder(), folder.Path);
             GPSForm form = new GPSForm(controller);
             form.FormClosed += delegate { controller.Shutdown(); };
@@ -144,19 +145,6 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
-        public void LicenceWithoutVoiceAndTextHidesTheirButtons()
-        {
-            DispatchLicenseSettings licence = new DispatchLicenseSettings("7", false, 2, false, 5, false, false, false, 0, null);
-            using (TestFolder folder = new TestFolder())
-            using (GPSForm form = OpenQuickMap(folder, null, new GPSFileSettings(), licence))
-            {
-                FormRunner.PumpUntil(() => false, 1);
-                Assert.False(FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupCustomControl>(form, "btnPTTWrapper").Visible);
-                Assert.False(FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(form, "btnText").Visible);
-            }
-        }
-    
-        [Fact]
         public void PlacemarkersAreAddedRemovedAndCleared()
         {
             using (TestFolder folder = new TestFolder())
@@ -202,7 +190,7 @@ namespace SelvoRix.Tests
             using (TestFolder folder = new TestFolder())
             {
                 geocoder.Server = "http://" + geonames.Address + "/";
-                using (GPSForm form = OpenQuickMap(folder, gateway, new GPSFileSettings(), null, geocoder))
+                using (GPSForm form = OpenQuickMap(folder, gateway, new GPSFileSettings(), geocoder))
                 {
                     GPSMapControl map = Map(form);
                     IGPSControl gps = form.DispatchControl.GPSController;

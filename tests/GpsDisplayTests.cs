@@ -11,6 +11,7 @@ namespace SelvoRix.Tests
     public class GpsDisplayTests
     {
         private static readonly User Truck = new User(1012, "Truck 12") { isMototrboRadio = true };
+        private static readonly DispatchLicenseSettings Licence = new DispatchLicenseSettings("7", false, 2, false, 5, true, true, true, 0, null);
 
         private static DispatchFileSettings Settings(string gatewayAddress)
         {
@@ -28,7 +29,7 @@ namespace SelvoRix.Tests
         {
             using (StandInProcess gateway = new StandInProcess("Gateway.exe", "secret"))
             using (StandInProcess geonames = new StandInProcess("Geonames.exe", "", 48313))
-            using (ReverseGeocodeTest form = new ReverseGeocodeTest(Settings(gateway.Address)))
+            using (ReverseGeocodeTest form = new ReverseGeocodeTest(Settings(gateway.Address), Licence))
             {
                 form.Show();
                 GPSMapControl map = FormRunner.Find<GPSMapControl>(form).Single();
@@ -50,13 +51,25 @@ namespace SelvoRix.Tests
         [Fact]
         public void QuickMapStartsWithNoGatewayRunning()
         {
-            using (ReverseGeocodeTest form = new ReverseGeocodeTest(Settings("127.0.0.1:1")))
+            using (ReverseGeocodeTest form = new ReverseGeocodeTest(Settings("127.0.0.1:1"), Licence))
             {
                 form.Show();
                 FormRunner.PumpUntil(() => false, 2);
                 Assert.True(form.Visible);
                 Assert.Empty(form.DispatchControl.GPSController.GPSUsers);
                 Assert.Single(FormRunner.Find<GPSMapControl>(form));
+            }
+        }
+
+        [Fact]
+        public void UnlicensedQuickMapHidesPushToTalkAndText()
+        {
+            using (ReverseGeocodeTest form = new ReverseGeocodeTest(Settings("127.0.0.1:1")))
+            {
+                form.Show();
+                FormRunner.PumpUntil(() => false, 1);
+                Assert.False(FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupCustomControl>(form, "btnPTTWrapper").Visible);
+                Assert.False(FormRunner.Field<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(form, "btnText").Visible);
             }
         }
     }

@@ -231,6 +231,22 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
+        public void ToolbarButtonOffersOnlyLicensedActions()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                DispatchLicenseSettings noVoiceOrText = new DispatchLicenseSettings("1", false, 4, true, 10, true, false, false, 2, null);
+                using (SettingsEditorWindow editor = new SettingsEditorWindow(WriteSettings(folder), noVoiceOrText))
+                {
+                    editor.Select("Toolbar");
+                    editor.Press("New Button");
+                    ComboBox actions = Find<ComboBox>(editor.Select("Toolbar", "New Button"), "cmbAction");
+                    Assert.Equal(new uint[] { 0, 4 }, actions.Items.Cast<ActionControlSettings>().Select(a => a.UID));
+                }
+            }
+        }
+
+        [Fact]
         public void DuplicateHotKeysGroupNamesAndUserNamesAreRefused()
         {
             using (TestFolder folder = new TestFolder())

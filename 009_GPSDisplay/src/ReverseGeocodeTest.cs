@@ -11,15 +11,16 @@ namespace GPSDisplay
     /// The Quick Map window on the console core: a DispatchController connected to the gateways of
     /// the settings, the GPS engine on the settings' GPS part and the Geonames geocoder named in the
     /// program's settings. The address the geocoder finds for the selected user is shown in the
-    /// window's title.
+    /// window's title. With no licence passed in, the installed licence is read; without one it
+    /// runs with every licensed option off.
     /// </summary>
     public class ReverseGeocodeTest : GPSForm
     {
         private readonly ReverseGeocodeSelectedUser geocodeSelectedUser;
         private readonly string title;
 
-        public ReverseGeocodeTest(DispatchFileSettings settings)
-            : base(CreateController(settings))
+        public ReverseGeocodeTest(DispatchFileSettings settings, DispatchLicenseSettings license = null)
+            : base(CreateController(settings, license))
         {
             title = Text;
             DispatchController controller = DispatchControl.DispatchController;
@@ -38,11 +39,12 @@ namespace GPSDisplay
             controller.Start(settings);
         }
 
-        private static DispatchController CreateController(DispatchFileSettings settings)
+        private static DispatchController CreateController(DispatchFileSettings settings, DispatchLicenseSettings license)
         {
             DispatchController controller = new DispatchController(null);
             controller.Username = Environment.UserName;
-            controller.SetLicense(DispatchLicenseManager.GetDispatchLicenseSettings());
+            controller.SetLicense(license ?? DispatchLicenseManager.GetDispatchLicenseSettings()
+                ?? new DispatchLicenseSettings("", false, 0, false, 0, false, false, false, 0, null));
             GeonamesReverseGeocoder geocoder = new GeonamesReverseGeocoder();
             geocoder.Server = ConfigurationManager.AppSettings["GeonamesServer"] ?? geocoder.Server;
             geocoder.UserName = ConfigurationManager.AppSettings["GeonamesUserName"] ?? geocoder.UserName;

@@ -67,7 +67,9 @@ namespace SelvoRix
         }
 
         /// <summary>
-        /// Connects to every gateway of the settings; each keeps reconnecting in the background.
+        /// Connects to the gateways of the settings that the licence covers (the first
+        /// MaxConnections); each keeps reconnecting in the background. The others are listed but
+        /// not connected.
         /// </summary>
         public void Start(DispatchFileSettings settings)
         {
@@ -76,6 +78,7 @@ namespace SelvoRix
             {
                 return;
             }
+            int licensed = clientManager.LicensedConnections;
             foreach (GatewayConnectionSettings gateway in settings.gateways)
             {
                 TurboVUiEndPoint secondary = null;
@@ -92,7 +95,10 @@ namespace SelvoRix
                 client.OnGPSReport += client_OnGPSReport;
                 textMessageManager.AddGateway(client);
                 clientManager.Add(new ClientHolder(client, gateway));
-                client.Connect();
+                if (licensed-- > 0)
+                {
+                    client.Connect();
+                }
             }
         }
 

@@ -17,12 +17,14 @@ namespace SettingsEditor.TreeNodes
 
         private ActionsSettings actions;
         private DispatchFileSettings dispatchSettings;
+        private DispatchLicenseSettings license;
 
         public ToolbarButtonsRootNode(string name, DispatchFileSettings dispatchSettings, DispatchLicenseSettings license, string imageKey)
             : base(name, new ToolbarSettingsControl(license), dispatchSettings, false)
         {
             actions = dispatchSettings.Actions;
             this.dispatchSettings = dispatchSettings;
+            this.license = license;
             ImageKey = imageKey;
             AddMenuItem(ItemNew);
             AddMenuItem(GroupNew);
@@ -71,6 +73,14 @@ namespace SettingsEditor.TreeNodes
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Whether a button running the action is allowed, so the button panel offers only those.
+        /// </summary>
+        public bool IsActionLicensed(ActionControlSettings action)
+        {
+            return IsToolbarButtonAllowed(new ToolbarButtonConfig { ActionId = action.UID }, license);
         }
 
         private void ToolbarButtonsNode_OnTreeNodeMenuItemClicked(string item)
@@ -197,7 +207,7 @@ namespace SettingsEditor.TreeNodes
         public event MethodInvoker OnItemRemove;
 
         public ToolbarButtonNode(ToolbarButtonConfig config, ActionsSettings actions, ToolbarButtonsRootNode rootNode)
-            : base(config.Name, new UserControls.ToolbarButtonSettingsControl(actions), config)
+            : base(config.Name, new UserControls.ToolbarButtonSettingsControl(actions, rootNode.IsActionLicensed), config)
         {
             Config = config;
             IsLabelEditable = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using SelvoRix;
@@ -7,21 +8,23 @@ using SelvoRix;
 namespace SettingsEditor.UserControls
 {
     /// <summary>
-    /// One toolbar button: the action it runs and its colour (none for the toolbar's own). Its
-    /// name is the tree node's label.
+    /// One toolbar button: the action it runs, among those the licence allows, and its colour
+    /// (none for the toolbar's own). Its name is the tree node's label.
     /// </summary>
     public class ToolbarButtonSettingsControl : UserControl, ISettingsControl<ToolbarButtonConfig>
     {
         private ActionsSettings actions;
+        private Func<ActionControlSettings, bool> isActionLicensed;
         private ActionSelectionComboBox cmbAction;
         private Panel colorSwatch;
         private KryptonButton btnColor;
         private KryptonButton btnDefaultColor;
         private Color color;
 
-        public ToolbarButtonSettingsControl(ActionsSettings actions)
+        public ToolbarButtonSettingsControl(ActionsSettings actions, Func<ActionControlSettings, bool> isActionLicensed)
         {
             this.actions = actions;
+            this.isActionLicensed = isActionLicensed;
             KryptonLabel lblAction = new KryptonLabel { Location = new Point(10, 12), Size = new Size(60, 20) };
             lblAction.Values.Text = "Action:";
             cmbAction = new ActionSelectionComboBox { Name = "cmbAction", Location = new Point(80, 10), Size = new Size(300, 23) };
@@ -58,7 +61,7 @@ namespace SettingsEditor.UserControls
 
         public void SettingsToForm(ToolbarButtonConfig settingsObject)
         {
-            cmbAction.SetActions(actions.ActionList);
+            cmbAction.SetActions(actions.ActionList.Where(isActionLicensed).ToArray());
             cmbAction.SelectedAction = settingsObject.ActionId;
             showColor(settingsObject.Color);
         }
