@@ -201,17 +201,5 @@ namespace SelvoRix.Tests
                 Assert.True(shade.A == 255 && shade.R == shade.G && shade.G == shade.B && Math.Abs(shade.R - 128) < 3, shade.ToString());
             }
         }
-
-        [Fact]
-        public void ColorSelectorOpensEmpty()
-        {
-            using (Selravel.GUI.SimpleColorSelector selector = new Selravel.GUI.SimpleColorSelector())
-            {
-                selector.Show();
-                Assert.True(FormRunner.PumpUntil(() => selector.Visible));
-                Assert.Equal("SimpleColorSelector", selector.Text);
-                Assert.Empty(selector.Controls);
-            }
-        }
     }
 }

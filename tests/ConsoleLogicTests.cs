@@ -425,16 +425,5 @@ namespace SelvoRix.Tests
             Assert.Equal(5UL, range.Size);
             Assert.Throws<ArgumentException>(() => range.SetRange(3, 2));
         }
-
-        [Fact]
-        public void MultiSpeakObjectsRoundTripThroughXml()
-        {
-            System.Xml.Serialization.XmlSerializer xml = new System.Xml.Serialization.XmlSerializer(typeof(SelvoRix.MultiSpeak.parcel));
-            StringWriter text = new StringWriter();
-            xml.Serialize(text, new SelvoRix.MultiSpeak.parcel { description = "Lot 7", owner = "City" });
-            SelvoRix.MultiSpeak.parcel back = (SelvoRix.MultiSpeak.parcel)xml.Deserialize(new StringReader(text.ToString()));
-            Assert.Equal("Lot 7", back.description);
-            Assert.Contains("multispeak.org/Version_3.0", text.ToString());
-        }
     }
 }

@@ -145,6 +145,46 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
+        public void TextToASubscriberNoGatewayReachesIsNotSent()
+        {
+            using (TestFolder folder = new TestFolder())
+            using (GPSForm form = OpenQuickMap(folder, null, new GPSFileSettings()))
+            {
+                form.DispatchControl.SelectedUser = Truck;
+                FormRunner.RespondTo<SendTextForm>(dialog =>
+                {
+                    dialog.TextMessage = "Return to base";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                FormRunner.Call(form, "btnText_Click", null, EventArgs.Empty);
+                Assert.True(form.Visible);
+            }
+        }
+
+        [Fact]
+        public void MapIsRedrawnOnlyOnTheUIThreadWhileRoutesAndParcelsUpdate()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                System.IO.File.WriteAllText(folder.File("track.txt"), "1012;Truck 12;Fleet;0;39.7392;-104.9903;35\n1012;Truck 12;Fleet;1;39.7430;-104.9850;40\n");
+                using (StandInProcess gateway = new StandInProcess("Gateway.exe", "\"\" " + folder.File("track.txt")))
+                using (GPSForm form = OpenQuickMap(folder, gateway, new GPSFileSettings()))
+                {
+                    int uiThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                    int offThread = 0;
+                    int routesResolved = 0;
+                    GMap.NET.WindowsForms.GMapControl shown = Map(form).Map;
+                    shown.Invalidated += (sender, e) => { if (System.Threading.Thread.CurrentThread.ManagedThreadId != uiThread) offThread++; };
+                    form.DispatchControl.GPSController.OnRouteUpdate += (type, user, oldRoute, newRoute) => { if (type == UpdateType.ACTION_CHANGE) routesResolved++; };
+                    Assert.True(FormRunner.PumpUntil(() => routesResolved >= 3));
+                    shown.Position = new PointLatLng(39.74, -104.98);
+                    FormRunner.PumpUntil(() => false, 2);
+                    Assert.Equal(0, offThread);
+                }
+            }
+        }
+
+        [Fact]
         public void PlacemarkersAreAddedRemovedAndCleared()
         {
             using (TestFolder folder = new TestFolder())
@@ -174,7 +214,8 @@ namespace SelvoRix.Tests
                 Assert.Empty(form.DispatchControl.GPSController.GetPlacemarkers());
 
                 form.DispatchControl.GPSController.AddPlacemarker(new PlacemarkerData { name = "School", lat = 39.71, lng = -104.91, radiusKm = 0.2, imageEnum = MapBubble.RED });
-                form.DispatchControl.GPSController.AddPlacemarker(new PlacemarkerData { name = "Yard", lat = 39.72, lng = -104.92, radiusKm = 0.2, imageEnum = MapBubble.RED });
+                form.DispatchControl.GPSController.AddPlacemarker(new PlacemarkerData { name = "Yard", lat = 39.72, lng = -104.92, radiusKm = 0.2, imageEnum = MapBubble.MapOnly });
+                Assert.Equal("School", form.DispatchControl.GPSController.GetPlacemarkers().Single().PlacemarkerData.name);
                 FormRunner.RespondTo<Form>(box => box.DialogResult = DialogResult.Yes);
                 RightClickMenu(map, new PointLatLng(39.60, -104.80), "Clear Place Markers");
                 Assert.Empty(form.DispatchControl.GPSController.GetPlacemarkers());
@@ -201,6 +242,7 @@ namespace SelvoRix.Tests
 
                     RightClickMenu(map, truck, "Truck 12", -14);
                     Assert.True(Truck.IsEqualTo(map.SelectedUser));
+                    Assert.True(Truck.IsEqualTo(form.DispatchControl.SelectedUser));
 
                     List<int> reports = new List<int>();
                     form.OnReportRequest += (report, hours) => reports.Add(hours);
@@ -213,8 +255,10 @@ namespace SelvoRix.Tests
                         FormRunner.Find<NumericUpDown>(dialog).Single().Value = 1;
                         dialog.DialogResult = DialogResult.OK;
                     });
+                    form.DispatchControl.SelectedUser = Diaz;
                     RightClickMenu(map, truck, "Find Nearest");
                     Assert.Equal(new[] { Truck }, map.SubscriberGPSVisibilityManager.GetVisibleUsers());
+                    Assert.True(Truck.IsEqualTo(form.DispatchControl.SelectedUser));
 
                     RightClickMenu(map, new PointLatLng(39.7430, -104.9850), "What's this address?");
                     AddressLookupForm lookup = Application.OpenForms.OfType<AddressLookupForm>().Single();

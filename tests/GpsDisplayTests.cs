@@ -42,6 +42,7 @@ namespace SelvoRix.Tests
                 form.DispatchControl.SelectedUser = Truck;
                 GPSSubscriberStatusCtrl status = FormRunner.Find<GPSSubscriberStatusCtrl>(form).Single();
                 Assert.True(FormRunner.PumpUntil(() => status.NameText == "Truck 12" && form.Text.Contains("Denver")));
+                Assert.Contains(", Denver", form.Text);
                 Assert.Contains(",", status.LatLngText);
                 Assert.Contains("Last Updated", status.UpdatedTimeText);
                 Assert.Contains("Denver", status.AddressText);

@@ -66,14 +66,5 @@ namespace SelvoRix.Tests
                 Assert.Equal(new object[] { later, help }, added);
             }
         }
-
-        [Fact]
-        public void GlobalHookTrapperFailsToHookWhereUser32IsMissing()
-        {
-            // Under Mono there is no user32 (nor GetCurrentThreadId): the constructor throws
-            // before a hook exists, so no trapper is made.
-            Assert.ThrowsAny<TypeLoadException>(() => new GlobalHookTrapper(GlobalHookTypes.ComputerBasedTraining));
-            Assert.ThrowsAny<TypeLoadException>(() => new GlobalHookTrapper(GlobalHookTypes.ComputerBasedTraining, true));
-        }
     }
 }

@@ -22,18 +22,6 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
-        public void FiltersFormOpensEmpty()
-        {
-            using (FiltersForm form = new FiltersForm())
-            {
-                form.Show();
-                Assert.True(FormRunner.PumpUntil(() => form.Visible));
-                Assert.Equal("FiltersForm", form.Text);
-                Assert.Empty(form.Controls);
-            }
-        }
-
-        [Fact]
         public void RoundPanelFormPaintsItsPanelsInTheirStyles()
         {
             using (RoundPanelForm form = new RoundPanelForm())

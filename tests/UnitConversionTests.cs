@@ -26,6 +26,13 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
+        public void AddressLookupRowShowsTheKilometreDistanceInTheConvertersUnits()
+        {
+            GPSDisplay.SubscriberDistanceRow row = new GPSDisplay.SubscriberDistanceRow(new GPSHandler.Location(40, -105), new MileUnitConverter(), new TurboVUi.User(1012, "Truck 12"), 41, -105);
+            Assert.Equal("69.1 miles", row.Cells[1].Text);
+        }
+
+        [Fact]
         public void MapTypesGiveTheirProvidersAndTheSupportedListLeavesOutGoogleImagery()
         {
             Assert.Same(OpenStreetMapProvider.Instance, MapTypeUtil.GetMapProviderFor(MapType.OpenStreet_Map));

@@ -596,10 +596,10 @@ namespace SelvoRix
         }
 
         /// <summary>
-        /// Overrides the base LoadSettings, so the GPS hooks also run when called through the base
-        /// type.
+        /// Hides the base LoadSettings with new, so the GPS hooks only run when called through a
+        /// DispatchFileSettings reference, not through the base type.
         /// </summary>
-        public override void LoadSettings()
+        public new void LoadSettings()
         {
             // Default GPS values are cleared before loading so that list values read from the file
             // replace the defaults instead of being added after them.

@@ -19,6 +19,10 @@ namespace SelvoRix
         GREEN, 
         BLUE, 
         PURPLE, 
-        YELLOW
+        YELLOW,
+        /// <summary>
+        /// A marker only available to the map: the GPS control's placemarker list leaves it out.
+        /// </summary>
+        MapOnly
     }
 }

@@ -52,16 +52,16 @@ namespace GPSDisplay
         }
 
         /// <summary>
-        /// Throws InvalidOperationException when no connected gateway reports the user.
+        /// Sends through the gateway that reports the user; as in the console's text sender,
+        /// nothing is sent when none does.
         /// </summary>
         public void SendText(User user, string text)
         {
             SharedClientProperties client = controller.GetClientFromUser(user);
-            if (client == null)
+            if (client != null)
             {
-                throw new InvalidOperationException("No connected gateway reaches " + user + ".");
+                controller.SendTextMessage(user, client, text);
             }
-            controller.SendTextMessage(user, client, text);
         }
 
         public void AsyncImmediateGPSLocate(User user)

@@ -186,9 +186,12 @@ namespace GPSDisplay
             parcelAndAddressUpdater.OnDataUpdated += ParcelAndAddressUpdater_OnDataUpdated;
         }
 
+        /// <summary>
+        /// Raised on the updater's timer thread; the map is repainted on the UI thread.
+        /// </summary>
         private void ParcelAndAddressUpdater_OnDataUpdated()
         {
-            map.Invalidate();
+            UIHandler.Instance.BeginInvoke(new MethodInvoker(() => map.Invalidate()));
         }
 
         /// <summary>
@@ -458,6 +461,10 @@ namespace GPSDisplay
             if (nearUsers.Count == 1)
             {
                 SelectedUser = nearUsers[0];
+                if (DispatchController != null)
+                {
+                    DispatchController.SelectedUser = SelectedUser;
+                }
             }
         }
 
@@ -942,6 +949,10 @@ namespace GPSDisplay
         {
             UserMenuItem item = (UserMenuItem) sender;
             SelectedUser = item.User;
+            if (DispatchController != null)
+            {
+                DispatchController.SelectedUser = SelectedUser;
+            }
         }
 
         /// <summary>
@@ -1304,8 +1315,16 @@ namespace GPSDisplay
             UpdateStatusToolbar();
         }
 
+        /// <summary>
+        /// A resolved address is raised on the geocoder's thread; the map is updated on the UI thread.
+        /// </summary>
         private void SubscriberGPSStatusManager_OnStatusChanged(SubscriberGPSStatusEventArgs obj)
         {
+            if (InvokeRequired)
+            {
+                UIHandler.Instance.BeginInvoke(new MethodInvoker(() => SubscriberGPSStatusManager_OnStatusChanged(obj)));
+                return;
+            }
             UpdateStatusToolbar();
             UpdateMarkerVisibility(obj.User);
         }
@@ -1374,8 +1393,16 @@ namespace GPSDisplay
             }));
         }
 
+        /// <summary>
+        /// Raised on the GPS control's timer thread; the marker is repainted on the UI thread.
+        /// </summary>
         private void gpsManager_OnGPSFrequencyStatusChanged(GPSUser user)
         {
+            if (InvokeRequired)
+            {
+                UIHandler.Instance.BeginInvoke(new MethodInvoker(() => gpsManager_OnGPSFrequencyStatusChanged(user)));
+                return;
+            }
             GPSUserGUIData guiData = GetGUIDataFor(user);
             if (guiData != null)
             {
@@ -1841,10 +1868,16 @@ namespace GPSDisplay
         /// <summary>
         /// A removal repaints the old route and the history markers dropped with it. Any other
         /// update moves the marker to the new route's end. Only updates for the selected user
-        /// refresh the toolbar and, while Follow is on, recentre the map.
+        /// refresh the toolbar and, while Follow is on, recentre the map. Resolved routes arrive on
+        /// the route-request thread, so it reruns itself through UIHandler off the control's thread.
         /// </summary>
         private void gpsManager_OnRouteUpdate(UpdateType type, GPSUser user, GPSRoute oldRoute, GPSRoute newRoute)
         {
+            if (InvokeRequired)
+            {
+                UIHandler.Instance.BeginInvoke(new MethodInvoker(() => gpsManager_OnRouteUpdate(type, user, oldRoute, newRoute)));
+                return;
+            }
             GPSUserGUIData userData = GetGUIDataFor(user);
 
             if (userData != null)

@@ -28,7 +28,7 @@ namespace GPSDisplay
             geocodeSelectedUser = new ReverseGeocodeSelectedUser(controller, gps.Geocoder, gps.SubscriberGPSStatusManager);
             geocodeSelectedUser.AddressResolved += (user, address) => BeginInvoke((MethodInvoker)delegate
             {
-                Text = title + " - " + user + ": " + AddressFormatter.Format(address);
+                Text = title + " - " + user + ": " + string.Join(", ", AddressFormatter.Format(address).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
             });
             FormClosed += delegate
             {

@@ -73,9 +73,8 @@ namespace GPSDisplay
 				GMapsDistanceMeasurer measurer = GMapsDistanceMeasurer.Instance;
 				// User locations is in map coordinates.
 				double distKm = measurer.DistanceInKm (Location.Lat, Location.Lon, toLat, toLon);
-				// The kilometre result always goes through Convert with DistanceUnit.Mile, whatever
-				// units the abbreviation names.
-				double distMi = IDistanceConvert.Convert (distKm, DistanceUnit.Mile);
+				// The kilometre result is converted into the units the abbreviation names.
+				double distMi = IDistanceConvert.Convert (distKm, DistanceUnit.Kilometer);
 				return distMi;
 			}
 		}

@@ -8,6 +8,7 @@ using GMap.NET;
 using GMap.NET.MapProviders;
 using TurboVUi;
 using SelvoRix;
+using MapBubbleType = SelvoRix.MapBubble;
 
 namespace GPSHandler
 {
@@ -166,12 +167,13 @@ namespace GPSHandler
         }
 
         /// <summary>
-        /// Gets all markers.
+        /// Gets all markers except the ones that are only available to the map.
         /// </summary>
         /// <returns>All the placemards we have for rendering.</returns>
         public List<PlacemarkerFence> GetPlacemarkers()
         {
-            return placemarkerManager.GetPlacemarkerFences().ToList();
+            // Markers with MapBubble set to MapOnly are left out of this list.
+            return placemarkerManager.GetPlacemarkerFences().Where<PlacemarkerFence>(p => p.PlacemarkerData.MapBubble != MapBubbleType.MapOnly).ToList();
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace CustomSerializer
             filename = path;
         }
 
-        public virtual void LoadSettings()
+        public void LoadSettings()
         {
             LoadSettings(filename, this);
         }
