@@ -29,13 +29,16 @@ namespace SelvoRix.Tests
                     Assert.Equal("", window.Get<Label>("windowsLicenseStatus").Text);
                     Assert.True(window.Get<ToolStripMenuItem>("writeSettingsToolStripMenuItem1").Enabled);
 
-                    // Another tool renames the gateway; Refresh shows the new name and the licence
-                    // status the gateway checked for it.
+                    // Another tool renames the gateway; Refresh, with the focus in a name edited
+                    // here, shows the new name and the licence status the gateway checked for it.
                     ICUGetSettingsResponse changed = gateway.Read();
                     changed.Name = "Gateway 2";
                     Assert.Equal(ICU_ERROR.NO_ERROR, StaticIcuProtocol.Instance.SetSettings("127.0.0.1", "", "admin", changed).error);
+                    TextBox name = window.Get<TextBox>("textBox1");
+                    Assert.True(name.Focus());
+                    name.Text += " edited";
                     window.Click("readSettingsToolStripMenuItem1");
-                    Assert.Equal("Gateway 2", window.Get<TextBox>("textBox1").Text);
+                    Assert.Equal("Gateway 2", name.Text);
                     Assert.StartsWith("Licensed (checked", window.Get<Label>("windowsLicenseStatus").Text);
                     Assert.Empty(window.Messages);
                 });

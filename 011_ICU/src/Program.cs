@@ -21,8 +21,9 @@ namespace ICU
             }
             string address = args[0];
 
-            LoginPasswordForm prompt = new LoginPasswordForm();
-            while (prompt.ShowDialog() == DialogResult.OK)
+            // A new prompt each try, so a retry starts with an empty password box that has the focus.
+            LoginPasswordForm prompt;
+            while ((prompt = new LoginPasswordForm()).ShowDialog() == DialogResult.OK)
             {
                 ICUGetSettingsResponse response = StaticIcuProtocol.Instance.GetSettings(address, "", prompt.Password, false);
                 if (response == null)

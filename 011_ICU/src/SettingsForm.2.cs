@@ -21,7 +21,9 @@ namespace ICU
             // value is the one the gateway reported.
             radioType = resp.RadioType;
             // Tabs are rebuilt from scratch on every display. The order of the Add calls below is
-            // the order the tabs appear, so reordering these blocks reorders the screen.
+            // the order the tabs appear, so reordering these blocks reorders the screen. The focus
+            // leaves the pages first: Mono's tab control fails when a focused page is removed.
+            tabControl.Focus();
             tabControl.TabPages.Clear();
             tabControl.TabPages.Add(generalTab);
             // The license tab is shown only when a key came back. A key of spaces counts as
