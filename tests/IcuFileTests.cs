@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CustomSerializer;
@@ -12,7 +11,7 @@ namespace SelvoRix.Tests
     public class IcuFileTests
     {
         [Fact]
-        public void LicenceKeyAndSettingsFilesAreExportedAndImported()
+        public void SettingsFilesAreExportedAndImported()
         {
             using (TestFolder folder = new TestFolder())
             using (IcuGateway gateway = new IcuGateway())
@@ -20,18 +19,7 @@ namespace SelvoRix.Tests
                 string[] preview = null;
                 IcuWindow.Run(window =>
                 {
-                    // Licence key: export the gateway's, import a new one and write it.
-                    window.FileNames.Enqueue(folder.File("key.olkys"));
-                    window.Click("exportLicense");
-                    Assert.Equal("ICU1-5CL-7F3A-91C2-5D8E", File.ReadAllText(folder.File("key.olkys")));
-                    File.WriteAllText(folder.File("new.olkys"), "ICU1-9CL-0B7D-22E4-A1F0");
-                    window.FileNames.Enqueue(folder.File("new.olkys"));
-                    window.Click("importLicense");
-                    Assert.True(window.Get<Label>("importLicenseLbl").Visible);
-                    window.Click("writeSettingsToolStripMenuItem1");
-                    Assert.Equal("ICU1-9CL-0B7D-22E4-A1F0", gateway.Read().LicenseKey);
-
-                    // Settings: export, change two values in the file, import after the preview.
+                    // Export, change two values in the file, import after the preview.
                     window.FileNames.Enqueue(folder.File("gateway.tvs"));
                     window.Click("exportToolStripMenuItem");
                     ICUSetSettings file = new ICUSetSettings();

@@ -33,7 +33,7 @@ namespace SelvoRix.Tests
                     Assert.Equal("Settings written to gateway", window.Messages[3]);
 
                     window.Click("refreshLicenseStatus");
-                    Assert.StartsWith("Licensed (checked", window.Get<Label>("windowsLicenseStatus").Text);
+                    Assert.StartsWith("Not licensed (checked", window.Get<Label>("windowsLicenseStatus").Text);
                     window.Password = "wrong";
                     window.Click("refreshLicenseStatus");
                     Assert.Equal("Incorrect Password", window.Messages[4]);

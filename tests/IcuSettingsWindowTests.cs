@@ -26,6 +26,7 @@ namespace SelvoRix.Tests
                     Assert.Contains(window.Get<TabPage>("mototrboZoneChanTab"), tabs.TabPages.Cast<TabPage>());
                     Assert.Contains(window.Get<TabPage>("RTPTab"), tabs.TabPages.Cast<TabPage>());
                     Assert.DoesNotContain(window.Get<TabPage>("analog4WireTab"), tabs.TabPages.Cast<TabPage>());
+                    Assert.DoesNotContain(window.Get<TabPage>("licenseKeyTab"), tabs.TabPages.Cast<TabPage>());
                     Assert.Equal("", window.Get<Label>("windowsLicenseStatus").Text);
                     Assert.True(window.Get<ToolStripMenuItem>("writeSettingsToolStripMenuItem1").Enabled);
 
@@ -39,7 +40,7 @@ namespace SelvoRix.Tests
                     name.Text += " edited";
                     window.Click("readSettingsToolStripMenuItem1");
                     Assert.Equal("Gateway 2", name.Text);
-                    Assert.StartsWith("Licensed (checked", window.Get<Label>("windowsLicenseStatus").Text);
+                    Assert.StartsWith("Not licensed (checked", window.Get<Label>("windowsLicenseStatus").Text);
                     Assert.Empty(window.Messages);
                 });
             }

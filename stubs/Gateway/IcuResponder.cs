@@ -17,9 +17,10 @@ namespace Gateway
     /// <summary>
     /// Answers the gateway settings tool's protocol (ICU_Protocol) from the gateway's own state:
     /// probe, read and write the settings (the administrator password writes, a read-only account's
-    /// password only reads), restart, Windows Update install, licence status, and its alarm log
-    /// served over HTTP once asked to. The settings start from the values below, changed by
-    /// icu-settings.json in the working folder if there is one (fields of ICUGetSettingsResponse).
+    /// password only reads), restart, Windows Update install, licence status (always not licensed;
+    /// a licence key written is refused), and its alarm log served over HTTP once asked to. The
+    /// settings start from the values below, changed by icu-settings.json in the working folder if
+    /// there is one (fields of ICUGetSettingsResponse).
     /// </summary>
     public class IcuResponder
     {
@@ -194,7 +195,7 @@ namespace Gateway
             }
             if (refreshLicenseStatus)
             {
-                settings.OsLicenseStatus = "Licensed (checked " + DateTime.Now.ToString("HH:mm:ss") + ")";
+                settings.OsLicenseStatus = "Not licensed (checked " + DateTime.Now.ToString("HH:mm:ss") + ")";
             }
             settings.time = DateTime.UtcNow + clockOffset;
             settings.PermPatchStatuses = (settings.PermPatchConnections ?? new PermPatchConnection[0]).Select(patch => new PermPatchStatus { Name = patch.Name, Active = true }).ToArray();
@@ -222,8 +223,7 @@ namespace Gateway
             }
             if (!String.IsNullOrWhiteSpace(written.LicenseKey))
             {
-                settings.LicenseKey = written.LicenseKey.Trim();
-                Log("License key installed");
+                Log("License key refused");
             }
             clockOffset = String.IsNullOrEmpty(written.NTPServer) ? written.time - DateTime.UtcNow : TimeSpan.Zero;
             Log("Settings written");
@@ -318,9 +318,9 @@ namespace Gateway
             s.NetworkInfo.MACAddress = "02-00-5E-10-00-01";
             s.ServerPort = 8100;
             s.NTPServer = "pool.ntp.org";
-            s.LicenseKey = "ICU1-5CL-7F3A-91C2-5D8E";
+            s.LicenseKey = null;
             s.hasSoloLicensesParam = true;
-            s.SoloLicenses = 5;
+            s.SoloLicenses = 0;
             s.Accounts = new[] { new ICUUserAccount { User = "operator", Pass = "operator1" } };
             s.CanConfigRadioAliases = true;
             s.RadioAliases = new[] { new RadioAlias { AppId = 205, Alias = "Supervisor" }, new RadioAlias { AppId = 101, Alias = "Truck 1" }, new RadioAlias { AppId = 102, Alias = "Truck 2" } };
@@ -371,7 +371,7 @@ namespace Gateway
             s.HasPermPatchFeature = true;
             s.PermPatchConnections = new[] { new PermPatchConnection { Name = "Fire to Roads", ResourceA = "Fire Dispatch", ResourceB = "Roads" } };
             s.mobileMappingOptionAvailable = true;
-            s.mobileMappingLicensed = true;
+            s.mobileMappingLicensed = false;
             s.MobileMappingMode = MobileMappingMode.OnAlert;
 
             s.WUServiceEnabled = true;
