@@ -66,14 +66,14 @@ namespace Gateway
 
         /// <summary>
         /// Listens on ICU_Global.ICUPortTx: TCP on 127.0.0.1, UDP (broadcasts) on every address.
-        /// When another process holds the port, the gateway runs without this service.
+        /// When another process holds the port, the gateway runs without this service. The port is
+        /// not opened for reuse: under Mono that lets a second gateway listen on it too.
         /// </summary>
         public void Start()
         {
             try
             {
                 TcpListener listener = new TcpListener(IPAddress.Loopback, ICU_Global.ICUPortTx);
-                listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 listener.Start();
                 udp = new UDPAsyncSocket(IPAddress.Any, ICU_Global.ICUPortTx);
                 udp.OnReceiveData += udp_OnReceiveData;
