@@ -95,12 +95,12 @@ namespace SelvoRix.Tests
                 {
                     editor.Select("Dispatch Users");
                     editor.Press("New User");
-                    Assert.True(editor.Rename(editor.Node("Dispatch Users", "New User"), "Carol"));
+                    Assert.True(editor.TypeLabel(editor.Node("Dispatch Users", "New User"), "Carol"));
                     editor.Select("Dispatch Users", "Alice");
                     editor.Press("Delete User");
                     editor.Select("Dispatch Users", "Bob");
                     editor.Press("Rename User");
-                    Assert.True(editor.Rename(editor.Node("Dispatch Users", "Bob"), "Robert"));
+                    Assert.True(editor.TypeLabel(editor.Node("Dispatch Users", "Bob"), "Robert"));
                     editor.Save();
                 }
 
@@ -202,14 +202,14 @@ namespace SelvoRix.Tests
                 {
                     editor.Select("Toolbar");
                     editor.Press("New Button");
-                    Assert.True(editor.Rename(editor.Node("Toolbar", "New Button"), "Call All"));
+                    Assert.True(editor.TypeLabel(editor.Node("Toolbar", "New Button"), "Call All"));
                     Find<ComboBox>(editor.Select("Toolbar", "Call All"), "cmbAction").Text = "All-Call on all channels";
                     editor.Select("Toolbar");
                     editor.Press("New Group");
-                    Assert.True(editor.Rename(editor.Node("Toolbar", "New Group"), "Radios"));
+                    Assert.True(editor.TypeLabel(editor.Node("Toolbar", "New Group"), "Radios"));
                     editor.Select("Toolbar", "Radios");
                     editor.Press("New Button");
-                    Assert.True(editor.Rename(editor.Node("Toolbar", "Radios", "New Button"), "Emergency"));
+                    Assert.True(editor.TypeLabel(editor.Node("Toolbar", "Radios", "New Button"), "Emergency"));
                     Find<ComboBox>(editor.Select("Toolbar", "Radios", "Emergency"), "cmbAction").Text = "Send Emergency on all channels";
                     editor.Select("Toolbar", "Call Depot");
                     editor.Press("Delete Button");

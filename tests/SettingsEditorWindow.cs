@@ -89,6 +89,15 @@ namespace SelvoRix.Tests
         {
             node.BeginEdit();
             Application.DoEvents();
+            return TypeLabel(node, text);
+        }
+
+        /// <summary>
+        /// Types the name into the label edit the editor has opened; false when none is open or
+        /// the node refused the name.
+        /// </summary>
+        public bool TypeLabel(SettingsTreeNode node, string text)
+        {
             TextBox box = Tree.Controls.OfType<TextBox>().FirstOrDefault(t => t.Visible);
             if (box == null)
             {

@@ -210,10 +210,11 @@ namespace SettingsEditor
 
         private void runMenuItem(SettingsTreeNode node, string item)
         {
+            // The keys (F2, Delete) go on to the tree's selected node; focused first, as a focus
+            // change ends a label edit the item begins.
+            treeView.Focus();
             node.InvokeOnTreeNodeMenuItemClickedEvent(item);
             afterNodeAction();
-            // The keys (F2, Delete) go on to the tree's selected node.
-            treeView.Focus();
         }
 
         /// <summary>
