@@ -35,7 +35,7 @@ namespace DatabaseViewer
             }
             finally
             {
-                manager.Shutdown();
+                manager.Dispose();
             }
         }
     }

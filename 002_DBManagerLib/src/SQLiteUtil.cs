@@ -89,15 +89,6 @@ namespace DBManagerLib
         }
 
         /// <summary>
-        /// The finalizer runs ClearAllItems, so OnKeyRemoved handlers and value disposal can run on
-        /// the finalizer thread.
-        /// </summary>
-        ~LRUCache()
-        {
-            Dispose();
-        }
-
-        /// <summary>
         /// Removal raises OnKeyRemoved first and then disposes the value if it is IDisposable.
         /// Handlers must not use the value after they return.
         /// </summary>
