@@ -286,6 +286,16 @@ namespace SelvoRix.Tests
         }
 
         /// <summary>
+        /// Presses keys in the form, as WinForms hands a key press to the focused control.
+        /// </summary>
+        public static void Key(Form form, Keys keys)
+        {
+            Control focused = form.ActiveControl ?? form;
+            FormRunner.Call(focused, "ProcessCmdKey", Message.Create(focused.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys);
+            FormRunner.PumpUntil(() => false, 1);
+        }
+
+        /// <summary>
         /// Handles the next window with this title once it shows (while the caller waits in it).
         /// </summary>
         public static Shown Answer(string title, Action<Form> handle)

@@ -33,7 +33,7 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
-        public void OpensAnArchiveFromTheMenuAndFromTheRecentListThatIsSavedOnExit()
+        public void OpensAnArchiveFromTheMenuItsShortcutAndTheRecentListThatIsSavedOnExit()
         {
             using (ArchiveViewerSession session = new ArchiveViewerSession())
             using (TestFolder other = new TestFolder())
@@ -50,7 +50,7 @@ namespace SelvoRix.Tests
                 Assert.Equal("Archive Viewer - " + session.Archive, form.Text);
 
                 Ui.Answer("Browse For Folder", d => ChooseFolder(d, other.Path));
-                Ui.AppMenu(form, "Open");
+                Ui.Key(form, Keys.Control | Keys.O);
                 Assert.Equal("Archive Viewer - " + other.Path, form.Text);
                 session.Search(session.Local.AddHours(-1), session.Local.AddMinutes(1));
                 Assert.Equal("second archive", ((TextHistoryEventV2)session.Rows.Single().DBObject.Data).text);

@@ -24,6 +24,7 @@ namespace ComponentFactory.Krypton.Ribbon
         private bool rebuildPending;
         private int initCount;
         private ContextMenuStrip appMenu;
+        private Button appButton;
 
         public KryptonRibbon()
         {
@@ -101,6 +102,9 @@ namespace ComponentFactory.Krypton.Ribbon
             {
                 Build();
             }
+            // Built again once the form has added its items, so their shortcut keys work before
+            // the menu is first opened.
+            BuildAppMenu();
         }
 
         private void Build()
@@ -180,9 +184,11 @@ namespace ComponentFactory.Krypton.Ribbon
                 FlatStyle = FlatStyle.Flat,
                 BackColor = Color.FromArgb(30, 90, 170),
                 ForeColor = Color.White,
-                Margin = new Padding(2, 2, 8, 0)
+                Margin = new Padding(2, 2, 8, 0),
+                ContextMenuStrip = appMenu
             };
             button.Click += (s, e) => ShowAppMenu(button);
+            appButton = button;
             return button;
         }
 
@@ -202,11 +208,18 @@ namespace ComponentFactory.Krypton.Ribbon
             return button;
         }
 
+        private void ShowAppMenu(Control button)
+        {
+            BuildAppMenu();
+            appMenu.Show(button, new Point(0, button.Height));
+        }
+
         /// <summary>
         /// The application menu: its items, then the recent documents under their heading, then the
-        /// application button specs.
+        /// application button specs. It is the File button's context menu, which makes its items'
+        /// shortcut keys work while the form has the focus.
         /// </summary>
-        private void ShowAppMenu(Control button)
+        private void BuildAppMenu()
         {
             appMenu?.Dispose();
             appMenu = KryptonContextMenu.Build(RibbonAppButton.AppButtonMenuItems);
@@ -234,7 +247,10 @@ namespace ComponentFactory.Krypton.Ribbon
                     appMenu.Items.Add(item);
                 }
             }
-            appMenu.Show(button, new Point(0, button.Height));
+            if (appButton != null)
+            {
+                appButton.ContextMenuStrip = appMenu;
+            }
         }
 
         /// <summary>
