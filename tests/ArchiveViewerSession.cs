@@ -256,11 +256,13 @@ namespace SelvoRix.Tests
         }
 
         /// <summary>
-        /// Clicks the ribbon button whose text contains text.
+        /// Clicks the ribbon button whose text contains text, which must lie inside the window.
         /// </summary>
         public static void ClickRibbon(Form form, string text)
         {
-            FormRunner.Find<Button>(form).First(b => b.Visible && b.Text.Contains(text)).PerformClick();
+            Button button = FormRunner.Find<Button>(form).First(b => b.Visible && b.Text.Contains(text));
+            Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))), text + " lies outside the window");
+            button.PerformClick();
             FormRunner.PumpUntil(() => false, 1);
         }
 

@@ -203,6 +203,8 @@ namespace SelvoRix.Tests
                 FormRunner.Call(FormRunner.Field<Control>(player, "saveLink"), "OnClick", EventArgs.Empty);
                 Assert.Equal(File.ReadAllBytes(DispatchController.GetDBPathFromAudioEvent(form.DatabaseManager, call)), File.ReadAllBytes(copy));
 
+                // Selected again first: the player's pane grows and the list scrolls the row up.
+                session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2);
                 session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2, MouseButtons.Left, true);
                 Assert.True(FormRunner.Field<bool>(player, "isPlaying"));
 

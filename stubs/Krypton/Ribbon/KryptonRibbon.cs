@@ -1,7 +1,7 @@
 // Stand-in for the Krypton ribbon control (KryptonRibbon, its application button and menu, recent documents,
 // ButtonSpecAppMenu, RibbonStrings): written from the calls in this tree. The ribbon is a plain strip docked
 // at the top: an optional row with the application button and tab selector, then the selected tab's groups
-// with every item as a real WinForms control.
+// (in as many rows as the ribbon's width needs) with every item as a real WinForms control.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,6 +25,8 @@ namespace ComponentFactory.Krypton.Ribbon
         private int initCount;
         private ContextMenuStrip appMenu;
         private Button appButton;
+        private FlowLayoutPanel area;
+        private int areaTop;
 
         public KryptonRibbon()
         {
@@ -134,7 +136,7 @@ namespace ComponentFactory.Krypton.Ribbon
                 selectedTab = RibbonTabs.Count > 0 ? RibbonTabs[0] : null;
             }
 
-            var area = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, Padding = new Padding(2), BackColor = Color.Transparent };
+            area = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = true, Padding = new Padding(2), BackColor = Color.Transparent };
             Controls.Add(area);
             int top = 0;
             if (!hideAppButtonAndTabArea && (RibbonAppButton.AppButtonVisible || (displayTabs && RibbonTabs.Count > 0)))
@@ -155,7 +157,6 @@ namespace ComponentFactory.Krypton.Ribbon
                 Controls.Add(strip);
                 top = strip.Height;
             }
-            int height = 40;
             foreach (KryptonRibbonTab tab in RibbonTabs)
             {
                 tab.ribbon = this;
@@ -166,12 +167,30 @@ namespace ComponentFactory.Krypton.Ribbon
                     {
                         Control box = BuildGroup(group);
                         area.Controls.Add(box);
-                        height = Math.Max(height, box.PreferredSize.Height);
                     }
                 }
             }
-            Height = top + height + area.Padding.Vertical + 2;
+            areaTop = top;
+            FitHeight();
             ResumeLayout(true);
+        }
+
+        /// <summary>
+        /// Makes the ribbon as high as its groups need at its width: groups that do not fit beside
+        /// each other go on to another row.
+        /// </summary>
+        private void FitHeight()
+        {
+            if (area != null)
+            {
+                Height = areaTop + Math.Max(40 + area.Padding.Vertical, area.GetPreferredSize(new Size(Width, 0)).Height) + 2;
+            }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            FitHeight();
         }
 
         private Button MakeAppButton()
