@@ -125,6 +125,30 @@ namespace SelvoRix.Tests
             }
         }
 
+        [Fact]
+        public void GroupListSearchKeepsTheTypedTextAndListsTheMatches()
+        {
+            using (Form form = new Form())
+            {
+                SubscriberGroupListView view = new SubscriberGroupListView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                view.AddSubscriber("Command", new SubscriberItem(new User(1, "Chief")));
+                view.AddSubscriber("Fleet", new SubscriberItem(ConsoleKit.Truck));
+                form.Show();
+                TextBox search = FormRunner.Find<TextBox>(view).Single();
+                search.Focus();
+                foreach (char c in "chi")
+                {
+                    // A key goes to the box that has the focus.
+                    FormRunner.Find<TextBox>(form).Where(t => t.Focused).ToList().ForEach(t => t.AppendText(c.ToString()));
+                    Application.DoEvents();
+                }
+                Assert.Equal("chi", search.Text);
+                TabPage shown = FormRunner.Find<TabControl>(view).Single().SelectedTab;
+                Assert.Equal(new[] { "Chief" }, FormRunner.Find<SubscriberListView>(shown).Single().GetAllSubscribers().Select(i => i.User.name));
+            }
+        }
+
         /// <summary>
         /// The meter's middle column, bottom first.
         /// </summary>

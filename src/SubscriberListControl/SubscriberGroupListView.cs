@@ -42,6 +42,8 @@ namespace SubscriberListControl
                 {
                     tabs.SelectedTab = searchTab;
                 }
+                // Under Mono the new pages take the focus; the user goes on typing in the box.
+                searchBox.Focus();
             };
             Controls.Add(tabs);
             Controls.Add(searchBox);
