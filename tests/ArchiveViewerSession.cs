@@ -256,11 +256,13 @@ namespace SelvoRix.Tests
         }
 
         /// <summary>
-        /// Clicks the ribbon button whose text contains text.
+        /// Clicks the ribbon button whose text contains text, which must lie inside the window.
         /// </summary>
         public static void ClickRibbon(Form form, string text)
         {
-            FormRunner.Find<Button>(form).First(b => b.Visible && b.Text.Contains(text)).PerformClick();
+            Button button = FormRunner.Find<Button>(form).First(b => b.Visible && b.Text.Contains(text));
+            Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))), text + " lies outside the window");
+            button.PerformClick();
             FormRunner.PumpUntil(() => false, 1);
         }
 
@@ -283,6 +285,16 @@ namespace SelvoRix.Tests
         {
             ClickRibbon(form, "File");
             ClickMenu(text);
+        }
+
+        /// <summary>
+        /// Presses keys in the form, as WinForms hands a key press to the focused control.
+        /// </summary>
+        public static void Key(Form form, Keys keys)
+        {
+            Control focused = form.ActiveControl ?? form;
+            FormRunner.Call(focused, "ProcessCmdKey", Message.Create(focused.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys);
+            FormRunner.PumpUntil(() => false, 1);
         }
 
         /// <summary>

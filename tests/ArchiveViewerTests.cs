@@ -33,7 +33,7 @@ namespace SelvoRix.Tests
         }
 
         [Fact]
-        public void OpensAnArchiveFromTheMenuAndFromTheRecentListThatIsSavedOnExit()
+        public void OpensAnArchiveFromTheMenuItsShortcutAndTheRecentListThatIsSavedOnExit()
         {
             using (ArchiveViewerSession session = new ArchiveViewerSession())
             using (TestFolder other = new TestFolder())
@@ -50,7 +50,7 @@ namespace SelvoRix.Tests
                 Assert.Equal("Archive Viewer - " + session.Archive, form.Text);
 
                 Ui.Answer("Browse For Folder", d => ChooseFolder(d, other.Path));
-                Ui.AppMenu(form, "Open");
+                Ui.Key(form, Keys.Control | Keys.O);
                 Assert.Equal("Archive Viewer - " + other.Path, form.Text);
                 session.Search(session.Local.AddHours(-1), session.Local.AddMinutes(1));
                 Assert.Equal("second archive", ((TextHistoryEventV2)session.Rows.Single().DBObject.Data).text);
@@ -203,6 +203,8 @@ namespace SelvoRix.Tests
                 FormRunner.Call(FormRunner.Field<Control>(player, "saveLink"), "OnClick", EventArgs.Empty);
                 Assert.Equal(File.ReadAllBytes(DispatchController.GetDBPathFromAudioEvent(form.DatabaseManager, call)), File.ReadAllBytes(copy));
 
+                // Selected again first: the player's pane grows and the list scrolls the row up.
+                session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2);
                 session.Click(session.Row(e => e is AudioHistoryEventV2 && ((AudioHistoryEventV2)e).audio_id.callId == 42), 2, MouseButtons.Left, true);
                 Assert.True(FormRunner.Field<bool>(player, "isPlaying"));
 

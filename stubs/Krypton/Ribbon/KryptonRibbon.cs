@@ -1,7 +1,7 @@
 // Stand-in for the Krypton ribbon control (KryptonRibbon, its application button and menu, recent documents,
 // ButtonSpecAppMenu, RibbonStrings): written from the calls in this tree. The ribbon is a plain strip docked
 // at the top: an optional row with the application button and tab selector, then the selected tab's groups
-// with every item as a real WinForms control.
+// (in as many rows as the ribbon's width needs) with every item as a real WinForms control.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,6 +24,9 @@ namespace ComponentFactory.Krypton.Ribbon
         private bool rebuildPending;
         private int initCount;
         private ContextMenuStrip appMenu;
+        private Button appButton;
+        private FlowLayoutPanel area;
+        private int areaTop;
 
         public KryptonRibbon()
         {
@@ -101,6 +104,9 @@ namespace ComponentFactory.Krypton.Ribbon
             {
                 Build();
             }
+            // Built again once the form has added its items, so their shortcut keys work before
+            // the menu is first opened.
+            BuildAppMenu();
         }
 
         private void Build()
@@ -130,7 +136,7 @@ namespace ComponentFactory.Krypton.Ribbon
                 selectedTab = RibbonTabs.Count > 0 ? RibbonTabs[0] : null;
             }
 
-            var area = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, Padding = new Padding(2), BackColor = Color.Transparent };
+            area = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = true, Padding = new Padding(2), BackColor = Color.Transparent };
             Controls.Add(area);
             int top = 0;
             if (!hideAppButtonAndTabArea && (RibbonAppButton.AppButtonVisible || (displayTabs && RibbonTabs.Count > 0)))
@@ -151,7 +157,6 @@ namespace ComponentFactory.Krypton.Ribbon
                 Controls.Add(strip);
                 top = strip.Height;
             }
-            int height = 40;
             foreach (KryptonRibbonTab tab in RibbonTabs)
             {
                 tab.ribbon = this;
@@ -162,12 +167,30 @@ namespace ComponentFactory.Krypton.Ribbon
                     {
                         Control box = BuildGroup(group);
                         area.Controls.Add(box);
-                        height = Math.Max(height, box.PreferredSize.Height);
                     }
                 }
             }
-            Height = top + height + area.Padding.Vertical + 2;
+            areaTop = top;
+            FitHeight();
             ResumeLayout(true);
+        }
+
+        /// <summary>
+        /// Makes the ribbon as high as its groups need at its width: groups that do not fit beside
+        /// each other go on to another row.
+        /// </summary>
+        private void FitHeight()
+        {
+            if (area != null)
+            {
+                Height = areaTop + Math.Max(40 + area.Padding.Vertical, area.GetPreferredSize(new Size(Width, 0)).Height) + 2;
+            }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            FitHeight();
         }
 
         private Button MakeAppButton()
@@ -180,9 +203,11 @@ namespace ComponentFactory.Krypton.Ribbon
                 FlatStyle = FlatStyle.Flat,
                 BackColor = Color.FromArgb(30, 90, 170),
                 ForeColor = Color.White,
-                Margin = new Padding(2, 2, 8, 0)
+                Margin = new Padding(2, 2, 8, 0),
+                ContextMenuStrip = appMenu
             };
             button.Click += (s, e) => ShowAppMenu(button);
+            appButton = button;
             return button;
         }
 
@@ -202,11 +227,18 @@ namespace ComponentFactory.Krypton.Ribbon
             return button;
         }
 
+        private void ShowAppMenu(Control button)
+        {
+            BuildAppMenu();
+            appMenu.Show(button, new Point(0, button.Height));
+        }
+
         /// <summary>
         /// The application menu: its items, then the recent documents under their heading, then the
-        /// application button specs.
+        /// application button specs. It is the File button's context menu, which makes its items'
+        /// shortcut keys work while the form has the focus.
         /// </summary>
-        private void ShowAppMenu(Control button)
+        private void BuildAppMenu()
         {
             appMenu?.Dispose();
             appMenu = KryptonContextMenu.Build(RibbonAppButton.AppButtonMenuItems);
@@ -234,7 +266,10 @@ namespace ComponentFactory.Krypton.Ribbon
                     appMenu.Items.Add(item);
                 }
             }
-            appMenu.Show(button, new Point(0, button.Height));
+            if (appButton != null)
+            {
+                appButton.ContextMenuStrip = appMenu;
+            }
         }
 
         /// <summary>
