@@ -1320,7 +1320,7 @@ namespace GPSDisplay
         /// </summary>
         private void SubscriberGPSStatusManager_OnStatusChanged(SubscriberGPSStatusEventArgs obj)
         {
-            if (InvokeRequired)
+            if (InvokeRequired && IsHandleCreated)
             {
                 UIHandler.Instance.BeginInvoke(new MethodInvoker(() => SubscriberGPSStatusManager_OnStatusChanged(obj)));
                 return;
@@ -1398,7 +1398,7 @@ namespace GPSDisplay
         /// </summary>
         private void gpsManager_OnGPSFrequencyStatusChanged(GPSUser user)
         {
-            if (InvokeRequired)
+            if (InvokeRequired && IsHandleCreated)
             {
                 UIHandler.Instance.BeginInvoke(new MethodInvoker(() => gpsManager_OnGPSFrequencyStatusChanged(user)));
                 return;
@@ -1869,11 +1869,12 @@ namespace GPSDisplay
         /// A removal repaints the old route and the history markers dropped with it. Any other
         /// update moves the marker to the new route's end. Only updates for the selected user
         /// refresh the toolbar and, while Follow is on, recentre the map. Resolved routes arrive on
-        /// the route-request thread, so it reruns itself through UIHandler off the control's thread.
+        /// the route-request thread, so it reruns itself through UIHandler off the control's thread
+        /// while the control has its window.
         /// </summary>
         private void gpsManager_OnRouteUpdate(UpdateType type, GPSUser user, GPSRoute oldRoute, GPSRoute newRoute)
         {
-            if (InvokeRequired)
+            if (InvokeRequired && IsHandleCreated)
             {
                 UIHandler.Instance.BeginInvoke(new MethodInvoker(() => gpsManager_OnRouteUpdate(type, user, oldRoute, newRoute)));
                 return;
