@@ -10,48 +10,14 @@ namespace SelvoRix
     /// and brightness from bottom to top. Clicking or dragging picks the colour under the mouse
     /// and raises Scroll.
     /// </summary>
-    public class AdobeColorBox : Control
+    public class AdobeColorBox : AdobeColorControl
     {
         public enum eDrawStyle
         {
             Hue
         }
 
-        private AdobeColors.HSL hsl = new AdobeColors.HSL { H = 0, S = 1, L = 1 };
-        private byte alpha = 255;
-
-        public event EventHandler Scroll;
-
-        public AdobeColorBox()
-        {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
-        }
-
         public eDrawStyle DrawStyle { get; set; }
-
-        public AdobeColors.HSL HSL
-        {
-            get { return new AdobeColors.HSL { H = hsl.H, S = hsl.S, L = hsl.L }; }
-            set
-            {
-                hsl = new AdobeColors.HSL { H = value.H, S = value.S, L = value.L };
-                Invalidate();
-            }
-        }
-
-        /// <summary>
-        /// The picked colour with the alpha it was last given.
-        /// </summary>
-        public Color RGB
-        {
-            get { return Color.FromArgb(alpha, AdobeColors.ToRGB(hsl)); }
-            set
-            {
-                alpha = value.A;
-                hsl = AdobeColors.ToHSL(value, hsl.H);
-                Invalidate();
-            }
-        }
 
         private Rectangle Box
         {
@@ -78,25 +44,11 @@ namespace SelvoRix
             e.Graphics.DrawEllipse(hsl.L > 0.5 ? Pens.Black : Pens.White, x - 5, y - 5, 10, 10);
         }
 
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left) Pick(e.Location);
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e)
-        {
-            base.OnMouseMove(e);
-            if (e.Button == MouseButtons.Left) Pick(e.Location);
-        }
-
-        private void Pick(Point p)
+        protected override void PickAt(Point p)
         {
             Rectangle box = Box;
             hsl.S = Math.Max(0, Math.Min(1, (double)p.X / box.Width));
             hsl.L = Math.Max(0, Math.Min(1, 1 - (double)p.Y / box.Height));
-            Invalidate();
-            Scroll?.Invoke(this, EventArgs.Empty);
         }
     }
 }

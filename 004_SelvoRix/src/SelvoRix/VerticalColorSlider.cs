@@ -10,7 +10,7 @@ namespace SelvoRix
     /// clear over the background image (Alpha), with arrows at the value. Clicking or dragging
     /// moves the value and raises Scroll.
     /// </summary>
-    public class VerticalColorSlider : Control
+    public class VerticalColorSlider : AdobeColorControl
     {
         public enum eDrawStyle
         {
@@ -19,42 +19,13 @@ namespace SelvoRix
         }
 
         private const int ArrowSize = 6;
-        private AdobeColors.HSL hsl = new AdobeColors.HSL { H = 0, S = 1, L = 1 };
-        private byte alpha = 255;
-
-        public event EventHandler Scroll;
 
         public VerticalColorSlider()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
             BackgroundImageLayout = ImageLayout.Tile;
         }
 
         public eDrawStyle DrawStyle { get; set; }
-
-        public AdobeColors.HSL HSL
-        {
-            get { return new AdobeColors.HSL { H = hsl.H, S = hsl.S, L = hsl.L }; }
-            set
-            {
-                hsl = new AdobeColors.HSL { H = value.H, S = value.S, L = value.L };
-                Invalidate();
-            }
-        }
-
-        /// <summary>
-        /// The colour with its alpha; a Hue slider moves its hue, an Alpha slider its alpha.
-        /// </summary>
-        public Color RGB
-        {
-            get { return Color.FromArgb(alpha, AdobeColors.ToRGB(hsl)); }
-            set
-            {
-                alpha = value.A;
-                hsl = AdobeColors.ToHSL(value, hsl.H);
-                Invalidate();
-            }
-        }
 
         private Rectangle Bar
         {
@@ -120,24 +91,10 @@ namespace SelvoRix
             e.Graphics.FillPolygon(Brushes.Black, new[] { new Point(Width - 1, y - ArrowSize), new Point(Width - 1 - ArrowSize, y), new Point(Width - 1, y + ArrowSize) });
         }
 
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left) Pick(e.Y);
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e)
-        {
-            base.OnMouseMove(e);
-            if (e.Button == MouseButtons.Left) Pick(e.Y);
-        }
-
-        private void Pick(int y)
+        protected override void PickAt(Point p)
         {
             Rectangle bar = Bar;
-            Value = Math.Max(0, Math.Min(1, 1 - (double)(y - bar.Top) / bar.Height));
-            Invalidate();
-            Scroll?.Invoke(this, EventArgs.Empty);
+            Value = Math.Max(0, Math.Min(1, 1 - (double)(p.Y - bar.Top) / bar.Height));
         }
     }
 }
