@@ -41,12 +41,14 @@ namespace SelvoRix.Tests
         }
 
         /// <summary>
-        /// GPSDisplay's Quick Map on the saved file, with its GPS engine; not connected to gateways.
+        /// GPSDisplay's Quick Map on the saved file, with its GPS engine, behind the licence check
+        /// with a full licence; not connected to gateways.
         /// </summary>
         public static GPSForm OpenQuickMap(string path, TestFolder folder)
         {
             DispatchFileSettings settings = Reload(path);
             DispatchController controller = new DispatchController(null) { Username = "dispatcher" };
+            controller.SetLicense(SettingsEditorWindow.FullLicense);
             controller.GPSController = new DefaultGPSControl(settings.gpsSettings, controller.DispatchUserList, new NullReverseGeocoder(), folder.Path);
             GPSForm form = new GPSForm(controller);
             form.FormClosed += delegate { controller.Shutdown(); };

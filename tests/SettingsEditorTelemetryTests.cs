@@ -51,9 +51,7 @@ namespace SelvoRix.Tests
                     editor.Save();
                 }
 
-                DispatchFileSettings reloaded = new DispatchFileSettings(path);
-                reloaded.LoadSettings();
-                TelemetryFileSettings saved = reloaded.telemetrySettings;
+                TelemetryFileSettings saved = SettingsEditorGpsKit.Reload(path).telemetrySettings;
                 TelemetryDeviceSettings yard = saved.controllers.Single(d => d.FriendlyName == "Yard IO");
                 Assert.Equal(TelemetryDeviceType.ADVANTECH, yard.deviceType);
                 Assert.Equal("127.0.0.1", yard.IPAddress);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using HotkeyLib;
 using Xunit;
+using static SelvoRix.Tests.SettingsEditorGpsKit;
 using static SelvoRix.Tests.SettingsEditorWindow;
 
 namespace SelvoRix.Tests
@@ -33,13 +34,6 @@ namespace SelvoRix.Tests
             settings.ToolbarButtons = new[] { new ToolbarButtonConfig { Name = "Call Depot", ActionId = 1 } };
             settings.SaveSettings();
             return path;
-        }
-
-        private static DispatchFileSettings Reload(string path)
-        {
-            DispatchFileSettings settings = new DispatchFileSettings(path);
-            settings.LoadSettings();
-            return settings;
         }
 
         [Fact]
