@@ -20,7 +20,8 @@ namespace Gateway
     /// password only reads), restart, Windows Update install, licence status (always not licensed;
     /// a licence key written is refused), and its alarm log served over HTTP once asked to. The
     /// settings start from the values below, changed by icu-settings.json in the working folder if
-    /// there is one (fields of ICUGetSettingsResponse).
+    /// there is one (fields of ICUGetSettingsResponse): every field but the licence, which stays
+    /// the gateway's own (no key, no client licences, mobile mapping not licensed, status unknown).
     /// </summary>
     public class IcuResponder
     {
@@ -45,6 +46,11 @@ namespace Gateway
         public IcuResponder(int consolePort, string consolePassword)
         {
             FileSettingsSerializer.LoadSettings(StateFile, settings);
+            settings.LicenseKey = null;
+            settings.SoloLicenses = 0;
+            settings.mobileMappingLicensed = false;
+            // The licence status is known only once the gateway has been asked to check it.
+            settings.OsLicenseStatus = null;
             settings.ServerPort = (ushort)consolePort;
             settings.UserPassword = consolePassword;
             Log("Gateway started");
@@ -318,9 +324,7 @@ namespace Gateway
             s.NetworkInfo.MACAddress = "02-00-5E-10-00-01";
             s.ServerPort = 8100;
             s.NTPServer = "pool.ntp.org";
-            s.LicenseKey = null;
             s.hasSoloLicensesParam = true;
-            s.SoloLicenses = 0;
             s.Accounts = new[] { new ICUUserAccount { User = "operator", Pass = "operator1" } };
             s.CanConfigRadioAliases = true;
             s.RadioAliases = new[] { new RadioAlias { AppId = 205, Alias = "Supervisor" }, new RadioAlias { AppId = 101, Alias = "Truck 1" }, new RadioAlias { AppId = 102, Alias = "Truck 2" } };
@@ -371,7 +375,6 @@ namespace Gateway
             s.HasPermPatchFeature = true;
             s.PermPatchConnections = new[] { new PermPatchConnection { Name = "Fire to Roads", ResourceA = "Fire Dispatch", ResourceB = "Roads" } };
             s.mobileMappingOptionAvailable = true;
-            s.mobileMappingLicensed = false;
             s.MobileMappingMode = MobileMappingMode.OnAlert;
 
             s.WUServiceEnabled = true;
@@ -381,8 +384,6 @@ namespace Gateway
             s.WUAvailableUpdates = 3;
             s.OsProductName = "Windows 10 IoT Enterprise";
             s.OsVersion = "10.0.19044";
-            // The licence status is known only once the gateway has been asked to check it.
-            s.OsLicenseStatus = null;
             return s;
         }
     }
