@@ -197,9 +197,8 @@ namespace CustomScrollTest
         void DrawTimer_Tick(object sender, EventArgs e)
         {
             // Each tick moves the gap times the elapsed seconds. For example, a 200 px gap after
-            // 0.01 s moves 2 px. With no earlier tick the multiplier is 1 and the whole gap is
-            // covered at once.
-            double multipler = 1;
+            // 0.01 s moves 2 px. With no earlier tick the multiplier is one timer interval.
+            double multipler = DrawTimer.Interval / 1000.0;
             DateTime now = DateTime.Now;
             if (lastTick != null)
             {
@@ -242,9 +241,9 @@ namespace CustomScrollTest
             }
 
             multipler -= 1.0;
-            // lastTick is not cleared when the timer stops, so a later run's first tick measures
-            // from the previous run's last tick.
-            lastTick = now;
+            // lastTick is cleared when the timer stops, so a later run's first tick uses one
+            // timer interval.
+            lastTick = DrawTimer.Enabled ? now : (DateTime?)null;
         }
 
         private bool IsPointOverNumber(int num, Point pt)
@@ -397,6 +396,8 @@ namespace CustomScrollTest
             {
                 g.DrawString(numText, numFont, brush, textPos);
             }
+            if (!ReferenceEquals(numFont, this.Font))
+                numFont.Dispose();
         }
         private string GetNumberText(int num)
         {
@@ -430,11 +431,23 @@ namespace CustomScrollTest
         private SizeF GetNumberRenderSize(int num, Graphics g)
         {
             // Hit-testing passes no Graphics, so one is made from the window handle.
+            bool ownsGraphics = g == null;
             if (g == null)
             {
                 g = Graphics.FromHwnd(this.Handle);
             }
-            return g.MeasureString(GetNumberText(num), GetNumberFont(num));
+            Font numFont = GetNumberFont(num);
+            try
+            {
+                return g.MeasureString(GetNumberText(num), numFont);
+            }
+            finally
+            {
+                if (!ReferenceEquals(numFont, this.Font))
+                    numFont.Dispose();
+                if (ownsGraphics)
+                    g.Dispose();
+            }
         }
 
         private int GetFirstVisibleNumber()
