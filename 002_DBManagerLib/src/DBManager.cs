@@ -291,6 +291,15 @@ namespace DBManagerLib
 
 
 
+        private void BufferFailedObject(DBObject failedObject)
+        {
+            this.offlineBuffer.AddFirst(failedObject);
+            if (this.offlineBuffer.Count > DBManager.OFFLINE_BUFFER_SIZE)
+            {
+                this.offlineBuffer.RemoveLast();
+            }
+        }
+
         /// <summary>
         /// New writes always use the primary naming scheme, even when an older-scheme file exists
         /// for that day.
@@ -320,6 +329,8 @@ namespace DBManagerLib
 
             if (isLocked)
             {
+                try
+                {
                 // prepend anything still in the offline buffer
                 lock (this.queueLock)
                 {
@@ -403,6 +414,7 @@ namespace DBManagerLib
                             {
                                 lastFile.EndTransaction();
                                 pendingForInsert.Clear();
+                                pendingForInsert.Add(db);
                                 lastFile = dbFileAccess;
                                 lastFile.StartTransaction();
                             }
@@ -437,11 +449,15 @@ namespace DBManagerLib
                         {
                             string message = ("Database Error: " + dbe.ToString());
                             FileLog.Error(message);
+                            pendingForInsert.Remove(db);
+                            BufferFailedObject(db);
                         }
                         catch (IOException ioe)
                         {
                             string message = ("Database Error: " + ioe.ToString());
                             FileLog.Error(message);
+                            pendingForInsert.Remove(db);
+                            BufferFailedObject(db);
                         }
                         catch (Exception e)
                         {
@@ -472,22 +488,32 @@ namespace DBManagerLib
                                     this.offlineBuffer.RemoveLast();
                                 }
                             }
+                            pendingForInsert.Clear();
                         }
                     }
                 }
                 try
                 {
-                    // The final commit of the last open transaction is best-effort, and its errors
-                    // are discarded.
+                    // The final commit of the last open transaction is best-effort; on failure the
+                    // uncommitted objects are buffered for the next flush.
                     if (lastFile != null)
                     {
                         lastFile.EndTransaction();
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    FileLog.Error("Database Error: " + e.ToString());
+                    foreach (DBObject failedObject in pendingForInsert)
+                    {
+                        BufferFailedObject(failedObject);
+                    }
                 }
-                Monitor.Exit(this);
+                }
+                finally
+                {
+                    Monitor.Exit(this);
+                }
             }
         }
 
