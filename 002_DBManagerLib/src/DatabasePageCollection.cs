@@ -38,6 +38,8 @@ namespace DBManagerLib {
             }
             DateTime dayOfPage = nearestCachedPage.FileTime.Date;
             DBFileAccessor db = manager.GetDBFile(nearestCachedPage.FileTime);
+            var originalEndTime = query.EndTime;
+            var originalEndTimeAppend = query.EndTimeAppend;
             // Starts at the page's first timestamp and suffix, with the query's original end.
             query.SetSearchTime(nearestCachedPage.DateStart, nearestCachedPage.DateStartAppend, query.EndTime, query.EndTimeAppend);
             // A single query may return fewer rows than the limit, so keep querying until the page
@@ -50,6 +52,7 @@ namespace DBManagerLib {
                 } catch(Exception e) {
                     Console.WriteLine("DatabasePageCollection.GetPage(): Error querying database. " + e);
                     FileLog.Error("DatabasePageCollection.GetPage(): Error querying database. " + e);
+                    query.SetSearchTime(query.StartTime, query.StartTimeAppend, originalEndTime, originalEndTimeAppend);
                     return new DatabasePageInfo(DateTime.MinValue, new List<DBObject>());
                 }
                 if (found.Count == 0) {
@@ -67,6 +70,7 @@ namespace DBManagerLib {
                     }
                 }
             }
+            query.SetSearchTime(query.StartTime, query.StartTimeAppend, originalEndTime, originalEndTimeAppend);
             if (records.Count > query.Limit) {
                 // Rows above the limit are dropped, so a page never holds more than query.Limit
                 // records.
@@ -99,7 +103,7 @@ namespace DBManagerLib {
                 query.Limit -= info.RecordsFound;
                 // A full page stays on the same day and restarts counting from the new page start.
                 // Otherwise the walk moves on to the next day.
-                if (searchingForRecords == query.Limit) {
+                if (searchingForRecords == tempNumberRecords) {
                     currentPage = new DatabasePage(directoryDate, currentPage.PageIndex + 1, query.StartTime, query.StartTimeAppend, (int)db.Count);
                     searchingForRecords = 0;
                     query.Limit = tempNumberRecords;
