@@ -52,7 +52,7 @@ namespace DBManagerLib {
             get { return totalRecordsFound; }
         }
         public bool IsRunning() {
-            return queryComplete;
+            return !queryComplete;
         }
         private void CreatePagesFromFile(DBFileAccessor dbFile, DateTime dayOfFile) {
             int records = (int)dbFile.Count;
@@ -120,6 +120,7 @@ namespace DBManagerLib {
                     try {
                         CreatePagesFromFile(db, dayOfFile);
                     } catch (ThreadAbortException) {
+                        Thread.ResetAbort();
                     } catch (Exception e) {
                         Console.WriteLine("ERROR=" + e);
                         if (OnErrorOccured != null) {
@@ -155,10 +156,14 @@ namespace DBManagerLib {
             }
         }
         public DatabasePageInfo GetPage(int pageIndex, List<long> primaryKeyList) {
-            return pageCollection.GetPage(pageIndex, primaryKeyList);
+            lock (PageLock) {
+                return pageCollection.GetPage(pageIndex, primaryKeyList);
+            }
         }
         public DatabasePageInfo GetPage(int pageIndex) {
-            return pageCollection.GetPage(pageIndex, null);
+            lock (PageLock) {
+                return pageCollection.GetPage(pageIndex, null);
+            }
         }
     }
 }
