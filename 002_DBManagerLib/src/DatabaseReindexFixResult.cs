@@ -84,6 +84,7 @@ namespace DBManagerLib {
                             OnOneFileComplete(file);
                         }
                     } catch (ThreadAbortException) {
+                        Thread.ResetAbort();
                     } catch (Exception e) {
                         Console.WriteLine("ERROR=" + e);
                         if (OnReindexFixErrorOccurred != null) {
