@@ -176,6 +176,7 @@ namespace DBManagerLib
                }
             }
 
+            lock (QUEUE_LOCK)
             if (files != null)
             {
                // Same as "!databaseExists || synchExisting": a folder that already has a database
@@ -328,6 +329,7 @@ namespace DBManagerLib
          if ( (directoryPath != null) &&
             (directoryPath != ""))
          {
+            lock (QUEUE_LOCK)
             try
             {
                String fullPathToDataFile = Path.Combine(directoryPath, DATABASE_NAME);
@@ -535,10 +537,11 @@ namespace DBManagerLib
                {
                   String dirPath = Path.GetDirectoryName(update.Path);
 
-                  // Deleted events are queued but never applied, so a deleted file's row keeps
-                  // counting toward the folder size.
+                  // Deleted events remove the file's row, so it stops counting toward the folder
+                  // size.
                   if ((update.ChangeType == WatcherChangeTypes.Created) ||
-                     (update.ChangeType == WatcherChangeTypes.Changed))
+                     (update.ChangeType == WatcherChangeTypes.Changed) ||
+                     (update.ChangeType == WatcherChangeTypes.Deleted))
                   {
                      SQLiteConnection connection = GetConnection(dirPath);
 
@@ -600,6 +603,11 @@ namespace DBManagerLib
 
       private void UpdateDatabase(SQLiteConnection c, FileUpdate update)
       {
+         if (update.ChangeType == WatcherChangeTypes.Deleted)
+         {
+            RemoveDBEntry(Path.GetFileName(update.Path), c);
+            return;
+         }
          // A file already gone by flush time throws inside the try, leaves filename null, and is
          // skipped.
          FileInfo info = new FileInfo(update.Path);
@@ -660,6 +668,18 @@ namespace DBManagerLib
          command.ExecuteNonQuery();
       }
 
+      private void RemoveDBEntry(String filename, SQLiteConnection c)
+      {
+         String str = "DELETE FROM " + TABLE_FILES + " where [" + COL_FILE_NAME + "]=@name;";
+
+         SQLiteCommand command = c.CreateCommand();
+
+         command.CommandText = str;
+         command.Parameters.AddWithValue("@name", filename);
+
+         command.ExecuteNonQuery();
+      }
+
       private void UpdateDBEntry(String filename, long length, SQLiteConnection c)
       {
          String str = "UPDATE " + TABLE_FILES + " SET [" + COL_FILE_SIZE + "]=" + length + " where [" + COL_FILE_NAME + "]=@name;";
@@ -684,9 +704,9 @@ namespace DBManagerLib
          {
             watcher = new FileSystemWatcher(directoryPath);
 
-            // Only size changes are watched. Rename events are not handled, so a renamed file
+            // Size and file name changes are watched. Rename events are not handled, so a renamed file
             // keeps its old row.
-            watcher.NotifyFilter = NotifyFilters.Size;
+            watcher.NotifyFilter = NotifyFilters.Size | NotifyFilters.FileName;
 
             watcher.IncludeSubdirectories = true;
 
