@@ -712,7 +712,7 @@ namespace DBManagerLib
                     {
                         // An empty or NULL char value becomes "\0", so the char branch below has
                         // one character to take.
-                        if (string.IsNullOrEmpty((string)field))
+                        if (field is DBNull || string.IsNullOrEmpty(field?.ToString()))
                         {
                             //In C#, the NULL character can be described with the 
                             //escape sequence "\0".
