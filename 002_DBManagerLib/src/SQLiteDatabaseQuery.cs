@@ -191,13 +191,14 @@ namespace DBManagerLib
         public SQLiteDatabaseQuery(DateTime startTime, DateTime endTime, BooleanExpression conditions) : this(startTime, endTime, conditions, OrderType.ASCENDING) { }
 
         /// <summary>
-        /// This overload never assigns filterTypes, so it stays null. FilterConditions locks on
-        /// that list and would then fail.
+        /// This overload starts with an empty filterTypes list, so FilterConditions holds only
+        /// the condition tree.
         /// </summary>
         public SQLiteDatabaseQuery(DateTime startTime, DateTime endTime, BooleanExpression conditions, OrderType ordering)
         {
             SetSearchTime(startTime, MIN_TIME_APPEND, endTime, MAX_TIME_APPEND);
             this.userQuery = new string[] { };
+            this.filterTypes = new List<Type>();
             this.conditions = conditions;
             this.limit = 100;
             this.tableName = "Objects";
@@ -329,10 +330,10 @@ namespace DBManagerLib
             
             if (!string.IsNullOrEmpty(filterConditions))
             {
-                // The full-text match is added only when filter conditions are present. Keywords
-                // on their own do not narrow this query.
-                selectString += " AND (" + filterConditions + ")" + ftsMatch;
+                // The filter conditions are added only when present.
+                selectString += " AND (" + filterConditions + ")";
             }
+            selectString += ftsMatch;
             if (this.showOnlyObjectsWithNotes)
             {
                 // There is no leading space here, so the previous fragment has to end in a space
@@ -382,8 +383,9 @@ namespace DBManagerLib
                 queryString.Append(string.Format("SELECT * FROM {0} o, FTSObjects f, "+notesTableName+" n WHERE f.rowid = o.{1} AND f.rowid = n.RowID AND " + GetTimestampBoundsCheck(startTime, endTime), this.TableName, "AutoIncID"));
                 if (!string.IsNullOrEmpty(filterConditions))
                 {
-                    queryString.Append(" AND (" + filterConditions + ")" + ftsMatch);                
+                    queryString.Append(" AND (" + filterConditions + ")");
                 }
+                queryString.Append(ftsMatch);
 
                 queryString.Append(" AND o.NumberNotes > 0");
             }
@@ -393,8 +395,9 @@ namespace DBManagerLib
                 queryString.Append(string.Format("SELECT * FROM {0} o, FTSObjects f LEFT OUTER JOIN " + notesTableName + " n ON f.rowid = n.RowID WHERE f.rowid = o.AutoIncID AND " + GetTimestampBoundsCheck(startTime, endTime), this.TableName));
                 if (!string.IsNullOrEmpty(filterConditions))
                 {
-                    queryString.Append(" AND (" + filterConditions + ")" + ftsMatch );
+                    queryString.Append(" AND (" + filterConditions + ")");
                 }
+                queryString.Append(ftsMatch);
             }
 
             if (primaryKeyList != null && primaryKeyList.Count > 0)
