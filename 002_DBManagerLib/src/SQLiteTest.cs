@@ -119,6 +119,10 @@ namespace DBManagerLib
                 throw new ArgumentNullException("DatabasePageInfo was null.");
             }
             List<DBObject> objs = pageInfo.Records;
+            if (objs.Count == 0)
+            {
+                return false;
+            }
             foreach(DBObject thisObj in objs)
             {
                 if (thisObj == null)
