@@ -121,7 +121,7 @@ namespace DispatchCore
                     if (SkipEmptyAudioSpace)
                     {
                         //Remove empty spaces of audio
-                        timeSkipped = timeSkipped + (startTime - lastAudioPlayTime) + AudioPadding;
+                        timeSkipped = timeSkipped + (startTime - lastAudioPlayTime) - AudioPadding;
                         // The gap is cut down to AudioPadding, so clips recorded 10 s apart with
                         // 0.2 s padding end up 0.2 s apart, and the skip total grows by the 9.8 s
                         // removed.
