@@ -14,6 +14,7 @@ namespace SelvoRix
 
         private ScreenCapture screenCapture = new ScreenCapture();
         private Pen redPen = new Pen(Color.Red, 2);
+        private Font labelFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 20);
 
         public ScreenCaptureMessageFilter()
 		{ }
@@ -79,25 +80,27 @@ namespace SelvoRix
 
         private void TakeScreenshot(WindowsMessage msg)
         {
-            Image img = this.screenCapture.CaptureScreen();
-            using (Graphics myGraph = Graphics.FromImage(img))
+            using (Image img = this.screenCapture.CaptureScreen())
             {
-                Point mousePosition = Cursor.Position;
-                // The ring has a radius of 50 pixels centred on the cursor, with a 4-pixel dot at
-                // the exact point. The message name is drawn 50 pixels below.
-                myGraph.DrawEllipse(redPen, mousePosition.X - 50, mousePosition.Y - 50, 100, 100);
-                myGraph.DrawEllipse(redPen, mousePosition.X - 2, mousePosition.Y - 2, 4, 4);
-                myGraph.DrawString(msg.ToString(),
-                                   new Font(System.Drawing.FontFamily.GenericSansSerif, 20),
-                                   Brushes.Red,
-                                   (float)mousePosition.X,
-                                   (float)mousePosition.Y + 50);
+                using (Graphics myGraph = Graphics.FromImage(img))
+                {
+                    Point mousePosition = Cursor.Position;
+                    // The ring has a radius of 50 pixels centred on the cursor, with a 4-pixel dot at
+                    // the exact point. The message name is drawn 50 pixels below.
+                    myGraph.DrawEllipse(redPen, mousePosition.X - 50, mousePosition.Y - 50, 100, 100);
+                    myGraph.DrawEllipse(redPen, mousePosition.X - 2, mousePosition.Y - 2, 4, 4);
+                    myGraph.DrawString(msg.ToString(),
+                                       labelFont,
+                                       Brushes.Red,
+                                       (float)mousePosition.X,
+                                       (float)mousePosition.Y + 50);
+                }
+                // The timestamp goes down to ten-thousandths of a second so down/up pairs get separate
+                // files. Underscores replace colons, which Windows file names cannot contain.
+                string filename = "Screen " + DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss_ffff") + "  " + msg.ToString() + ".png";
+                string filenameFull = Path.Combine(FileLogLib.FileLog.Path, filename);
+                img.Save(filenameFull, System.Drawing.Imaging.ImageFormat.Png);
             }
-            // The timestamp goes down to ten-thousandths of a second so down/up pairs get separate
-            // files. Underscores replace colons, which Windows file names cannot contain.
-            string filename = "Screen " + DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss_ffff") + "  " + msg.ToString() + ".png";
-            string filenameFull = Path.Combine(FileLogLib.FileLog.Path, filename);
-            img.Save(filenameFull, System.Drawing.Imaging.ImageFormat.Png);
         }
     }
 }
