@@ -109,6 +109,10 @@ namespace SelvoRix.Tests
                 WizardSelectGatewaySettings gateways = new WizardSelectGatewaySettings();
                 Assert.False(Validates(new WizardSelectGateway(gateways, clients), page => Find<KryptonRadioButton>(page, "setChannelsOption").Checked = true));
                 Assert.Empty(gateways.StaticGatewayList);
+                // A gateway that has no row in the list yet is not selected.
+                DevicesListBox unfilled = new DevicesListBox { ClientManager = clients };
+                unfilled.SelectedClients = clients.GetAllClientHolders().Select(h => h.Client).ToArray();
+                Assert.Empty(unfilled.SelectedClients);
 
                 WizardTextOptionsSettings text = new WizardTextOptionsSettings();
                 Assert.False(Validates(new WizardTextOptions(text), page => Find<KryptonRadioButton>(page, "StaticTextOption").Checked = true));

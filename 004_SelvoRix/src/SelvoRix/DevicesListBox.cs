@@ -258,8 +258,8 @@ namespace SelvoRix
 			set
 			{
 				ErrorIfNoClientManager();
-				// Each client must already have a row; FindStatusFromClient reads the ClientStatus
-				// of the row it finds.
+				// A client without a row maps to a null status; FindStatusFromClient reads the
+				// ClientStatus of the row it finds.
 				SelectedClientStatuses = (from c in value select FindStatusFromClient(c)).ToArray();
 			}
 		}
@@ -309,9 +309,10 @@ namespace SelvoRix
 						// Select the found row
 						tableModel.Selections.Clear();
 						// Selects cells 0 to 1 of the found row; with FullRowSelect on, the whole
-						// row shows as selected. value[0] must be a status that already has a row
-						// in the table.
-						tableModel.Selections.AddCells(r.Index, 0, r.Index, 1);
+						// row shows as selected. A status with no row in the table leaves the
+						// selection empty.
+						if (r != null)
+							tableModel.Selections.AddCells(r.Index, 0, r.Index, 1);
 					}
 				}
 				else if (selectionMode == DeviceListSelectionMode.SelectCheckboxes)
@@ -383,7 +384,7 @@ namespace SelvoRix
 			ErrorIfNoClientManager();
 			var row = FindRowFromClient(client);
 
-			return row.ClientStatus;
+			return row != null ? row.ClientStatus : null;
 		}
 		#endregion
 
