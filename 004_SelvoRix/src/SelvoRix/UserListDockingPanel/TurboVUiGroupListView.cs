@@ -407,7 +407,7 @@ namespace SelvoRix.UserListDockingPanel
         var item = GetSubscriberItem(user);
         UpdateGroupButtonSpecs();
         var status = UserProvider.GetUserStatus(user);
-        if(status != null){
+        if(item != null && status != null){
           UpdateSubscriberItem(item, status);
         }
       }
