@@ -74,7 +74,7 @@ namespace TurboVUiAudioLib
             lock (this) {
                 if (!recorders.Contains(rec)) {
                     recorders.Add(rec);
-                    rec.OnRecorderStateChange += (state, aid) => { Rec_OnRecorderStateChange(rec, state, aid); };    
+                    rec.OnRecorderStateChange += (state, aid) => { if (!IsDisposed) { Rec_OnRecorderStateChange(rec, state, aid); } };    
                 }
             }
         }
@@ -391,6 +391,16 @@ namespace TurboVUiAudioLib
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing) {
+                lock (this) {
+                    recorders.Clear();
+                }
+                updateTimer.Stop();
+                updateTimer.Elapsed -= UpdateTimer_Elapsed;
+                StopRec();
+                updateTimer.Dispose();
+            }
+
             if (disposing && components != null) {
                 components.Dispose();
             }
