@@ -170,9 +170,10 @@ namespace SelvoRix
                 this.imageOverlay = list.ToArray();
             }
 
-            // Stays null when no geofences are passed in. The GeoFenceData setter below is the
+            // Starts empty when no geofences are passed in. The GeoFenceData setter below is the
             // only place this constructor fills it.
-            this.geofences = null;
+            this.geofences = new GeoFenceData[0];
+            this.geoFenceRoutes = new GeoFenceRouteData[0];
 
             if (geofences != null)
             {
@@ -185,10 +186,11 @@ namespace SelvoRix
             this.AccessMode = GMap.NET.AccessMode.ServerAndCache;
 
             this.minutesToTrackRoutes = 30.0f;
-            // Runs last, so the three default map types replace whatever allowedMapTypes list was
-            // copied above. This also raises the change event, but no handler can be attached yet
+            // The three default map types are used only when no allowed map types were copied
+            // above. This also raises the change event, but no handler can be attached yet
             // during construction.
-            InitializeToDefault();
+            if (this.allowedMapTypes.Length == 0)
+                InitializeToDefault();
         }
 
         /// <summary>
