@@ -99,7 +99,7 @@ namespace SelvoRix{
             if (minutes > 0) {
                 // Leftover seconds are truncated, so 1500 ms gives "1s" and anything under one
                 // second gives "0s".
-                secs = ((int)(minutes * 60)).ToString() + "s";
+                secs = ((milliseconds / 1000) % 60).ToString() + "s";
                 minutes = 0;
             }
 
