@@ -212,6 +212,8 @@ namespace SelvoRix
     {
         public TelemetryDeviceSettings[] controllers; // used for settings
         public DigitalPinControlConfig[] digitalPinConfig; // used for settings
+        private static readonly object controllersLock = new object();
+        private static readonly object digitalPinConfigLock = new object();
 
         public TelemetryFileSettings() : this(new TelemetryDeviceSettings[0],new DigitalPinControlConfig[0]){}
 
@@ -249,7 +251,7 @@ namespace SelvoRix
             }
             this.digitalPinConfig = digitalPinConfig;
 
-            // Sets controllers first, because the setter below locks on this field.
+            // Sets controllers first, so the field is never null.
             this.controllers = new TelemetryDeviceSettings[0];
             PinControllerSettings = new List<TelemetryDeviceSettings>(settings);
 
@@ -279,7 +281,7 @@ namespace SelvoRix
         /// </summary>
         public void RemoveDigitalPinConfig(DigitalPinControlConfig config)
         {
-            lock (this.digitalPinConfig)
+            lock (digitalPinConfigLock)
             {
                 this.digitalPinConfig = removeFromArray<DigitalPinControlConfig>(config, this.digitalPinConfig);
             }
@@ -287,7 +289,7 @@ namespace SelvoRix
 
         public void RemoveTelemetryDeviceSettings(TelemetryDeviceSettings settings)
         {
-            lock (this.controllers)
+            lock (controllersLock)
             {
                 this.controllers = removeFromArray<TelemetryDeviceSettings>(settings, this.controllers);
             }
@@ -306,7 +308,7 @@ namespace SelvoRix
             set
             {
                 List<TelemetryDeviceSettings> tmp = new List<TelemetryDeviceSettings>(value);
-                lock (this.controllers)
+                lock (controllersLock)
                 {
                     this.controllers = tmp.ToArray();
                 }
@@ -315,7 +317,7 @@ namespace SelvoRix
 
         public void AddTelemetryDeviceSettings(TelemetryDeviceSettings settings)
         {
-            lock (this.controllers)
+            lock (controllersLock)
             {
                 this.controllers = addToArray<TelemetryDeviceSettings>(settings, this.controllers);
             }
@@ -323,7 +325,7 @@ namespace SelvoRix
 
         public void AddDigitialPinSettings(DigitalPinControlConfig digitalPinControl) 
         {
-            lock (this.digitalPinConfig)
+            lock (digitalPinConfigLock)
             {
                 this.digitalPinConfig = addToArray<DigitalPinControlConfig>(digitalPinControl, this.digitalPinConfig);
             }
