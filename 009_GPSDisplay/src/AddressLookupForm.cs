@@ -144,6 +144,8 @@ namespace GPSDisplay
         }
         private void AddressLookupForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            gpsStatusManager.OnStatusChanged -= gpsStatusManager_OnStatusChanged;
+            visibilityManager.OnGPSVisibilityChanged -= visibilityManager_OnGPSVisibilityChanged;
             threadPool.Dispose();
         }
 
@@ -620,8 +622,8 @@ namespace GPSDisplay
 
             public void Cancel() { }
             /// <summary>
-            /// A geocoding error yields an empty Address instead of null, so the caller takes the
-            /// success branch. Other exceptions are not caught here.
+            /// A geocoding error yields a null Address, so the caller shows the failure message.
+            /// Other exceptions are not caught here.
             /// </summary>
             public void AsyncProcessTask()
             {
@@ -632,7 +634,7 @@ namespace GPSDisplay
                 }
                 catch (GeocodingException)
                 {
-                    Address = new Address();
+                    Address = null;
                 }
             }
         }
