@@ -173,6 +173,7 @@ namespace GPSDisplay
         /// </summary>
         void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
+            bool ownsUpdate = false;
             try
             {
                 IGPSControl gpsController = GPSController;
@@ -180,12 +181,17 @@ namespace GPSDisplay
                 {
                     return;
                 }
-                // Nothing in this class sets isUpdating to true, and the finally block resets it
-                // on every path, including the early returns above.
-                if (isUpdating)
+                // Only the tick that set isUpdating resets it in the finally block, so an
+                // overlapping tick returns here without touching it.
+                lock (timer)
                 {
-                    return;
+                    if (isUpdating)
+                    {
+                        return;
+                    }
+                    isUpdating = true;
                 }
+                ownsUpdate = true;
 
                 if (needsDataUpdate)
                 {
@@ -204,7 +210,8 @@ namespace GPSDisplay
             }
             finally
             {
-                isUpdating = false;
+                if (ownsUpdate)
+                    isUpdating = false;
             }
         }
 
