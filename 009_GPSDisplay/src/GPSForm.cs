@@ -36,7 +36,7 @@ namespace GPSDisplay
             map.OnPlacemarkerAdded += new PlacemarkerAdded(map_OnPlacemarkerAdded);
             map.OnPlacemarkerRemoved += new PlacemarkerRemoved(map_OnPlacemarkerRemoved);
 
-            btnGPSLocate = new LocationRequestRibbonButton("GPS Locate", controller.GPSImmediateLocationRequester, this);
+            btnGPSLocate = new LocationRequestRibbonButton("GPS Locate", controller != null ? controller.GPSImmediateLocationRequester : null, this);
             mainTriple.Items.Insert(0, btnGPSLocate);
             btnGPSLocate.Click += new EventHandler(gpsMapButton_Click);
 

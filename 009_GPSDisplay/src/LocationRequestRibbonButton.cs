@@ -27,6 +27,10 @@ namespace GPSDisplay
             ImageLarge = CommonImages.GetImage(CommonImageEnum.GPSLocate, 32);
             pendingTimer.Interval = 1000;
             pendingTimer.Tick += (sender, e) => ShowPending();
+            if (requester == null)
+            {
+                return;
+            }
             requester.OnRequestStarted += user => owner.BeginInvoke((MethodInvoker)ShowPending);
             requester.OnLocationReceived += report => owner.BeginInvoke((MethodInvoker)ShowPending);
             requester.OnRequestTimedOut += user => owner.BeginInvoke((MethodInvoker)delegate
