@@ -222,6 +222,10 @@ namespace GPSDisplay
                 DispatchController.GPSController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
                 DispatchController.GPSController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
                 DispatchController.GPSController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
+                DispatchController.GPSController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
+                DispatchController.GPSController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
+                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
+                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
             }
 
             lock (gpsUserMap)
@@ -231,7 +235,7 @@ namespace GPSDisplay
 
             if (DispatchController != null)
             {
-                DispatchController.OnSelectedUserChanged -= DispatchController_OnSelectedUserChanged;
+                DispatchController.OnSelectedUserChanged -= control_OnSelectedUserChanged;
                 DispatchController.DispatchSubscriberList.OnStatusChange -= DispatchSubscriberList_OnStatusChange;
             }
 
@@ -1274,6 +1278,17 @@ namespace GPSDisplay
                     control.OnSelectedUserChanged -= control_OnSelectedUserChanged;
                     visibilityManager.OnGPSVisibilityChanged -= GPSVisibilityManager_OnGPSVisibilityChanged;
                     control.DispatchSubscriberList.OnStatusChange  -= DispatchSubscriberList_OnStatusChange;
+                    if (control.GPSController != null)
+                    {
+                        control.GPSController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
+                        control.GPSController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
+                        control.GPSController.OnRouteUpdate -= gpsManager_OnRouteUpdate;
+                        control.GPSController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
+                        control.GPSController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
+                        control.GPSController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
+                        control.GPSController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
+                        control.GPSController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
+                    }
                 }
                 control = value;
 
@@ -2300,9 +2315,9 @@ namespace GPSDisplay
                     GPSUserGUIData guiData = GetGUIDataFor(SelectedUser);
                     if (guiData != null && visibilityManager.IsVisible(guiData.GPSUser.User))
                     {
-                        gpsSubscriberStatus.CopyButton.Enabled = true;
-                        gpsSubscriberStatus.StreetViewButton.Enabled = true;
                         TimestampGPSPoint point = guiData.GPSUser.MostRecentPoint;
+                        gpsSubscriberStatus.StreetViewButton.Enabled = point != null;
+                        gpsSubscriberStatus.CopyButton.Enabled = point != null;
                         if (point != null)
                         {
                             GPSHistoryEventV2 eventData = (GPSHistoryEventV2) point.State;
