@@ -110,15 +110,15 @@ namespace GPSDisplay
 				// Always uses StreetView and ignores the Layers property.
 				string strLayers = Layer + "=" + StreetViewLayers.StreetView;
 				string strLatLng = LatLng + "=" + strLat + "," + strLon;
-				// Order is type, rotation, tilt, zoom, pitch. These values keep the current
-				// culture's decimal separator.
+				// Order is type, rotation, tilt, zoom, pitch. These values always use a
+				// decimal point.
 				string strCbp = StreetViewWindow + "=" + 
 					string.Join (",",
-						new string[] { this.StreetViewType.ToString(),
-						RotationDegrees.ToString(),
-						TiltAngle.ToString(), 
-						ZoomLevel.ToString(), 
-						Pitch.ToString() });
+						new string[] { ((int)this.StreetViewType).ToString(),
+						RotationDegrees.ToString().Replace (',', '.'),
+						TiltAngle.ToString().Replace (',', '.'), 
+						ZoomLevel.ToString().Replace (',', '.'), 
+						Pitch.ToString().Replace (',', '.') });
 				// Joining with "&" puts one right after "q=", so q is left empty.
 				string strUrl = string.Join("&", new string[] {GoogleStreetViewURLBuilder.BaseURL,
 					strLayers,
