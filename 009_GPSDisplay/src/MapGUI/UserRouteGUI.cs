@@ -38,7 +38,7 @@ namespace GPSDisplay.MapGUI {
 
             Map.OnMapZoomChanged += Map_OnMapZoomChanged;
 
-            isDirty = false;
+            isDirty = true;
         }
 
         public void MarkDirty() {
