@@ -40,6 +40,7 @@ namespace GPSDisplay {
             gpsController = new DefaultGPSControl(settings, 
                 new DispatchSubscriberList(new GatewaySubscriberList(false)), 
                 new NullReverseGeocoder(), "");
+            gpsMapControl1.DispatchController = new NullDispatchControl(gpsController);
         }
 
         /// <summary>
@@ -95,6 +96,7 @@ namespace GPSDisplay {
 
             GPSHistoryEventV2 newEvent = new GPSHistoryEventV2(DateTime.Now, selected.user, (ushort)0, (ushort)0, (float)newPoint.Lat, (float)newPoint.Lng, 75);
             selected.lastPoint = newPoint;
+            gpsController.UpdateUserLocation(selected.user, newEvent.timestamp, newEvent.lat, newEvent.lon, newEvent.speed, true);
             gpsMapControl1.SelectedUser = selected.user;
         }
 
@@ -112,7 +114,7 @@ namespace GPSDisplay {
         }
 
         /// <summary>
-        /// Only this path passes a location to the controller, at speed 50.
+        /// Passes a new location to the controller, at speed 50.
         /// </summary>
         private void FireEventFor(UserData user) {
             PointLatLng newPoint = GetPoint(user.lastPoint);
