@@ -1,6 +1,7 @@
 using GMap.NET;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Text;
 using System.Xml;
@@ -25,8 +26,7 @@ namespace GPSHandler
 
 		/// <summary>
 		/// The API key sits in the path, not the query string. The coordinates are appended using
-		/// the current culture, so a culture with a comma decimal separator writes commas into the
-		/// query.
+		/// the invariant culture.
 		/// </summary>
 		private string BuildURL(double lat, double lon)
 		{
@@ -36,8 +36,8 @@ namespace GPSHandler
 			url.Append("&source=" + DataSource);
 			url.Append("&enc=" +EncodingFormat);
 			url.Append("&limit=" + MaxResultsToReturn);
-			url.Append("&q=[latitude=" + lat + "]");
-			url.Append("[longitude=" + lon + "]");
+			url.Append("&q=[latitude=" + lat.ToString(CultureInfo.InvariantCulture) + "]");
+			url.Append("[longitude=" + lon.ToString(CultureInfo.InvariantCulture) + "]");
 			return url.ToString();
 		}
 
@@ -137,7 +137,7 @@ namespace GPSHandler
 		}
 
 		/// <summary>
-		/// Parses using the current culture; any parse failure returns the default instead of
+		/// Parses using the invariant culture; any parse failure returns the default instead of
 		/// throwing.
 		/// </summary>
 		private double doubleValueOfNode(XmlNode parent, String nodeTag, double defaultValue)
@@ -147,7 +147,7 @@ namespace GPSHandler
 			{
 				try
 				{
-					return Double.Parse(node.FirstChild.Value);
+					return Double.Parse(node.FirstChild.Value, CultureInfo.InvariantCulture);
 				}
 					catch {}
 			}
@@ -204,8 +204,7 @@ namespace GPSHandler
 		}
 
 		/// <summary>
-		/// Takes the first place in the reply. An empty list makes address[0] throw
-		/// ArgumentOutOfRangeException, not GeocodingException.
+		/// Takes the first place in the reply. An empty list throws GeocodingException.
 		/// </summary>
 		public Address LocationToAddress(GeocodeAccuracyHint hint, Location loc)
 		{
@@ -221,6 +220,7 @@ namespace GPSHandler
 				throw new GeocodingException("Failed to contact server.", e);
 			}
 			List<Address> address =ParseAddressFrom(responseData);
+			if (address.Count == 0) throw new GeocodingException("No places found for the location.");
 			return address[0];
 		}
 
