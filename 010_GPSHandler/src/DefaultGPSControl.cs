@@ -586,15 +586,18 @@ namespace GPSHandler
 
         public System.Collections.Generic.IEnumerable<GPSUser> GPSUsers
         {
-            get { return gpsUserHash.GetValues(); }
+            get { lock (gpsUserHash) { return gpsUserHash.GetValues(); } }
         }
 
 
         public GPSUser GetGPSUserFor(User user)
         {
-            if (gpsUserHash.ContainsKey(user))
+            lock (gpsUserHash)
             {
-                return (GPSUser)this.gpsUserHash[user];
+                if (gpsUserHash.ContainsKey(user))
+                {
+                    return (GPSUser)this.gpsUserHash[user];
+                }
             }
             return null;
         }
@@ -617,7 +620,10 @@ namespace GPSHandler
 
                 // Stored before ADD is raised so that handlers can find the user through
                 // GetGPSUserFor.
-                this.gpsUserHash[user] = gpsUser;
+                lock (this.gpsUserHash)
+                {
+                    this.gpsUserHash[user] = gpsUser;
+                }
                 if (OnGPSUserAddDelete != null)
                 {
                     OnGPSUserAddDelete(UpdateType.ACTION_ADD, new GPSUser[] { gpsUser });
