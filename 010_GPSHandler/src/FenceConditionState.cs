@@ -40,6 +40,7 @@ namespace GPSHandler
 			lon1	= state.lon1;
 			lat2	= state.lat2;
 			lon2	= state.lon2;
+			Users = state.Users;
 			UniqueID = state.UniqueID;
 			ConditionMetFor = state.ConditionMetFor;
 			ConditionMetAt = state.ConditionMetAt;
