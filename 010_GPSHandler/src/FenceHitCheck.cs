@@ -398,7 +398,7 @@ namespace GPSHandler
 			FenceConditionState conditionState = conditionStateManager.GetStateFor( new User[] { gpsEvent.user } );
 
 			// A state is created on the first event even when nothing is met. ConditionMetAt is
-			// set only here.
+			// first set here.
 			if (conditionState == null) {
 				conditionState	= new FenceConditionState(this, this.FenceConditionData, new User[] { gpsEvent.user });
 				conditionStateManager.AddState(conditionState);
@@ -420,6 +420,7 @@ namespace GPSHandler
 			// While the condition persists, OnConditionMet fires on every event, not only on the
 			// first.
 			if (last.ShouldRaiseEvent) {
+				conditionState.ConditionMetAt = conditionMetSince;
 				conditionState.ConditionMetFor = span;
 
 				conditionState.lat1 = last.GPSHistoryEvent.lat;
