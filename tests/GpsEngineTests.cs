@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using DispatchCore.UserManager;
@@ -157,6 +158,27 @@ namespace SelvoRix.Tests
             AreaNameReverseGeocoder areaNames = new AreaNameReverseGeocoder(new IGeoFence[] { yard }, new FixedGeocoder());
             Assert.Equal("North Yard", areaNames.LocationToAddress(GeocodeAccuracyHint.Precise, new Location(39.5, -104.5)).City);
             Assert.Equal("Denver", areaNames.LocationToAddress(GeocodeAccuracyHint.Precise, new Location(41.5, -104.5)).City);
+        }
+
+        [Fact]
+        public void GeonamesLookupWritesAndReadsDecimalPointsUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (StandInProcess geonames = new StandInProcess("Geonames.exe", ""))
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    GeonamesReverseGeocoder geocoder = new GeonamesReverseGeocoder { UserName = "dispatch", Server = "http://" + geonames.Address + "/" };
+                    Address address = geocoder.LocationToAddress(GeocodeAccuracyHint.Precise, new Location(39.7430, -104.9850));
+                    Assert.Equal("1550 Sherman St", address.Street);
+                    Assert.Equal(39.743, address.Latitude, 3);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+            }
         }
 
         [Fact]

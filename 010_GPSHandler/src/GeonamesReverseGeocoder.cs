@@ -1,6 +1,7 @@
 using GMap.NET;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.Net;
 using System.Xml;
 using TurboVUi;
@@ -29,13 +30,13 @@ namespace GPSHandler
 
 		/// <summary>
 		/// Four decimals is about 11 m of latitude, for example 51.50735 becomes "51.5074". The
-		/// culture still decides which decimal separator is used.
+		/// invariant culture is used, so the decimal separator is always a dot.
 		/// </summary>
 		private String BuildURL(double lat, double lng)
 		{
 			String url = Server + serviceName + "?";
-			url = url + "lat=" + String.Format("{0:0.0000}", lat) + "&";
-			url = url + "lng=" + String.Format("{0:0.0000}", lng) + "&";
+			url = url + "lat=" + String.Format(CultureInfo.InvariantCulture, "{0:0.0000}", lat) + "&";
+			url = url + "lng=" + String.Format(CultureInfo.InvariantCulture, "{0:0.0000}", lng) + "&";
 			url = url + "username=" + UserName;
 			return url; 
 		}
@@ -69,7 +70,7 @@ namespace GPSHandler
 			{
 				try
 				{
-					return Double.Parse(node.FirstChild.Value);
+					return Double.Parse(node.FirstChild.Value, CultureInfo.InvariantCulture);
 				}
 				catch {}
 			}
