@@ -244,7 +244,7 @@ namespace GPSHandler
                     for (int i = 0; i < mapRoute.Points.Count; i++) {
                         var point = mapRoute.Points[i];
 
-                        DateTime timestamp = startTime.AddSeconds(numberOfSeconds*(i-1));
+                        DateTime timestamp = startTime.AddSeconds(numberOfSeconds * i / (mapRoute.Points.Count - 1));
                         object state = null;
                         if (i == 0) {
                             state = request.Start.State;
