@@ -351,7 +351,20 @@ namespace GPSHandler
                     int index = GetPreviousRouteIndex(value.RouteEndDateTime.Value);
                     // Index equal to Count means the time is at or after the last end, so the
                     // route is appended.
-                    if (index >= routeSegments.Count)
+                    if (index < 0)
+                    {
+                        // No segment covers the time: insert before the first segment that
+                        // begins after the route's end, without a bridge.
+                        index = 0;
+                        while (index < routeSegments.Count &&
+                            !(routeSegments[index].RouteBeganDateTime > value.RouteEndDateTime))
+                        {
+                            index++;
+                        }
+                        routeSegments.Insert(index, value);
+                        added.Add(value);
+                    }
+                    else if (index >= routeSegments.Count)
                     {
                         routeSegments.Add(value);
                         added.Add(value);
@@ -507,7 +520,10 @@ namespace GPSHandler
         {
             get
             {
-                return new List<GPSRoute>(routeSegments.ToArray());
+                lock (routeSegments)
+                {
+                    return new List<GPSRoute>(routeSegments.ToArray());
+                }
             }
         }
 
@@ -519,22 +535,25 @@ namespace GPSHandler
         {
             get
             {
-                List<TimestampGPSPoint> points = new List<TimestampGPSPoint>(routeSegments.Count);
-                for (int i = 0; i < routeSegments.Count; i++)
+                lock (routeSegments)
                 {
-                    TimestampGPSPoint routeStart = routeSegments[i].StartPoint;
-                    TimestampGPSPoint routeEnd = routeSegments[i].EndPoint;
-                    if (i == routeSegments.Count - 1)
+                    List<TimestampGPSPoint> points = new List<TimestampGPSPoint>(routeSegments.Count);
+                    for (int i = 0; i < routeSegments.Count; i++)
                     {
-                        points.Add(routeStart);
-                        points.Add(routeEnd);
+                        TimestampGPSPoint routeStart = routeSegments[i].StartPoint;
+                        TimestampGPSPoint routeEnd = routeSegments[i].EndPoint;
+                        if (i == routeSegments.Count - 1)
+                        {
+                            points.Add(routeStart);
+                            points.Add(routeEnd);
+                        }
+                        else
+                        {
+                            points.Add(routeStart);
+                        }
                     }
-                    else
-                    {
-                        points.Add(routeStart);
-                    }
+                    return points;
                 }
-                return points;
             }
         }
 
