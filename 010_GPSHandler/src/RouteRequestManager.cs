@@ -272,7 +272,10 @@ namespace GPSHandler
                             this.OnAnyRouteResolved(mr, r);
                         }
 
-                        r.Callback(mr, r);
+                        if (r.Callback != null)
+                        {
+                            r.Callback(mr, r);
+                        }
                     }
                 }
             }
