@@ -51,9 +51,9 @@ namespace GPSHandler
 
             Rectangle result = Rectangle.Empty;
             double minX = double.MaxValue;
-            double minY = double.MinValue;
+            double minY = double.MaxValue;
             double maxX = double.MinValue;
-            double maxY = double.MaxValue;
+            double maxY = double.MinValue;
 
 
             foreach (TimestampGPSPoint p in listOfPoints)
@@ -63,28 +63,28 @@ namespace GPSHandler
                 if (point.X < minX)
                 {
                     //if we are converting points, we need to compensate for the icons being drawn above the cross hair
-                    minX = point.X + 50;
+                    minX = point.X;
                 }
 
-                if (point.Y > minY)
+                if (point.Y < minY)
                 {
-                    minY = point.Y + 50;
+                    minY = point.Y;
                 }
 
                 if (point.X > maxX)
                 {
-                    maxX = point.X + 50;
+                    maxX = point.X;
                 }
 
-                if (point.Y < maxY)
+                if (point.Y > maxY)
                 {
-                    maxY = point.Y - 50;
+                    maxY = point.Y;
                 }
             }
 
-            if (minX != double.MaxValue && maxX != double.MinValue && minY != double.MinValue && maxY != double.MaxValue)
+            if (minX != double.MaxValue && maxX != double.MinValue && minY != double.MaxValue && maxY != double.MinValue)
             {
-                result = Rectangle.FromLTRB((int)minX, (int)minY, (int)maxX, (int)maxY);
+                result = Rectangle.FromLTRB((int)minX - 50, (int)minY - 50, (int)maxX + 50, (int)maxY + 50);
             }
 
             return result;
@@ -149,11 +149,11 @@ namespace GPSHandler
                     if (interpolateDistance >= length)
                     {
                         double factor = 0;
-                        // Guards a zero summed distance, as with repeated first points; factor
+                        // Guards a zero stretch distance, as with repeated points; factor
                         // stays 0, so the point is placed at last.
-                        if (interpolateDistance != 0)
+                        if (dist != 0)
                         {
-                            factor = (double)length / interpolateDistance;
+                            factor = (length - (interpolateDistance - dist)) / dist;
                         }
 
                         double lat = LinearInterpolate(last.Lat, currentPoint.Lat, factor);
