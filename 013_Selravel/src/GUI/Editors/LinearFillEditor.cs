@@ -107,6 +107,7 @@ namespace Selravel.GUI.Editors{
                 {
                     throw new NotImplementedException("Invalid fill style.");
                 }
+                tabControl1.SelectedIndex = value is GradientFillStyle ? 1 : 0;
                 gradientPanel.StyleEnabled.BackStyle = value;
                 if (value is GradientFillStyle)
                 {
