@@ -71,7 +71,46 @@ namespace Selravel.GUI
             this.MouseLeave += ImageBrowser_MouseLeave;
             this.MouseMove += ImageBrowser_MouseMove;
 
+            this.Resize += (s, e) => this.UpdateScrollBar();
+            this.vScrollBar1.Scroll += (s, e) => this.Invalidate();
+
             vScrollBar1.Visible = false;
+        }
+
+        /// <summary>
+        /// Shows the scroll bar and sets its range in rows when the images do not fit.
+        /// </summary>
+        private void UpdateScrollBar()
+        {
+            int count;
+            lock (this.images)
+            {
+                count = this.images.Count;
+            }
+
+            int visibleRows = this.GetVisibleRows();
+            this.vScrollBar1.Visible = false;
+            int totalRows = (count + this.GetImagesPerRow() - 1) / this.GetImagesPerRow();
+
+            if (totalRows > visibleRows)
+            {
+                this.vScrollBar1.Visible = true;
+                // Visible reads false until the control is shown, so the bar's width is taken off
+                // here rather than through GetImagesPerRow.
+                int imagesPerRow = Math.Max(1, (this.Width - this.vScrollBar1.Width - this.thumbnailSpacing.Width) /
+                    (this.thumbnailSize.Width + this.thumbnailSpacing.Width));
+                totalRows = (count + imagesPerRow - 1) / imagesPerRow;
+            }
+            else
+            {
+                this.vScrollBar1.Value = 0;
+            }
+
+            this.vScrollBar1.Minimum = 0;
+            this.vScrollBar1.SmallChange = 1;
+            this.vScrollBar1.LargeChange = visibleRows;
+            this.vScrollBar1.Maximum = Math.Max(0, totalRows - 1);
+            this.Invalidate();
         }
 
         /// <summary>
@@ -143,6 +182,8 @@ namespace Selravel.GUI
             {
                 this.images.Add(new ImageTag(image, tag));
             }
+
+            this.UpdateScrollBar();
         }
 
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -313,9 +354,12 @@ namespace Selravel.GUI
                 }
             }
 
-            using (Brush brush = new SolidBrush(this.BackColor))
+            else
             {
-                g.FillRectangle(brush, this.ClientRectangle);
+                using (Brush brush = new SolidBrush(this.BackColor))
+                {
+                    g.FillRectangle(brush, this.ClientRectangle);
+                }
             }
 
 
