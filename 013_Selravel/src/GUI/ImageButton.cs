@@ -44,8 +44,8 @@ namespace Selravel.GUI
             if (img != null)
             {
                 Graphics g = e.Graphics;
-                // The image area is Bounds shrunk by Padding on each side.
-                Rectangle rect = this.Bounds;
+                // The image area is ClientRectangle shrunk by Padding on each side.
+                Rectangle rect = this.ClientRectangle;
 
                 rect.X += this.Padding.Left;
                 rect.Y += this.Padding.Top;
