@@ -157,7 +157,10 @@ namespace Selravel.GUI
                 set
                 {
                     size = value;
-                    RefreshLabel();
+                    if (label != null)
+                    {
+                        label.RefreshShadowMask();
+                    }
                 }
             }
         }
@@ -281,7 +284,7 @@ namespace Selravel.GUI
                 // A replaced settings object is linked back to this label so its edits still
                 // repaint it.
                 shadowProp.SetLabel(this);
-                Refresh();
+                RefreshShadowMask();
             }
         }
 
