@@ -45,7 +45,10 @@ namespace Selravel.Util
 			int pIdx = ip.LastIndexOf(':');
 			// The port is split off only when everything after the last colon parses as a ushort.
 			// "host:99999" or "host:abc" keeps the whole string and gets no port.
-			if (pIdx > -1 && pIdx + 1 < ip.Length)
+			System.Net.IPAddress v6Literal;
+			bool isBareIPv6 = ip.IndexOf(':') != pIdx && ip.IndexOf(']') < 0
+				&& System.Net.IPAddress.TryParse(ip, out v6Literal);
+			if (pIdx > -1 && pIdx + 1 < ip.Length && !isBareIPv6)
 			{
 				ushort p;
 				if (ushort.TryParse(ip.Substring(pIdx + 1, ip.Length - pIdx - 1), out p))
@@ -115,7 +118,15 @@ namespace Selravel.Util
 		/// </summary>
 		private static void GetHostEntryCallback(IAsyncResult ar)
 		{
-			IPHostEntry entry = Dns.EndGetHostEntry(ar);
+			IPHostEntry entry = null;
+			try
+			{
+				entry = Dns.EndGetHostEntry(ar);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine(ex);
+			}
             var user = ar.AsyncState as DNSResolveState;
 			if (entry != null)
 			{
