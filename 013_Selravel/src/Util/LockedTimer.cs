@@ -23,8 +23,10 @@ namespace Selravel.Util {
         public event ElapsedEventHandler Elapsed;
 
         private void timer_Elapsed(object sender, ElapsedEventArgs e) {
-            if (Elapsed != null) Elapsed(this, e);
-            count++;
+            lock (objLock) {
+                if (Elapsed != null) Elapsed(this, e);
+                count++;
+            }
         }
     }
 }
