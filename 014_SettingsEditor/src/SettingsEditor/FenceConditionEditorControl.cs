@@ -77,7 +77,10 @@ namespace SettingsEditor
             loadUsers(subscriberList);
 
             fenceData = fence;
-            this.Condition = condition;
+            if (condition != null)
+            {
+                this.Condition = condition;
+            }
         }
 
         private void loadUsers(DispatchSubscriberList subscriberList)
@@ -262,11 +265,14 @@ namespace SettingsEditor
                     users.Add(user);
                 }
 
-                // A generated name leaves the text box as it is, so it keeps whatever text it
-                // already had.
+                // A generated name clears the text box, so no earlier text is kept.
                 if (!value.HasGeneratedName(gpsFileSettings.SpeedUnits))
                 {
                     txtDescription.Text = value.userDefinedName;
+                }
+                else
+                {
+                    txtDescription.Text = String.Empty;
                 }
 
                 decimal Minutes = (decimal)TimeSpan.FromMilliseconds(value.persistenceMS).TotalMinutes;
