@@ -664,7 +664,10 @@ namespace SettingsEditor
             GMapCacheStats results = this.RunQuery(dbFile);
             if (results != null)
             {
-                this.settings.CacheStats = results;
+                if (this.settings != null)
+                {
+                    this.settings.CacheStats = results;
+                }
 
                 this.lstMapType.Items.Clear();
                 foreach (MapType t in results.MapTypes)
@@ -712,7 +715,10 @@ namespace SettingsEditor
             if (this.radOffline.Checked)
             {
                 this.btnImportOfflineMap.Enabled = true;
-                this.settings.AccessMode = AccessMode.CacheOnly;
+                if (this.settings != null)
+                {
+                    this.settings.AccessMode = AccessMode.CacheOnly;
+                }
                 
                 errorCheck();
             }
@@ -747,7 +753,10 @@ namespace SettingsEditor
                 this.btnImportOfflineMap.Enabled = false;
                 // The list is enabled again in case the offline state disabled it.
                 this.lstMapType.Enabled = true;
-                this.settings.AccessMode = AccessMode.ServerAndCache;
+                if (this.settings != null)
+                {
+                    this.settings.AccessMode = AccessMode.ServerAndCache;
+                }
                 
                 errorCheck();
             }
