@@ -163,6 +163,8 @@ namespace SelvoRix.Tests
                     Find<KryptonCheckBox>(hotkey, "ctrlCheckBox").Checked = true;
                     Find<KryptonButton>(hotkey, "button1").PerformClick();
                     Assert.Equal(new[] { "F15", "Ctrl+F13" }, editor.Texts("Triggers", "Hot Keys"));
+                    // A modifier ticked after Set, and not set, is not saved.
+                    Find<KryptonCheckBox>(hotkey, "shiftCheckBox").Checked = true;
                     editor.Select("Triggers", "Hot Keys", "F15");
                     SettingsEditorWindow.Answering(() => editor.Press("Delete"), "Yes");
                     Control button = editor.Select("Triggers", "USB Buttons", "Stand-in Foot Switch", "Left Pedal");

@@ -159,7 +159,7 @@ namespace SettingsEditor
                 {
                     OnKeyCmdChanged(keyCmd);
                     // Making the set key the new baseline lets onChanges disable Set again.
-                    originalKeyCmd = keyCmd;
+                    originalKeyCmd = keyCmd.Clone();
                     onChanges();
                 }
 
@@ -175,6 +175,9 @@ namespace SettingsEditor
             {
                 keyCmd = new KeyCmd();
                 init();
+                ctrlCheckBox.Checked = shiftCheckBox.Checked = altCheckBox.Checked = false;
+                textBox1.Text = "";
+                onChanges();
             }
 
             private void checkBox_CheckedChanged(object sender, EventArgs e)
