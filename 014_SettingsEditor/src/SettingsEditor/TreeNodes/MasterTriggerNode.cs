@@ -139,7 +139,7 @@ namespace SettingsEditor.TreeNodes
                             break;
                         case 3:
                             KryptonMessageBox.Show("Unable to generate new unique hotkey.");
-                            break;
+                            throw new InvalidOperationException("Unable to generate new unique hotkey.");
 
                     }
                     ++modifierChange;
@@ -161,7 +161,7 @@ namespace SettingsEditor.TreeNodes
             bool unique = true;
             foreach (HotkeyConfig otherConfig in this.hotkeyFileSettings.HotKeys)
             {
-                if (otherConfig.FriendlyName == name)
+                if (otherConfig != null && otherConfig.FriendlyName == name)
                 {
                     unique = false;
                     break;
