@@ -16,6 +16,7 @@ namespace SettingsEditor.UserControls
         /// measured result must be visible to the reading thread.
         /// </summary>
         volatile DiskSpeedStats diskSpeedStats;
+        private readonly bool alwaysEnabled;
         public HistoryLoggingSettingsControl() : this(false)
         {
 
@@ -23,6 +24,7 @@ namespace SettingsEditor.UserControls
         public HistoryLoggingSettingsControl(bool alwaysEnabled)
         {
             InitializeComponent();
+            this.alwaysEnabled = alwaysEnabled;
 
             // The designer size becomes the floor, so the host cannot shrink the control below its
             // layout.
@@ -222,7 +224,7 @@ namespace SettingsEditor.UserControls
 
         public void SettingsToForm(DBSettings settingsObject)
         {
-            EnableLogging.Checked = settingsObject.Enabled;
+            EnableLogging.Checked = alwaysEnabled || settingsObject.Enabled;
             // Assigning Path raises TextChanged, so loading settings can show the "Cannot find
             // storage location" box.
             StorageLocation.Text = settingsObject.Path;
