@@ -21,6 +21,7 @@ namespace SelvoRix{
         public PointDoubleData[] pointAry;
         /// <summary>Array of fence conditions for field mode</summary>
         public FenceConditionFileSettings[] fenceConditionData;
+        private static readonly object fenceConditionLock = new object();
 
         /// <summary>
         /// Clone goes through the copy constructor, so the point and condition arrays are rebuilt
@@ -148,9 +149,7 @@ namespace SelvoRix{
         public void AddFenceCondition(FenceConditionFileSettings condition) {
             if (condition == null)
                 throw new ArgumentNullException("Fence condition cannot be null.");
-            // The lock is taken on the array about to be replaced, so two calls that begin on
-            // different arrays do not block each other.
-            lock (fenceConditionData) {
+            lock (fenceConditionLock) {
                 List<FenceConditionFileSettings> list = new List<FenceConditionFileSettings>(fenceConditionData);
                 list.Add(condition);
                 // The array is replaced with a new one and never grown in place, so lists already
@@ -164,7 +163,7 @@ namespace SelvoRix{
         public bool RemoveFenceCondition(FenceConditionFileSettings condition) {
             if (condition == null)
                 return false;
-            lock (fenceConditionData) {
+            lock (fenceConditionLock) {
                 List<FenceConditionFileSettings> list = new List<FenceConditionFileSettings>(fenceConditionData);
                 // Remove uses Equals of the condition; only the first matching entry goes.
                 bool removed = list.Remove(condition);
