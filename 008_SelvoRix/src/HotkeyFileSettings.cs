@@ -36,7 +36,7 @@ namespace SelvoRix
             {
                 // Only the first shortcut whose key combination matches is removed; the display
                 // name and action are not compared, so a duplicate added earlier stays.
-                var key = HotKeys.Where(k => k.keyCmd.IsEqual(hotkey.keyCmd)).FirstOrDefault();
+                var key = HotKeys.Where(k => k != null && k.keyCmd.IsEqual(hotkey.keyCmd)).FirstOrDefault();
                 if (key != null)
                 {
                     HotKeys.Remove(key);

@@ -148,7 +148,7 @@ namespace SettingsEditor
                 // first match.
                 foreach (HotkeyConfig config in _hotkeyFileSettings.HotKeys)
                 {
-                    if (config.keyCmd.IsEqual(keyCmd))
+                    if (config != null && config.keyCmd.IsEqual(keyCmd))
                     {
                         KryptonMessageBox.Show("Hotkey " + keyCmd.GetName() + " already set.");
                         set = false;
