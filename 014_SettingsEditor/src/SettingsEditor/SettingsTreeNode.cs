@@ -1,68 +1,221 @@
 using System;
 using System.Windows.Forms;
-using DispatchCore;
-using Selravel;
-using XPTable.Models;
+using System.Collections.Generic;
+using System.Drawing;
 
 namespace SettingsEditor
 {
-    class MapTypeWrapper
+    public delegate void OnTreeNodeMenuItemClickedDel(string item);
+
+
+    public class SettingsTreeNode : TreeNode, IDisposable
     {
-        public SelvoRix.MapType type;
-        public MapTypeWrapper(SelvoRix.MapType mapType)
-        {
-            type = mapType;
-        }
-        public override string ToString()
-        {
-            // Underscores in the enum name become spaces, e.g. a member named Road_Map displays as
-            // "Road Map".
-            return type.ToString().Replace('_', ' ');
-        }
-    }
+        System.Windows.Forms.Control settingsControl = null;
 
-    public class SimpleSettingsTreeNode<T> : SettingsTreeNode
-    {
-        private T settingsObject;
-        public SimpleSettingsTreeNode(string name, ISettingsControl<T> userControl, T settingsObject) : this(name, userControl, settingsObject, false, ""){}
-        public SimpleSettingsTreeNode(string name, ISettingsControl<T> userControl, T settingsObject, string imageKey) : this(name, userControl, settingsObject, false, imageKey) {}
-        public SimpleSettingsTreeNode(string name, ISettingsControl<T> userControl, T settingsObject, bool isLabelEditable) : this(name, userControl, settingsObject, isLabelEditable, ""){}
-        private ISettingsControl<T> ctrl = null;
-        public SimpleSettingsTreeNode(string name, ISettingsControl<T> userControl, T settingsObject, bool isLabelEditable, string imageKey) : base(name)
+        List<string> nodeMenuItems;
+        Dictionary<string, Size> nodeMenuItemButtonDimensions;
+
+        public event OnTreeNodeMenuItemClickedDel OnTreeNodeMenuItemClicked;
+
+        public SettingsTreeNode()
+            : this("", false)
         {
-            ctrl = userControl;
-            this.settingsObject = settingsObject;
-            this.IsLabelEditable = isLabelEditable;
-            this.ImageKey = imageKey;
         }
 
-        public T SettingsObject
+        public SettingsTreeNode(string name)
+            : this(name, false)
         {
-            get { return settingsObject; }
         }
 
-        public override Control GetSettingsControl()
+        public SettingsTreeNode(string name, bool editLabel, Control settingsControl = null)
         {
-            // The field may hold a control that is not a Control; the 'as' cast then returns null
-            // rather than throwing.
-            var ctrl = this.ctrl as Control;
-            return ctrl;
+            this.Text = name;
+            this.IsLabelEditable = editLabel;
+            this.HasMenuItemsBeenAdded = false;
+
+            this.nodeMenuItemButtonDimensions = new Dictionary<string, Size>();
+            this.nodeMenuItems = new List<string>();
+
+            this.settingsControl = settingsControl;
         }
 
-        public override void OnSelect()
+        ~SettingsTreeNode()
         {
-            // A node built with a null control still selects without error; it simply shows no
-            // panel.
-            if (ctrl != null) ctrl.SettingsToForm(settingsObject);
-        }  
-        
+            // Only logged: an exception here, on the finalizer thread, would end the program.
+            FileLogLib.FileLog.Warning("SettingsTreeNode \"" + Text + "\" not properly disposed.");
+        }
+
+        public virtual void Dispose()
+        {
+            // Suppressing finalization here keeps the finalizer from logging the node, so every
+            // node should reach Dispose, directly or through a disposed ancestor or Remove.
+            GC.SuppressFinalize(this);
+
+            // Iterate through child nodes and dispose of those that are of type SettingsTreeNode
+            foreach (var node in this.Nodes)
+            {
+                if (node is SettingsTreeNode)
+                    ((SettingsTreeNode)node).Dispose();
+            }
+
+            // Dispose of settings control only when already on the GUI thread
+            Control settingsControl = this.GetSettingsControl();
+            if (settingsControl != null && !settingsControl.IsDisposed)
+            {
+                if (!settingsControl.InvokeRequired)
+                {
+                    settingsControl.Dispose();
+                }
+            }
+        }
+
+        public virtual void OnSelect()
+        {
+            // Selection of the node in the tree-view occured
+        }
+
+        public virtual void OnUnselect()
+        {
+            // Deselection of the node in the tree-view occured
+        }
+
+        public virtual Control GetSettingsControl()
+        {
+            return settingsControl;
+        }
+
         /// <summary>
-        /// Edits are written back into the same settingsObject instance on leaving the node, so no
-        /// separate save step is needed.
+        /// WinForms KeyDown event data.
         /// </summary>
-        public override void OnUnselect()
+        public virtual void OnKeyDown(KeyEventArgs args)
         {
-            if (ctrl != null) ctrl.FormToSettings(settingsObject);
         }
+
+        public bool IsLabelEditable
+        {
+            get;
+            set;
+        }
+
+        public virtual bool OnLabelEdit(string newLabel)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// This hides TreeNode.ImageKey rather than overriding it, so only assignments made through
+        /// a SettingsTreeNode reference also set SelectedImageKey.
+        /// </summary>
+        public string ImageKey
+        {
+            get
+            {
+                return base.ImageKey;
+            }
+            set
+            {
+                base.ImageKey = value;
+                // The same key for both states keeps the icon from changing when the node is
+                // selected.
+                this.SelectedImageKey = value;
+            }
+        }
+
+        public void AddMenuItem(string text)
+        {
+            this.nodeMenuItems.Add(text);
+        }
+
+        public void AddMenuItem(string text, Size size)
+        {
+            this.AddMenuItem(text);
+            // A duplicate text throws here, after the text has already been added to the menu item
+            // list.
+            this.nodeMenuItemButtonDimensions.Add(text, size);
+        }
+
+        public string[] GetMenuItems()
+        {
+            return this.nodeMenuItems.ToArray();
+        }
+
+        public Size GetMenuItemSize(string item)
+        {
+            if (this.nodeMenuItemButtonDimensions.ContainsKey(item))
+            {
+                return this.nodeMenuItemButtonDimensions[item];
+            }
+
+            // Items added without a size report Size.Empty.
+            return Size.Empty;
+        }
+
+        public void InvokeOnTreeNodeMenuItemClickedEvent(string item)
+        {
+            if (this.OnTreeNodeMenuItemClicked != null) this.OnTreeNodeMenuItemClicked(item);
+        }
+
+        public bool HasMenuItemsBeenAdded
+        {
+            get;
+            set;
+        }
+
+        public SettingsTreeNode Parent
+        {
+            // A root node yields null; a parent that is not a SettingsTreeNode makes this cast
+            // throw.
+            get { return (SettingsTreeNode)base.Parent; }
+        }
+
+        public void Remove()
+        {
+            base.Remove();
+            // The node is disposed once detached, so it cannot be added to a tree again.
+            this.Dispose();
+        }
+
+        /// <summary>
+        /// Every child must be a SettingsTreeNode or the cast throws. The returned array is a copy,
+        /// so adding or removing nodes while iterating it is allowed.
+        /// </summary>
+        public SettingsTreeNode[] Nodes
+        {
+            get
+            {                
+                List<SettingsTreeNode> theNodes = new List<SettingsTreeNode>();
+                for (int i=0; i < base.Nodes.Count; i++)
+                {
+                    theNodes.Add((SettingsTreeNode)base.Nodes[i]);
+                }
+                
+                return theNodes.ToArray();
+            }
+
+        }
+
+        public void AddNode(SettingsTreeNode node)
+        {
+            base.Nodes.Add(node);
+        }
+
+        public void AddNode(string text)
+        {
+           base.Nodes.Add(new SettingsTreeNode(text));
+        }
+
+        public void InsertNode(int index, SettingsTreeNode node)
+        {
+           base.Nodes.Insert(index, node);
+        }
+
+        public void RemoveNode(SettingsTreeNode node)
+        {
+            base.Nodes.Remove(node);
+            // The removed node is disposed and must not be reused.
+            node.Dispose();
+        }
+
+
     }
 }
