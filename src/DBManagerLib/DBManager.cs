@@ -291,6 +291,10 @@ namespace DBManagerLib
 
 
 
+        /// <summary>
+        /// AddFirst together with RemoveLast keeps at most 200 entries. Once the buffer is full,
+        /// each added object evicts the entry at the tail.
+        /// </summary>
         private void BufferFailedObject(DBObject failedObject)
         {
             this.offlineBuffer.AddFirst(failedObject);
@@ -475,18 +479,9 @@ namespace DBManagerLib
                                 dbFileAccess = null;
                             }                            
 
-                            // AddFirst together with RemoveLast keeps at most 200 entries. Once
-                            // the buffer is full, each added object evicts the entry at the tail.
                             foreach (DBObject failedObject in pendingForInsert)
                             {
-                                this.offlineBuffer.AddFirst(failedObject);
-
-                                // kill off the last items in the queue if
-                                // we're exceeding memory usage.
-                                if (this.offlineBuffer.Count > DBManager.OFFLINE_BUFFER_SIZE)
-                                {
-                                    this.offlineBuffer.RemoveLast();
-                                }
+                                BufferFailedObject(failedObject);
                             }
                             pendingForInsert.Clear();
                         }
