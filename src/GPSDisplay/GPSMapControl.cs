@@ -216,16 +216,9 @@ namespace GPSDisplay
         {
             GC.SuppressFinalize(this);
 
-            if (DispatchController != null && DispatchController.GPSController != null)
+            if (DispatchController != null)
             {
-                DispatchController.GPSController.OnRouteUpdate -= gpsManager_OnRouteUpdate;
-                DispatchController.GPSController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
-                DispatchController.GPSController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
-                DispatchController.GPSController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
-                DispatchController.GPSController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
-                DispatchController.GPSController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
-                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
-                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
+                UnhookGPSController(DispatchController.GPSController);
             }
 
             lock (gpsUserMap)
@@ -1278,17 +1271,7 @@ namespace GPSDisplay
                     control.OnSelectedUserChanged -= control_OnSelectedUserChanged;
                     visibilityManager.OnGPSVisibilityChanged -= GPSVisibilityManager_OnGPSVisibilityChanged;
                     control.DispatchSubscriberList.OnStatusChange  -= DispatchSubscriberList_OnStatusChange;
-                    if (control.GPSController != null)
-                    {
-                        control.GPSController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
-                        control.GPSController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
-                        control.GPSController.OnRouteUpdate -= gpsManager_OnRouteUpdate;
-                        control.GPSController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
-                        control.GPSController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
-                        control.GPSController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
-                        control.GPSController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
-                        control.GPSController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
-                    }
+                    UnhookGPSController(control.GPSController);
                 }
                 control = value;
 
@@ -1579,6 +1562,25 @@ namespace GPSDisplay
         }
 
         /// <summary>
+        /// Removes this map's handlers from a GPS controller's events; a null controller has none.
+        /// </summary>
+        private void UnhookGPSController(IGPSControl gpsController)
+        {
+            if (gpsController != null)
+            {
+                gpsController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
+                gpsController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
+                gpsController.OnRouteUpdate -= gpsManager_OnRouteUpdate;
+                gpsController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
+                gpsController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
+                gpsController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
+
+                gpsController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
+                gpsController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
+            }
+        }
+
+        /// <summary>
         /// Unhooking before rehooking keeps each handler subscribed once when the same controller
         /// is loaded again, because removing a handler that was never added does nothing.
         /// Everything drawn is cleared and rebuilt. Each stored placemarker goes through
@@ -1586,19 +1588,7 @@ namespace GPSDisplay
         /// </summary>
         private void LoadGPSSettings()
         {
-            // unhook
-            if (DispatchController.GPSController != null)
-            {
-                DispatchController.GPSController.OnPlacemarkerRemoved -= GPSController_OnPlacemarkerRemoved;
-                DispatchController.GPSController.OnPlacemarkerAdded -= GPSController_OnPlacemarkerAdded;
-                DispatchController.GPSController.OnRouteUpdate -= gpsManager_OnRouteUpdate;
-                DispatchController.GPSController.OnGPSUserAddDelete -= gpsManager_OnGPSUserUpdate;
-                DispatchController.GPSController.OnHistoryEventUpdate -= gpsManager_OnHistoryEventUpdate;
-                DispatchController.GPSController.OnGPSFrequencyStatusChanged -= gpsManager_OnGPSFrequencyStatusChanged;
-
-                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusChanged -= SubscriberGPSStatusManager_OnStatusChanged;
-                DispatchController.GPSController.SubscriberGPSStatusManager.OnStatusCleared -= SubscriberGPSStatusManager_OnStatusCleared;
-            }
+            UnhookGPSController(DispatchController.GPSController);
             lock (gpsUserMap)
             {
                 gpsUserMap.Clear();
