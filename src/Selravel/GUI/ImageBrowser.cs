@@ -90,14 +90,15 @@ namespace Selravel.GUI
 
             int visibleRows = this.GetVisibleRows();
             this.vScrollBar1.Visible = false;
-            int totalRows = (count + this.GetImagesPerRow() - 1) / this.GetImagesPerRow();
+            int imagesPerRow = this.GetImagesPerRow();
+            int totalRows = (count + imagesPerRow - 1) / imagesPerRow;
 
             if (totalRows > visibleRows)
             {
                 this.vScrollBar1.Visible = true;
                 // Visible reads false until the control is shown, so the bar's width is taken off
                 // here rather than through GetImagesPerRow.
-                int imagesPerRow = Math.Max(1, (this.Width - this.vScrollBar1.Width - this.thumbnailSpacing.Width) /
+                imagesPerRow = Math.Max(1, (this.Width - this.vScrollBar1.Width - this.thumbnailSpacing.Width) /
                     (this.thumbnailSize.Width + this.thumbnailSpacing.Width));
                 totalRows = (count + imagesPerRow - 1) / imagesPerRow;
             }
