@@ -64,5 +64,40 @@ namespace SelvoRix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void PagesPastTheHundredthAreCountedAndNumberedOnIntoTheNextDaysFile()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                DBManager manager = new DBManager(folder.Path, new SQLiteDBFileFactory());
+                try
+                {
+                    DateTime day = new DateTime(2024, 3, 4, 12, 0, 0, DateTimeKind.Utc);
+                    for (int i = 0; i < 214; i++)
+                    {
+                        manager.Insert(i < 210 ? day.AddSeconds(i) : day.AddDays(1).AddSeconds(i), new PrimitiveObject { someString = "row " + i });
+                    }
+                    manager.FlushQueue();
+
+                    // Two rows a page: 105 pages on the first day, 2 on the next.
+                    SQLiteDatabaseQuery query = new SQLiteDatabaseQuery(day.AddHours(-1), day.AddDays(2), false, false, new string[0], new[] { typeof(PrimitiveObject) });
+                    query.Limit = 2;
+                    DatabaseQueryResult result = manager.QueryDatabase(query);
+                    List<int> pages = new List<int>();
+                    ManualResetEvent done = new ManualResetEvent(false);
+                    result.OnQueryPageComplete += (r, page) => pages.Add(page.PageIndex);
+                    result.OnQueryComplete += r => done.Set();
+                    result.Start();
+                    Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)));
+                    Assert.Equal(Enumerable.Range(1, 107), pages);
+                    Assert.Equal(107, result.PageCount);
+                }
+                finally
+                {
+                    manager.Shutdown();
+                }
+            }
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace DBManagerLib {
         private int totalRecordsFound;
         private readonly object PageLock;
         private DatabasePageCollection pageCollection;
+        private int pagesBuilt;
         private Thread thread;
         private bool cancelQuery;
         private readonly object queryCompleteLock = new object();
@@ -138,16 +139,21 @@ namespace DBManagerLib {
                 queryComplete = true;
             }
         }
+        /// <summary>
+        /// The pages built so far. The collection caches only some of them once past 100, so its
+        /// highest cached index can lag behind.
+        /// </summary>
         public int PageCount {
             get {
                 lock (PageLock) {
-                    return pageCollection.Count;
+                    return pagesBuilt;
                 }
             }
         }
         private void AddPage(DatabasePage page) {
             lock (PageLock) {
                 pageCollection.AddPage(page);
+                pagesBuilt = page.PageIndex;
             }
             // The page event is raised outside the lock, so handlers can read PageCount without
             // blocking.
