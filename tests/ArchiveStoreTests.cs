@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using DBManagerLib;
@@ -95,6 +97,36 @@ namespace SelvoRix.Tests
                 }
                 finally
                 {
+                    manager.Shutdown();
+                }
+            }
+        }
+
+        [Fact]
+        public void DayFilesMadeUnderAnotherCultureAreFoundAndWrittenToUnderThisOne()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (TestFolder folder = new TestFolder())
+            {
+                DBManager manager = new DBManager(folder.Path, new SQLiteDBFileFactory());
+                try
+                {
+                    DateTime day = new DateTime(2024, 3, 4, 12, 0, 0, DateTimeKind.Utc);
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                    manager.Insert(day, new PrimitiveObject { someString = "March 4" });
+                    manager.FlushQueue();
+
+                    // March is "Mar" in English and "Mär" in German.
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    Assert.NotNull(DBManager.GetDBFileInfo(folder.Path, day));
+                    manager.Insert(day.AddDays(1), new PrimitiveObject { someString = "March 5" });
+                    manager.FlushQueue();
+                    Assert.Single(Directory.GetDirectories(Path.Combine(folder.Path, "y2024")));
+                    Assert.Equal(2, DBDirectoryWalker.GetDirectories(folder.Path, OrderType.ASCENDING).Count());
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
                     manager.Shutdown();
                 }
             }

@@ -169,7 +169,7 @@ namespace DBManagerLib
 			while(++nextMonth <= nextMonthEnd)
 			{
 				DateTime thisDate = new DateTime(year, nextMonth, 1);
-				string monthName = Path.Combine(yearDir.FullName, DBManager.GetMonthDirectoryNameFor(thisDate));
+				string monthName = DBManager.GetMonthDirectory(yearDir.FullName, thisDate);
 				if(Directory.Exists(monthName))
 				{
 					xmonths.Add(new MonthData(monthName, nextMonth));

@@ -208,11 +208,10 @@ namespace DBManagerLib
         public static string GetDayDirectory(DateTime time, string rootPath)
         {
             string yearDir = GetYearDirectoryNameFor(time);
-            string monthDir = GetMonthDirectoryNameFor(time);
             string dayDir = GetDayDirectoryNameFor(time);
 
             string path = Path.Combine(rootPath, yearDir);
-            path = Path.Combine(path, monthDir);
+            path = GetMonthDirectory(path, time);
             path = Path.Combine(path, dayDir);
 
             return path;
@@ -221,8 +220,19 @@ namespace DBManagerLib
         public static string GetDayDirectoryNameFor(DateTime time)
         {
             // For example, 5 March 2024 gives the folders y2024, m03Mar and d05. The "MMM" part
-            // follows the current culture.
+            // follows the current culture when the month folder is made (see GetMonthDirectory).
             return "d" + String.Format("{0:dd}", time);
+        }
+
+        /// <summary>
+        /// The month folder of time under a year folder: the one already there whose name starts
+        /// with the month's number, whatever culture named it ("m03Mar" or "m03Mär"), else the
+        /// current culture's name.
+        /// </summary>
+        public static string GetMonthDirectory(string yearPath, DateTime time)
+        {
+            string[] existing = Directory.Exists(yearPath) ? Directory.GetDirectories(yearPath, "m" + String.Format("{0:MM}", time) + "*") : new string[0];
+            return existing.Length > 0 ? existing[0] : Path.Combine(yearPath, GetMonthDirectoryNameFor(time));
         }
         public static string GetMonthDirectoryNameFor(DateTime time)
         {
