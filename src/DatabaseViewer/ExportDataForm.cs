@@ -318,7 +318,8 @@ namespace DatabaseViewer
                 stream.Close();
             }
 
-            return !error;
+            // An export the user stopped (active cleared) is not reported as a success.
+            return !error && active;
         }
 
         private string GetPathToAudioFile(TurboVUi.AudioHistoryEventV2 audioEvt)
