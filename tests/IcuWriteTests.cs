@@ -83,6 +83,19 @@ namespace SelvoRix.Tests
                 Assert.Equal(new[] { "Fire Dispatch" }, read.Zones[0].channels.Select(c => c.Name));
                 Assert.False(read.Zones[1].channels[0].Visible);
             }
+
+            // A version 2 gateway that reports no radio type shows the MOTOTRBO tabs, and writes
+            // their GPS settings.
+            using (IcuGateway gateway = new IcuGateway("{ \"RadioType\": \"RadioConnectionNone\", \"SoftwareVersion\": \"2.4.1\" }"))
+            {
+                IcuWindow.Run(window =>
+                {
+                    window.Get<NumericUpDown>("minPollRate").Value = 60;
+                    window.Click("writeSettingsToolStripMenuItem1");
+                    Assert.Equal(new[] { "Settings written to gateway" }, window.Messages);
+                });
+                Assert.Equal(60, gateway.Read().GPSMinPollRate);
+            }
         }
     }
 }

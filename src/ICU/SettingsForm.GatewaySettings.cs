@@ -16,10 +16,6 @@ namespace ICU
         {
             // Kept so later code can compare against or reuse the settings last shown.
             lastDisplayedSettings = resp;
-            // Stored separately because GetICUSettingsFromForm sends this value back. It is
-            // captured before the version check below can rewrite resp.RadioType, so the stored
-            // value is the one the gateway reported.
-            radioType = resp.RadioType;
             // Tabs are rebuilt from scratch on every display. The order of the Add calls below is
             // the order the tabs appear, so reordering these blocks reorders the screen. The focus
             // leaves the pages first: Mono's tab control fails when a focused page is removed.
@@ -126,6 +122,10 @@ namespace ICU
             // the radio label and which radio-specific tabs are added below.
             if ((resp.RadioType == RadioConnectionType.RadioConnectionNone) && (versNumber == "2"))
                 resp.RadioType = RadioConnectionType.RadioConnection_MOTOTRBO;
+            // Stored separately because GetICUSettingsFromForm sends this value back. It is
+            // captured after the version check, so the settings written and exported are those of
+            // the tabs shown.
+            radioType = resp.RadioType;
             radioTypeLbl.Text = resp.RadioType.ToString();
             if (String.IsNullOrEmpty(resp.GatewaySerialNumber))
             {
