@@ -98,6 +98,10 @@ namespace SelvoRix.Tests
                 Assert.Contains("In yard", finished);
                 Assert.Contains("Parked in yard", finished);
             }
+
+            // An unnamed congestion condition takes a generated name, as the other types do.
+            congested.SetName("");
+            Assert.Equal("Congested Inside", congested.GetName(DistanceUnit.Mile));
         }
 
         [Fact]

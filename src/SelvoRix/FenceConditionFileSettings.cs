@@ -132,6 +132,8 @@ namespace SelvoRix{
                 case FenceType.HIT_TEST: return string.Format("{0}", hitTestStr);
                 case FenceType.STOP:
                     return string.Format("Stopped {0}", hitTestStr);
+                case FenceType.CONGEST:
+                    return string.Format("Congested {0}", hitTestStr);
                 case FenceType.SPEED:
                     string numCheck1 = "";
                     switch (numberCheck) {
