@@ -82,14 +82,14 @@ namespace Selravel.GUI
       }
 
       /// <summary>
-      /// Only the thumb's fraction of the track is scaled, by Max alone: a Value of 0.375 with Max
-      /// 100 reports 37.5, or 37 under WHOLE.
+      /// The thumb's fraction of the track is scaled to Min..Max: a Value of 0.375 with Min 0 and
+      /// Max 100 reports 37.5, or 37 under WHOLE.
       /// </summary>
       protected virtual void OnValueChangedEvent(MultiHandleThumb thumb)
       {
          if (ValueHandler != null && thumb != null)
          {
-            Decimal n = thumb.Value * max;
+            Decimal n = min + thumb.Value * (max - min);
             switch (trackProperties.NumberStyle)
             {
                case TrackBarProperties.NumericStyle.WHOLE:
@@ -440,14 +440,14 @@ namespace Selravel.GUI
             {
                DrawTrack(g, centeredRect, Orientation.Horizontal);
             }
-            if (showTicks)
+            if (showTicks && tickInterval != 0)
             {
                // The tick area reaches twice the track thickness beyond each side of the track.
                // With a thickness of 2 it starts 4 pixels earlier and is 8 pixels larger.
                Rectangle tickRect = new Rectangle(centeredRect.X, centeredRect.Y - trackbarThickness * 2, centeredRect.Width, centeredRect.Height + trackbarThickness * 4);
-               // NumberOfTicks is used as a divisor: Max 100 and 10 give 11 ticks. A value of zero
-               // makes the decimal division throw.
-               int tickstyle = (int)(max / tickInterval) + 1;
+               // NumberOfTicks is used as a divisor: Min 0, Max 100 and 10 give 11 ticks. A value
+               // of zero draws no ticks.
+               int tickstyle = (int)((max - min) / tickInterval) + 1;
                DrawTicks(g, tickRect, tickstyle, Orientation.Horizontal);
             }
          }
@@ -458,11 +458,11 @@ namespace Selravel.GUI
                // Draw the TrackBar
                DrawTrack(g, centeredRect, Orientation.Vertical);
             }
-            if (showTicks)
+            if (showTicks && tickInterval != 0)
             { 
                // Draw ticks
                Rectangle tickRect = new Rectangle(centeredRect.X - trackbarThickness * 2, centeredRect.Y, centeredRect.Width + trackbarThickness * 4, centeredRect.Height);
-               int tickstyle = (int)(max / tickInterval) + 1;
+               int tickstyle = (int)((max - min) / tickInterval) + 1;
                DrawTicks(g, tickRect, tickstyle, Orientation.Vertical);
             }
          }
