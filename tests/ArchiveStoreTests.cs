@@ -15,16 +15,21 @@ namespace SelvoRix.Tests
         {
             SQLiteDatabaseQuery query = new SQLiteDatabaseQuery(start, end, false, notesOnly, keywords, new[] { typeof(PrimitiveObject) });
             DatabaseQueryResult result = manager.QueryDatabase(query);
-            ManualResetEvent done = new ManualResetEvent(false);
-            result.OnQueryComplete += r => done.Set();
-            result.Start();
-            Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)));
+            RunToEnd(result);
             List<DBObject> records = new List<DBObject>();
             for (int page = 1; page <= result.PageCount; page++)
             {
                 records.AddRange(result.GetPage(page).Records);
             }
             return records;
+        }
+
+        private static void RunToEnd(DatabaseQueryResult result)
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            result.OnQueryComplete += r => done.Set();
+            result.Start();
+            Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)));
         }
 
         [Fact]
@@ -87,11 +92,8 @@ namespace SelvoRix.Tests
                     query.Limit = 2;
                     DatabaseQueryResult result = manager.QueryDatabase(query);
                     List<int> pages = new List<int>();
-                    ManualResetEvent done = new ManualResetEvent(false);
                     result.OnQueryPageComplete += (r, page) => pages.Add(page.PageIndex);
-                    result.OnQueryComplete += r => done.Set();
-                    result.Start();
-                    Assert.True(done.WaitOne(TimeSpan.FromSeconds(20)));
+                    RunToEnd(result);
                     Assert.Equal(Enumerable.Range(1, 107), pages);
                     Assert.Equal(107, result.PageCount);
                 }
